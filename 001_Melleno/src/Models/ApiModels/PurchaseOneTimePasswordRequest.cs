@@ -1,0 +1,18 @@
+namespace Melleno.Models.ApiModels
+{
+    /// <summary>
+    /// Asks the server for a one-time password sent to the given email; no password travels with
+    /// it.
+    /// </summary>
+    public class PurchaseOneTimePasswordRequest
+    {
+        public string email { get; set; }       
+        public string source { get; set; }
+        public string version { get; set; }
+        public string os { get; set; }
+        public string os_version { get; set; }
+        public string screen_resolution_x { get; set; }
+        public string screen_resolution_y { get; set; }
+        public string deviceid { get; set; }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using Melleno.Common.Extensions;
+using Melleno.Common.Localize;
+using Melleno.Components.ListViewHelper;
+using Melleno.Helpers;
+using Melleno.Managers.Models;
+using Melleno.Managers.Services.ApiManager;
+using Melleno.Managers.Services.BillingManager;
+using Melleno.Managers.Services.MessageDisplayManager;
+using Melleno.Managers.Services.NavigationManager;
+using Melleno.Models;
+using Melleno.Models.ApiModels;
+using Melleno.Pages.Base;
+using Melleno.Partials.Items;
+using Syncfusion.XForms.TextInputLayout;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Melleno.Pages.Company
+{
+    public partial class AvailableInAppProductsForUserPage : ContentPage
+    {
+
+        /// <summary>
+        /// async void so it can serve as the list's tap event handler; any exception escaping it
+        /// would be unobservable and could crash the app, hence the catch-all below.
+        /// </summary>
+        async void Handle_ItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
+        {
+            try
+            {
+                // Yields null when the tapped item is not a PurchasedProduct, and OpenLogic still
+                // receives that null.
+                PurchasedProduct purchasedProduct = e.ItemData as PurchasedProduct;
+
+                // Not awaited here, so only errors thrown synchronously reach the catch.
+                OpenLogic(purchasedProduct);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+    }
+}

@@ -1,0 +1,15 @@
+using Melleno.ViewModels.Company;
+using Xamarin.CommunityToolkit.Effects;
+using Xamarin.CommunityToolkit.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
+
+namespace Melleno.Views.Company
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Cegelemzes : ContentView
+    {
+    }
+
+}

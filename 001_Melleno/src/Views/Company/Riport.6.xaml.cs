@@ -1,0 +1,16 @@
+using Plugin.FacebookClient.Abstractions;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Melleno.Views.Company
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Riport : ContentView
+    {
+        public Riport()
+        {
+
+        }
+    }
+}

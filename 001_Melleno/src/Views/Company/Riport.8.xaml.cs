@@ -1,0 +1,16 @@
+#pragma warning disable XFO0001
+using Melleno.ViewModels.Common;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Melleno.Helpers;
+using Microsoft.AppCenter.Crashes;
+
+namespace Melleno.Views.Company
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Riport : ContentView
+    {
+
+    }
+}
+#pragma warning restore XFO0001
