@@ -1,6 +1,5 @@
 using Melleno.Resx;
 using Melleno.Views;
-using SkiaSharp;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Border;
 using Syncfusion.XForms.TextInputLayout;

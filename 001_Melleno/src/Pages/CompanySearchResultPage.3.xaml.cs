@@ -4,17 +4,11 @@ using System.Resources;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Syncfusion.SfPdfViewer.XForms;
-using Syncfusion.SfTabView.XForms;
 
 using Melleno.Resx;
 using Melleno.Views;
-using Melleno.Services;
-using Melleno.Services.Class;
-using Melleno.Services.Interface;
 
 using Syncfusion.ListView.XForms;
-using Melleno.ViewModels;
 using Microsoft.AppCenter.Crashes;
 
 namespace Melleno.Pages

@@ -5,7 +5,6 @@ using Melleno.Logic;
 using Melleno.Logic.Firebase;
 using Melleno.Logic.Helpers;
 using Melleno.Models;
-using Melleno.Models.Models;
 using Melleno.Resx;
 using Xamarin.Forms.Xaml;
 

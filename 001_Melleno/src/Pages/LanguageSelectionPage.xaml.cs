@@ -11,9 +11,7 @@ using Melleno.Models.ViewModels;
 
 using Newtonsoft.Json;
 
-using Plugin.Settings;
 
-using Syncfusion.XForms.PopupLayout;
 
 using Xamarin.CommunityToolkit.Extensions;
 

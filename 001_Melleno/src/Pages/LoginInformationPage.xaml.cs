@@ -4,10 +4,8 @@ using Xamarin.Forms.Xaml;
 using Melleno.Logic.Firebase;
 
 using Melleno.Resx;
-using Melleno.ViewModels;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using Melleno.Logic.OneSignal;
 using Xamarin.Essentials;
 
 namespace Melleno.Pages

@@ -1,6 +1,4 @@
-using Melleno.Abstraction.ApiClient;
 using Melleno.Logic.Helpers;
-using Melleno.Models.Enums;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -9,7 +7,6 @@ using Melleno.Resx;
 using Plugin.FacebookClient;
 using Newtonsoft.Json;
 using Melleno.Models.ApiModels;
-using Melleno.Custom;
 using Plugin.GoogleClient;
 using Plugin.GoogleClient.Shared;
 

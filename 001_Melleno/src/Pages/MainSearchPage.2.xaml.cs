@@ -1,8 +1,4 @@
-using Melleno.Pages.PullupView;
 using Melleno.Resx;
-using Melleno.ViewModels;
-using Melleno.Views.MainSearch;
-using Syncfusion.XForms.PopupLayout;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

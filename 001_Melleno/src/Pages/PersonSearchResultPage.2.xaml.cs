@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 using Melleno.ViewModels;
 using Melleno.Views;
 using Melleno.Models;
-using PCLStorage;
 
 namespace Melleno.Pages
 {

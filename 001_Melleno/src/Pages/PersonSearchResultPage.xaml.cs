@@ -1,6 +1,5 @@
 using Melleno.Logic.Firebase;
 using Melleno.Logic.Helpers;
-using Melleno.Logic.Services.Impl;
 using Melleno.Models;
 using Melleno.Models.ApiModels;
 using Melleno.Models.ViewModels;

@@ -6,7 +6,6 @@ using Melleno.Models.SharedPreferences;
 using Melleno.Models.ViewModels;
 using Melleno.Resx;
 using Syncfusion.ListView.XForms;
-using Syncfusion.XForms.PopupLayout;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

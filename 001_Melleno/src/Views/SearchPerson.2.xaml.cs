@@ -1,7 +1,4 @@
-using Melleno.Dialogs;
 using Melleno.Resx;
-using Melleno.Services;
-using Melleno.Views.BaseView;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -3,7 +3,6 @@ using Syncfusion.DocIO.DLS;
 using Syncfusion.DocIORenderer;
 using Syncfusion.OfficeChart;
 using Syncfusion.Pdf;
-using Syncfusion.Pdf.Parsing;
 using Xamarin.Forms;
 
 namespace Melleno.Logic.Helpers

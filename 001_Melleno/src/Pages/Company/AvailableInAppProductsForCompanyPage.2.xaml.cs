@@ -1,7 +1,3 @@
-using Melleno.Models.Base;
-using Melleno.Models.Settings;
-using Melleno.Models.Web;
-using Melleno.Popup;
 using Melleno.Resx;
 using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.TextInputLayout;

@@ -4,13 +4,8 @@ using Xamarin.Forms;
 using System;
 using System.Threading.Tasks;
 using Melleno.Logic.Helpers;
-using Melleno.Logic.Interfaces;
 using Melleno.Models.ApiModels;
-using Melleno.Models.ChartModels;
-using Melleno.Models.CompanyAccounting;
-using Melleno.Models.LocalModels;
 using Melleno.Resx;
-using Syncfusion.XForms.PopupLayout;
 using Plugin.InAppBilling;
 using System.Linq.Expressions;
 

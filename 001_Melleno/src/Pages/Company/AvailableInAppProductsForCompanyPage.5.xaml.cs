@@ -1,4 +1,3 @@
-using Melleno.Services.FireBaseServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

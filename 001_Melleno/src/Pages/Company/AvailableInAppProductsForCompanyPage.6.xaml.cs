@@ -3,13 +3,10 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Melleno.Resx;
-using Melleno.Controls;
-using Melleno.Helpers;
 using Melleno.Managers;
 using Melleno.Views;
 using Melleno.Models;
 using Newtonsoft.Json.Linq;
-using Melleno.Animations;
 using System.Threading;
 using System.Runtime.CompilerServices;
 

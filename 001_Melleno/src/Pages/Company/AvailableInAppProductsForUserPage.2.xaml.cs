@@ -1,8 +1,5 @@
 using System.ComponentModel;
-using Melleno.Managers;
 using Melleno.Resx;
-using Melleno.Utils;
-using Melleno.ViewModels;
 using Melleno.Views;
 using Plugin.InAppBilling;
 using Syncfusion.ListView.XForms;

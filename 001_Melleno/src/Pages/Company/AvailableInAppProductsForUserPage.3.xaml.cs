@@ -1,17 +1,6 @@
 using System;
-using Melleno.Common.Extensions;
-using Melleno.Common.Localize;
-using Melleno.Components.ListViewHelper;
-using Melleno.Helpers;
-using Melleno.Managers.Models;
-using Melleno.Managers.Services.ApiManager;
-using Melleno.Managers.Services.BillingManager;
-using Melleno.Managers.Services.MessageDisplayManager;
-using Melleno.Managers.Services.NavigationManager;
 using Melleno.Models;
 using Melleno.Models.ApiModels;
-using Melleno.Pages.Base;
-using Melleno.Partials.Items;
 using Syncfusion.XForms.TextInputLayout;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,10 +3,8 @@ using System.Net.Http;
 using System.Web;
 using Melleno.Logic.Api.Interfaces;
 using Melleno.Logic.Helpers;
-using Melleno.Logic.Services.Interfaces;
 using Melleno.Models.ApiModels;
 using Melleno.Models.SharedPreferences;
-using PCLStorage;
 using Xamarin.Forms;
 
 namespace Melleno.Pages.Company

@@ -1,14 +1,9 @@
 using Melleno.Logic.Helpers;
-using Melleno.Logic.Services;
 using Melleno.Models.ApiModels;
-using Melleno.Models.ApiRequests;
 using Melleno.Models.Helpers;
 using Melleno.Models.ViewModels;
-using Melleno.Pages.Common;
 using Melleno.Resx;
-using Melleno.Views.Common;
 using Melleno.Views.Company;
-using PCLStorage;
 using Plugin.InAppBilling;
 using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.TextInputLayout;

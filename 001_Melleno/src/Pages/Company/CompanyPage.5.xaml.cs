@@ -3,14 +3,12 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Melleno.Logic.Api.ApiClient.FileManager;
 using Melleno.Logic.Api.Interfaces;
 using Melleno.Logic.Helpers;
 using ApiModels = Melleno.Models.ApiModels;
 using Melleno.Models.Parameters;
 using Melleno.Models.SharedPreferences;
 using Melleno.Models.ViewModels;
-using Melleno.Pages.Category;
 using Melleno.Resx;
 using Melleno.Views;
 

@@ -1,14 +1,8 @@
-using Melleno.Core.Models.Company;
-using Melleno.Core.Models.FeatureModuleModels;
 using Melleno.Logic.Helpers;
 using Melleno.Resx;
 using Melleno.Models.ApiModels;
 using Melleno.Models.ViewModels;
-using Melleno.Renderers;
 using Melleno.Views.Company;
-using Melleno.Views.Company.Cegelemzes;
-using Melleno.Views.Company.Cegkivonat;
-using Melleno.Views.Company.Cegtortenet;
 using Syncfusion.XForms.TextInputLayout;
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Melleno.Services;
-using Melleno.Extensions;
 using Melleno.Models;
 using Syncfusion.XForms.Buttons;
 using Melleno.Models.ViewModels;

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Melleno.Logic.ApiClient;
 using Melleno.Logic.Helpers;
 using Melleno.Models.ViewModels;
 using Melleno.Pages.Person;
@@ -11,7 +10,6 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific.AppCompat;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using static Xamarin.Forms.PlatformConfiguration.AndroidSpecific.WebView;
-using Constants = Melleno.Logic.Helpers.Constants;
 
 namespace Melleno.Pages.Company
 {

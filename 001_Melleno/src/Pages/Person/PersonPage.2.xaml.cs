@@ -15,7 +15,6 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Net;
 using System.Linq;
-using Syncfusion.SfPdfViewer.XForms;
 using Xamarin.CommunityToolkit.UI.Views;
 using Plugin.FirebaseAnalytics;
 

@@ -2,11 +2,8 @@ using Syncfusion.XForms.TabView;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Melleno.Managers;
 using Melleno.Models;
-using Melleno.Models.Person;
 using Melleno.Views;
-using Syncfusion.XForms.PopupLayout;
 using Device = Xamarin.Forms.Device;
 
 namespace Melleno.Pages.Person

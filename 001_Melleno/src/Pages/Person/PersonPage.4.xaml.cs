@@ -1,11 +1,5 @@
-using Melleno.Data;
-using Melleno.Helpers;
-using Melleno.Helpers.Constants;
-using Melleno.Pages.Editor;
 using Melleno.Resx;
-using Melleno.ViewModels.Person;
 using Syncfusion.SfDataGrid.XForms;
-using Syncfusion.SfPicker.XForms;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;

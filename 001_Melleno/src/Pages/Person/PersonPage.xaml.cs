@@ -1,11 +1,9 @@
-using Melleno.Logic.DIContracts;
 using Melleno.Logic.Helpers;
 using Melleno.Models.ApiModels;
 using Melleno.Models.ViewModels;
 using Melleno.Pages.Company;
 using Melleno.Resx;
 using Melleno.Views;
-using Syncfusion.XForms.Accordion;
 using System;
 using System.Threading.Tasks;
 using System.Linq;

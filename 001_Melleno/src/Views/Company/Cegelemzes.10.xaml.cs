@@ -1,5 +1,3 @@
-using Melleno.ViewModels.Company;
-using Xamarin.CommunityToolkit.Effects;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

@@ -1,13 +1,7 @@
-using Melleno.Extensions;
-using Melleno.Model.Ceg;
-using Melleno.Service;
-using Melleno.Util;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Melleno.Resx;
-using Melleno.Views.KozhasznuEvek;
-using Melleno.Views.AllamiTamogatasok;
 
 namespace Melleno.Views.Company
 {

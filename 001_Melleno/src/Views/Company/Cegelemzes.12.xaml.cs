@@ -1,12 +1,8 @@
 namespace Melleno.Views.Company
 {
-    using Melleno.Resources.Localization;
 
-    using Melleno.Managers;
 
-    using Melleno.Entities.Classes;
 
-    using Melleno.ViewModels;
 
     using Xamarin.Forms;
 
@@ -14,7 +10,6 @@ namespace Melleno.Views.Company
 
     using Syncfusion.ListView.XForms;
 
-    using Syncfusion.PopupLayout.XForms;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
 

@@ -1,13 +1,9 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Melleno.ClassModel.Cegelemzes;
 using Melleno.Models;
-using Melleno.Services;
 using Xamarin.Essentials;
-using static Melleno.Views.NyeremenyiClubPage;
 using Syncfusion.SfGauge.XForms;
-using static Melleno.Views.Company.AnyLists_loader;
 
 namespace Melleno.Views.Company
 {

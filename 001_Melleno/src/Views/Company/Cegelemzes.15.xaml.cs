@@ -1,13 +1,9 @@
 using System;
-using Melleno.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Melleno.ViewModels.Company;
-using Syncfusion;
 using Syncfusion.SfDataGrid.XForms;
 using Melleno.Models;
-using Xamarin.CommunityToolkit.Helpers;
-using Melleno.ModalViews;
 using Xamarin.CommunityToolkit.UI.Views;
 
 namespace Melleno.Views.Company

@@ -1,9 +1,3 @@
-using Melleno.Classes.ClassCompany;
-using Melleno.DB;
-using Melleno.Enums;
-using Melleno.Enums.EnumsCompany;
-using Melleno.Helpers;
-using Melleno.Helpers.CreatePDF;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

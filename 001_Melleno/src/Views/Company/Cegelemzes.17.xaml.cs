@@ -1,5 +1,4 @@
 using Melleno.Models;
-using Melleno.ViewModels;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Melleno.Logic.Helpers.Helper;
 
 namespace Melleno.Views.Company
 {

@@ -3,11 +3,7 @@ namespace Melleno.Views.Company
     using System;
     using System.Linq;
     using System.Threading.Tasks;
-    using Melleno.Converters;
-    using Melleno.Helpers;
-    using Melleno.Helpers.Localization;
     using Melleno.Models.ApiModels;
-    using Melleno.Services.Api;
     using Microsoft.AppCenter.Crashes;
     using Syncfusion.SfDataGrid.XForms;
     using Xamarin.Forms;

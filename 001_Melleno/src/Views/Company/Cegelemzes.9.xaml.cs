@@ -1,6 +1,4 @@
 using Melleno.Resx;
-using Melleno.ViewModels;
-using Melleno.Views.Memberships;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

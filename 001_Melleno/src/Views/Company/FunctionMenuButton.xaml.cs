@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using Syncfusion.XForms.Border;
 using Melleno.Models;
 using Melleno.Models.ViewModels;
-using Melleno.Resources;
 namespace Melleno.Views.Company
 { 
     [XamlCompilation(XamlCompilationOptions.Compile)]

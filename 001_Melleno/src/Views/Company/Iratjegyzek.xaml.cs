@@ -1,11 +1,9 @@
 using Melleno.Logic.Firebase;
 using Melleno.Logic.Helpers;
-using Melleno.Logic.Interface;
 using Melleno.Models.ApiModels;
 using Melleno.Pages.Company;
 using Melleno.Resx;
 using Newtonsoft.Json;
-using PCLStorage;
 using Syncfusion.XForms.Buttons;
 using System;
 using System.IO;

@@ -3,14 +3,9 @@ using Xamarin.Forms.Xaml;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.UI.Views;
 using Syncfusion.SfDataGrid.XForms;
-using Syncfusion.SfPicker.XForms;
-using Models;
-using View;
 
-using Syncfusion.XForms.PopupLayout;
 using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.Expander;
-using View.Fix;
 using Syncfusion.XForms.Border;
 using Syncfusion.SfNavigationDrawer.XForms;
 using Syncfusion.ListView.XForms;

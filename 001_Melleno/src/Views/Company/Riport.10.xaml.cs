@@ -1,14 +1,9 @@
 using System;
 using Xamarin.Forms;
 
-using Melleno.DataService;
-using Melleno.DataObject;
-using Plugin.Settings.Abstractions;
-using Plugin.Settings;
 using Xamarin.Essentials;
 
 using Syncfusion.SfDataGrid.XForms;
-using Melleno.Views.Megrendelesek;
 
 namespace Melleno.Views.Company
 {

@@ -1,10 +1,8 @@
-using Melleno.Logic.AppCenter;
 using Melleno.Logic.Helpers;
 using Melleno.Models.ApiModels;
 using Melleno.Models.SharedPreferences;
 using Melleno.Models.ViewModels;
 using Melleno.Pages.Company;
-using Melleno.Pages.Login;
 using Melleno.Resx;
 using Syncfusion.SfDataGrid.XForms;
 using Syncfusion.XForms.Border;

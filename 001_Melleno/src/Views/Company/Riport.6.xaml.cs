@@ -1,4 +1,3 @@
-using Plugin.FacebookClient.Abstractions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

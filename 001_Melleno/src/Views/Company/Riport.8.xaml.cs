@@ -1,8 +1,6 @@
 #pragma warning disable XFO0001
-using Melleno.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Melleno.Helpers;
 using Microsoft.AppCenter.Crashes;
 
 namespace Melleno.Views.Company

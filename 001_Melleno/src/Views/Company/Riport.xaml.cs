@@ -18,7 +18,6 @@ using System.Data;
 using Xamarin.Essentials;
 using Melleno.Resx;
 using Melleno.Logic.Firebase;
-using PCLStorage;
 using Melleno.Logic;
 
 namespace Melleno.Views.Company
