@@ -430,22 +430,13 @@ namespace Melleno.Pages.Company
 				ExpandAllLayout.IsVisible = false;
 				ActivityIndicator.IsVisible = true;
 			});
-			// The settings are stored so reloads and the polling use the same model as this
-			// request.
+			// The settings are stored so reloads use the same model as this request.
 			KapcsHaloSettingsViewModelTemp = model;
 			await Task.Factory.StartNew(async () =>
 			{
 				try
 				{
-					var GenerateKapcsoltHaloFromTemplateResult = await _dependencyContainer.Client.GenerateKapcsoltHaloFromTemplate(Id, KapcsHaloSettingsViewModelTemp, dismissoverParam,
-					omitaddressconnectionsoverParam, reload, GetKapcsHaloCancellationToken);
-					if (GenerateKapcsoltHaloFromTemplateResult.HttpStatusCode == HttpStatusCode.OK)
-					{
-						// Polling for the generated result starts only when the generation request
-						// returned OK.
-						GetKapcsHaloPolling(dismissoverParam, omitaddressconnectionsoverParam);
-						return;
-					}
+					await GetKapcsHaloFromUrl(KapcsHaloSettingsViewModelTemp, reload, dismissoverParam, omitaddressconnectionsoverParam, fileNameParam);
 				}
 				catch (Exception ex)
 				{
@@ -558,6 +549,7 @@ namespace Melleno.Pages.Company
 				KapcsHaloMenuButton.Text = "\uF143";
 				// At most the last 8 path entries are listed; Skip with a count of 0 keeps a
 				// shorter list whole.
+				BindableLayout.SetItemTemplate(KapcsHaloHistoryList, new DataTemplate(() => new pl { root = this }.LoadDataTemplate()));
 				BindableLayout.SetItemsSource(KapcsHaloHistoryList, KapcsHaloHistoryViewModel.List.Skip(Math.Max(0, KapcsHaloHistoryViewModel.List.Count() - 8)));
 			}
 		}
@@ -584,12 +576,7 @@ namespace Melleno.Pages.Company
 			{
 				try
 				{
-					var startResult = await _dependencyContainer.Client.GenerateIdovonalFromTemplate(Id, IdovonalSettingsViewModelTemp, reload, GetIdovonalCancellationToken);
-					if (startResult.HttpStatusCode == HttpStatusCode.OK)
-					{
-						GetIdovonalPolling();
-						return;
-					}
+					await GetIdovonal(reload);
 				}
 				catch (Exception ex)
 				{

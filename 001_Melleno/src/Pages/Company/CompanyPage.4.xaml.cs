@@ -23,7 +23,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Pages.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CompanyPage : ContentPage
     {
         /// <summary>

@@ -42,7 +42,7 @@ namespace Melleno.Pages.Company
         /// both. fileNameParam is "" for the normal URL, otherwise a file name appended to the base
         /// URL.
         /// </summary>
-        private async Task GetKapcsHalo(CompanyDetailsModel model, bool reload, int dismissoverParam, int omitaddressconnectionsoverParam, string fileNameParam)
+        private async Task GetKapcsHaloFromUrl(Kapcsolati_halo_SettingsViewModel model, bool reload, int dismissoverParam, int omitaddressconnectionsoverParam, string fileNameParam)
         {
             // Starts as valid, so any combination not matched below, such as obsolete without
             // invalid, or a null flag, is sent as valid.

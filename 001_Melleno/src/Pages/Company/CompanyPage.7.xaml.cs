@@ -6,6 +6,9 @@ namespace Melleno.Pages.Company {
 
         private sealed partial class pl {
 
+            internal CompanyPage root;
+            internal object[] parentValues;
+
             internal object LoadDataTemplate() {
                 Grid rootGrid = new Grid {
                     ColumnSpacing = 0,

@@ -29,7 +29,7 @@ namespace Melleno.Pages.Person
         /// KapcsHaloBaseUrl plus that file name. The two "over" limits are passed to the service as
         /// dismissover and omitaddressconnectionsover.
         /// </summary>
-        private async void GetKapcsHalo(Kapcsolati_halo_SettingsViewModel model, bool reload, int dismissoverParam, int omitaddressconnectionsoverParam, string fileNameParam)
+        private async void GetKapcsHaloFromUrl(Kapcsolati_halo_SettingsViewModel model, bool reload, int dismissoverParam, int omitaddressconnectionsoverParam, string fileNameParam)
         {
 
             // Waits until a pending dialog has an answer, polling every 250 ms. With no dialog

@@ -8,7 +8,6 @@ using Device = Xamarin.Forms.Device;
 
 namespace Melleno.Pages.Person
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PersonPage : ContentPage
     {
         /// <summary>

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Pages.Person
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PersonPage : ContentPage
     {
         /// <summary>

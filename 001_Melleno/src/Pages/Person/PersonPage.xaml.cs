@@ -186,6 +186,7 @@ namespace Melleno.Pages.Person
             // The chosen settings are stored so that later reloads and the settings page start
             // from them.
             CompanyPage.KapcsHaloSettingsViewModelTemp = model;
+            GetKapcsHaloFromUrl(model, reload, dismissoverParam, omitaddressconnectionsoverParam, fileNameParam);
 
             await Task.Factory.StartNew(async () =>
             {
@@ -352,6 +353,7 @@ namespace Melleno.Pages.Person
                 KapcsHaloMenuButton.Text = "\uf143";
                 // Only the last 8 path entries are shown, e.g. 11 entries skip the first 3; with
                 // fewer than 8 the skip is clamped to 0.
+                BindableLayout.SetItemTemplate(KapcsHaloHistoryList, CreateKapcsHaloItemTemplate());
                 BindableLayout.SetItemsSource(KapcsHaloHistoryList, KapcsHaloHistoryViewModel.List.Skip(Math.Max(0, KapcsHaloHistoryViewModel.List.Count() - 8)));
             }
         }
