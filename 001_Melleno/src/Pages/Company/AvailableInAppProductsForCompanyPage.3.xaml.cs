@@ -11,7 +11,6 @@ using System.Linq.Expressions;
 
 namespace Melleno.Pages.Company
 {
-    [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class AvailableInAppProductsForCompanyPage : ContentPage
     {
 

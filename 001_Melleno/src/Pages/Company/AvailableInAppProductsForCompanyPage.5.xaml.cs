@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Pages.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AvailableInAppProductsForCompanyPage : ContentPage
     {
     }
