@@ -12,7 +12,6 @@ using RowDefinition = Xamarin.Forms.RowDefinition;
 
 namespace Melleno.Pages.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AvailableInAppProductsForUserPage : ContentPage
     {
         /// <summary>
@@ -207,95 +206,7 @@ namespace Melleno.Pages.Company
                 , SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple
             };
             listView.ItemTapped += listView_OnItemTapped;
-            listView.ItemTemplate = new DataTemplate(() =>
-            {
-                var content = new Grid
-                {
-                    BackgroundColor = (Color)Application.Current.Resources["BackgroundColor"]
-                    ,Margin = new Thickness(1)
-                    , RowDefinitions =
-                    {
-                        new RowDefinition
-                            {Height = (GridLength) new GridLengthTypeConverter().ConvertFromInvariantString("*")}
-                        , new RowDefinition
-                            {Height = (GridLength) new GridLengthTypeConverter().ConvertFromInvariantString("AUTO")}
-                    }
-                    , ColumnDefinitions =
-                    {
-                        new ColumnDefinition
-                            {Width = (GridLength) new GridLengthTypeConverter().ConvertFromInvariantString("*")}
-                        , new ColumnDefinition
-                            {Width = (GridLength) new GridLengthTypeConverter().ConvertFromInvariantString("Auto")}
-                        , new ColumnDefinition
-                            {Width = (GridLength) new GridLengthTypeConverter().ConvertFromInvariantString("*")}
-                        , new ColumnDefinition
-                            {Width = (GridLength) new GridLengthTypeConverter().ConvertFromInvariantString("Auto")}
-                    }
-                };
-                var productName = new Label
-                {
-                    Text = string.Empty
-                    , Margin = new Thickness(20, 20, 20, 10)
-                    , FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label))
-                    , VerticalTextAlignment = TextAlignment.End
-                    , Style = (Style) Application.Current.Resources["LabelPageHeadingStyle"]
-                };
-
-                productName.SetBinding(Label.TextProperty, "Name");
-                productName.SetBinding(Label.IsVisibleProperty, "Visible");
-                Grid.SetColumn(productName, 0);
-                Grid.SetColumnSpan(productName, 3);
-                Grid.SetRow(productName, 0);
-                content.Children.Add(productName);
-
-                var productPrice = new Label
-                {
-                    Text = string.Empty
-                    , Margin = new Thickness(0, 20, 20, 10)
-                    , FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label))
-                    , VerticalTextAlignment = TextAlignment.End
-                    , MinimumWidthRequest = 30
-                    , HorizontalTextAlignment = TextAlignment.End
-                    , Style = (Style) Application.Current.Resources["LabelPageHeadingStyle"]
-                };
-                productPrice.SetBinding(Label.TextProperty, "LocalizedPrice");
-                Grid.SetColumn(productPrice, 3);
-                Grid.SetRow(productPrice, 0);
-                content.Children.Add(productPrice);
-
-                var productDescription = new Label
-                {
-                    Text = string.Empty
-                    , Margin = new Thickness(20, 10, 20, 20)
-                    , FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label))
-                    , VerticalTextAlignment = TextAlignment.Center
-                    , Style = (Style) Application.Current.Resources["LabelNormalStyle"]
-                    , TextColor = (Color) Application.Current.Resources["ListViewDetailTextColor"]
-                };
-                productDescription.SetBinding(Label.TextProperty, "Description");
-                Grid.SetColumn(productDescription, 0);
-                Grid.SetColumnSpan(productDescription, 4);
-                Grid.SetRow(productDescription, 1);
-                content.Children.Add(productDescription);
-
-                var infoLabel = new Label
-                {
-                    FontFamily = (string) Application.Current.Resources["MaterialFontFamily"]
-                    , Text = "\uf34e"
-                    , FontSize = 20
-                    , Margin = new Thickness(20)
-                    , VerticalTextAlignment = TextAlignment.Center
-                    , VerticalOptions = LayoutOptions.Start
-                    , HorizontalOptions = LayoutOptions.Start
-                    , Style = (Style) Application.Current.Resources["LabelNormalStyle"]
-                };
-                infoLabel.SetBinding(IsVisibleProperty, "Visible");
-                Grid.SetColumn(infoLabel, 0);
-                Grid.SetRowSpan(infoLabel, 2);
-                content.Children.Add(infoLabel);
-
-                return content;
-            });
+            listView.ItemTemplate = new DataTemplate(() => new ProductItemTemplate { root = this }.LoadDataTemplate());
             stackLayout.Children.Add(listView);
 
             Content = stackLayout;

@@ -14,7 +14,7 @@ namespace Melleno.Pages.Company
         /// async void so it can serve as the list's tap event handler; any exception escaping it
         /// would be unobservable and could crash the app, hence the catch-all below.
         /// </summary>
-        async void Handle_ItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
+        async void listView_OnItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
             try
             {

@@ -4,11 +4,12 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Pages.Company
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class AvailableInAppProductsForUserPage : ContentPage
     {
 		private sealed partial class ProductItemTemplate
 		{
+			internal AvailableInAppProductsForUserPage root;
+
 			internal object LoadDataTemplate()
 			{
 				var itemGrid = new Grid
