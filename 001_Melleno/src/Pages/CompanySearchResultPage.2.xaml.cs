@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Pages
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CompanySearchResultPage : ContentPage
 	{
         private Grid DefaultHeaderLayout;
@@ -207,7 +206,7 @@ namespace Melleno.Pages
             };
             listViewCompanyResult.SetBinding(IsVisibleProperty, "IsPremium");
             listViewCompanyResult.ItemTapped += listViewCompanyResult_OnItemTapped;
-            listViewCompanyResult.ItemTemplate = new DataTemplate(LoadCompanyResultTemplate);
+            listViewCompanyResult.ItemTemplate = CreateCompanyItemTemplate();
             bodyLayout.Children.Add(listViewCompanyResult);
 
             // Premium promotion footer

@@ -13,8 +13,6 @@ using Microsoft.AppCenter.Crashes;
 
 namespace Melleno.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-
     public partial class CompanySearchResultPage : ContentPage
     {
         private DataTemplate CreateCompanyItemTemplate()

@@ -80,6 +80,7 @@ namespace Melleno.Pages
             CompanySearchEntry.Text = searchCompanyModel.DisplaySearchCompanyData;
             GoToLoginLayout.BindingContext = App.CurrentUser;
             SearchCompanyLayout.BindingContext = App.CurrentUser;
+            listViewCompanyHistory.ItemTemplate = loadDataTemplate();
             listViewCompanyHistory.ItemsSource = CompanyHistoryViewModel.ShortList;
             GetHistory();
             AddTab();
