@@ -10,7 +10,9 @@ using Melleno.Views;
 namespace Melleno.Pages {
 	public partial class PersonSearchHistoryPage : ContentPage {
 
-		private sealed partial class jw {
+		private sealed partial class SearchItemTemplate {
+
+			internal PersonSearchHistoryPage root;
 
 			internal object LoadDataTemplate() {
 				var itemLayout = new StackLayout {
