@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Views
 {
-  [XamlCompilation(XamlCompilationOptions.Compile)]
   public partial class SearchPerson : ContentView
   {
     public SearchPerson()

@@ -57,6 +57,7 @@ namespace Melleno.Views
 
             // ShortList is a shared static collection. GetHistory only decides whether the history
             // section is visible and does not fill the list itself.
+            BindableLayout.SetItemTemplate(listViewPersonHistory, new DataTemplate(CreateResultItem));
             BindableLayout.SetItemsSource(listViewPersonHistory, PersonHistoryViewModel.ShortList);
             GetHistory();
         }
