@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Views.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Cegelemzes : ContentView
     {
     }

@@ -11,7 +11,6 @@ namespace Melleno.Views.Company
     using Syncfusion.ListView.XForms;
 
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 
     public partial class Cegelemzes : ContentView
 

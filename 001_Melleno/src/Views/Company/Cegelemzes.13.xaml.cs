@@ -7,7 +7,6 @@ using Syncfusion.SfGauge.XForms;
 
 namespace Melleno.Views.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Cegelemzes : ContentView
     {
         /// <summary>

@@ -7,6 +7,8 @@ namespace Melleno.Views.Company
     {
         private sealed partial class bf
         {
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one list row: name heading, then address and influence lines whose visibility
             /// follows their Show flags, then a 1-unit divider. A missing resource key throws

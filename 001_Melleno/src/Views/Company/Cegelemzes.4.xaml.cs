@@ -21,7 +21,6 @@ using Task = System.Threading.Tasks.Task;
 
 namespace Melleno.Views.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Cegelemzes : ContentView
     {
         public Cegelemzes()
@@ -30,17 +29,16 @@ namespace Melleno.Views.Company
         }
 
         /// <summary>
-        /// Loads the analysis for Id and fills every section of the screen from it. This is async
+        /// Fills every section of the screen from the analysis that GetData loaded for Id. This is async
         /// void, so nothing awaits it and no caller sees its exceptions. The outer try keeps a
         /// failure from escaping onto the UI thread. Each section sits in its own try/catch, so one
         /// malformed part of the response hides only that section's layout and the rest still
         /// renders.
         /// </summary>
-        private async void GetData()
+        private async void FillAnalysis(ApiResponse<AnalysisResponse> response)
         {
             try
             {
-                var response = await ApiManager.GetAnalysis(Id);
 
                 // If the response is not valid, the checker is handed ActivityIndicator and the
                 // method returns here. MainContent is then never made visible, because that only
@@ -1010,6 +1008,7 @@ namespace Melleno.Views.Company
                             MinositesekItemSource.Add(new MinositesekViewModel(minosites));
                         }
 
+                        BindableLayout.SetItemTemplate(CertificationsList, CreateHeadingTemplate());
                         BindableLayout.SetItemsSource(CertificationsList, MinositesekItemSource);
 
                         if (res.alapinfo.minositesek.Count > 10)
@@ -1085,6 +1084,7 @@ namespace Melleno.Views.Company
                                 palyazat.osszeg, res.alapinfo.palyazatok.eu.Last() == palyazat));
                         }
 
+                        BindableLayout.SetItemTemplate(EuCompetitionsList, CreateGrantTemplate());
                         BindableLayout.SetItemsSource(EuCompetitionsList, EuCompetitionsItemSource);
 
                         if (res.alapinfo.palyazatok.eu.Count > 10)
@@ -1106,6 +1106,7 @@ namespace Melleno.Views.Company
                                 palyazat.osszeg, res.alapinfo.palyazatok.kozbeszerzesi.Last() == palyazat));
                         }
 
+                        BindableLayout.SetItemTemplate(PublicCompetitionsList, CreateGrantTemplate());
                         BindableLayout.SetItemsSource(PublicCompetitionsList, PublicCompetitionsItemSource);
 
                         if (res.alapinfo.palyazatok.kozbeszerzesi.Count > 10)
@@ -1230,6 +1231,7 @@ namespace Melleno.Views.Company
                                     owner.szem_kapcs_halo, owner.kapcs_halo));
                             }
 
+                            BindableLayout.SetItemTemplate(OwnersList, new DataTemplate(LoadTulajdonosTemplate));
                             BindableLayout.SetItemsSource(OwnersList, TulajdonosokItemSource);
 
                             if (res.tulajvez.tulajdonosok.Count > 10)
@@ -1282,6 +1284,7 @@ namespace Melleno.Views.Company
                                 ZrtTulajdonosokItemSource.Add(new ZrtTulajdonosokViewModel(owner.nev, pysm1, pysm2));
                             }
 
+                            BindableLayout.SetItemTemplate(ZrtOwnersList, new DataTemplate(() => new bf { parentValues = new object[] { this } }.LoadDataTemplate()));
                             BindableLayout.SetItemsSource(ZrtOwnersList, ZrtTulajdonosokItemSource);
 
                             if (res.tulajvez.zrttulajdonosok.Count > 10)

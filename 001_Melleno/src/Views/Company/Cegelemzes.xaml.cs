@@ -393,6 +393,7 @@ namespace Melleno.Views.Company
                                 // Setting the binding context first lets the XAML bindings fill in
                                 // before the visibility rules below run.
                                 BindingContext = res;
+                                FillAnalysis(response);
 
                                 if (res.advices != null &&
                                     (!res.advices.hasSufficientEuCompetitions ||
