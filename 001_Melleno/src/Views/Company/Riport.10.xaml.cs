@@ -11,6 +11,8 @@ namespace Melleno.Views.Company
     {
         private sealed partial class dw
         {
+            internal Riport root;
+
             internal object LoadDataTemplate()
             {
                 var layout = new StackLayout();

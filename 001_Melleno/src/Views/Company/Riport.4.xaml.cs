@@ -25,7 +25,7 @@ namespace Melleno.Views.Company
         /// <summary>
         /// Cég riport megjelenítése
         /// </summary>
-        public async Task GetData()
+        public async Task FillReport(ApiResponse<ReportResponse> response)
         {
             try
             {
@@ -1304,6 +1304,7 @@ namespace Melleno.Views.Company
                                 }
                                 // The items source is set after the loop so the list renders once
                                 // with all initial items.
+                                BindableLayout.SetItemTemplate(OwnersList, new DataTemplate(() => new ds { root = this, parentValues = new object[] { this } }.LoadDataTemplate()));
                                 BindableLayout.SetItemsSource(OwnersList, TulajdonosokItemSource);
 
                                 if (res.tulajvez.tulajdonosok.Count > 10)
@@ -1401,6 +1402,7 @@ namespace Melleno.Views.Company
                                         CegjegyzesreJogosultItemSource.Add(new CegjegyzesreJogosultViewModel(item.nev, anyja, beosztas, item.szem_kapcs_halo, item.kapcs_halo, false));
                                     }
                                 }
+                                BindableLayout.SetItemTemplate(EligibleForRegistrationList, new DataTemplate(() => new du { root = this }.LoadDataTemplate()));
                                 BindableLayout.SetItemsSource(EligibleForRegistrationList, CegjegyzesreJogosultItemSource);
 
                                 if (res.tulajvez.cegjog.Count > 10)
@@ -2623,6 +2625,7 @@ namespace Melleno.Views.Company
                                     }
 
                                 }
+                                BindableLayout.SetItemTemplate(VegsoTulajdonosokList, new DataTemplate(() => new dv { root = this, parentValues = new object[] { this } }.LoadDataTemplate()));
                                 BindableLayout.SetItemsSource(VegsoTulajdonosokList, VtulajItemSource);
 
                                 if (vtulajList.Count > 10)
@@ -2686,6 +2689,7 @@ namespace Melleno.Views.Company
                                     }
 
                                 }
+                                BindableLayout.SetItemTemplate(VegsoTulajdonosokList2, new DataTemplate(() => new dw { root = this }.LoadDataTemplate()));
                                 BindableLayout.SetItemsSource(VegsoTulajdonosokList2, VtulajItemSource2);
 
                                 if (vtulajList2.Count > 10)

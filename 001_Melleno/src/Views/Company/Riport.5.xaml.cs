@@ -7,6 +7,9 @@ namespace Melleno.Views.Company
     {
         private sealed partial class ds
         {
+            internal Riport root;
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var layout = new StackLayout();

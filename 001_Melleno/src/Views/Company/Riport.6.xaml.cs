@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Views.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Riport : ContentView
     {
         public Riport()

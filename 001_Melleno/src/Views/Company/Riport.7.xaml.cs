@@ -9,6 +9,9 @@ namespace Melleno.Views.Company
     {
         private sealed partial class du
         {
+            internal Riport root;
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one row of the linked-person list: name with two icon links, mother's name,
             /// position, then a separator line. Resources are resolved once here, at template load,

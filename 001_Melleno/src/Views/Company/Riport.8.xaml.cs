@@ -5,7 +5,6 @@ using Microsoft.AppCenter.Crashes;
 
 namespace Melleno.Views.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Riport : ContentView
     {
 

@@ -6,11 +6,13 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Views.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Riport : ContentView
     {
         private sealed partial class dv
         {
+            internal Riport root;
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var layout = new StackLayout();

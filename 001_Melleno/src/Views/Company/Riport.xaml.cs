@@ -261,6 +261,7 @@ namespace Melleno.Views.Company
                         res = response.Response;
                         Device.BeginInvokeOnMainThread(() =>
                         {
+                            FillReport(response);
                             #region Labelek beállítása
 
                             try
