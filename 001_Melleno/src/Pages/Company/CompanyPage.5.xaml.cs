@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Melleno.Logic.Api.Interfaces;
 using Melleno.Logic.Helpers;
 using ApiModels = Melleno.Models.ApiModels;
-using Melleno.Models.Parameters;
 using Melleno.Models.SharedPreferences;
 using Melleno.Models.ViewModels;
 using Melleno.Resx;
