@@ -1,6 +1,5 @@
 using Melleno.Resx;
 using Melleno.Views;
-using SkiaSharp;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Border;
 using Syncfusion.XForms.TextInputLayout;
@@ -9,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Pages
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CompanySearchResultPage : ContentPage
 	{
         private Grid DefaultHeaderLayout;
@@ -208,7 +206,7 @@ namespace Melleno.Pages
             };
             listViewCompanyResult.SetBinding(IsVisibleProperty, "IsPremium");
             listViewCompanyResult.ItemTapped += listViewCompanyResult_OnItemTapped;
-            listViewCompanyResult.ItemTemplate = new DataTemplate(LoadCompanyResultTemplate);
+            listViewCompanyResult.ItemTemplate = CreateCompanyItemTemplate();
             bodyLayout.Children.Add(listViewCompanyResult);
 
             // Premium promotion footer

@@ -1,7 +1,4 @@
-using Melleno.Dialogs;
 using Melleno.Resx;
-using Melleno.Services;
-using Melleno.Views.BaseView;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -9,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Views
 {
-  [XamlCompilation(XamlCompilationOptions.Compile)]
   public partial class SearchPerson : ContentView
   {
     public SearchPerson()

@@ -4,19 +4,13 @@ using Xamarin.Forms;
 using System;
 using System.Threading.Tasks;
 using Melleno.Logic.Helpers;
-using Melleno.Logic.Interfaces;
 using Melleno.Models.ApiModels;
-using Melleno.Models.ChartModels;
-using Melleno.Models.CompanyAccounting;
-using Melleno.Models.LocalModels;
 using Melleno.Resx;
-using Syncfusion.XForms.PopupLayout;
 using Plugin.InAppBilling;
 using System.Linq.Expressions;
 
 namespace Melleno.Pages.Company
 {
-    [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class AvailableInAppProductsForCompanyPage : ContentPage
     {
 

@@ -1,17 +1,6 @@
 using System;
-using Melleno.Common.Extensions;
-using Melleno.Common.Localize;
-using Melleno.Components.ListViewHelper;
-using Melleno.Helpers;
-using Melleno.Managers.Models;
-using Melleno.Managers.Services.ApiManager;
-using Melleno.Managers.Services.BillingManager;
-using Melleno.Managers.Services.MessageDisplayManager;
-using Melleno.Managers.Services.NavigationManager;
 using Melleno.Models;
 using Melleno.Models.ApiModels;
-using Melleno.Pages.Base;
-using Melleno.Partials.Items;
 using Syncfusion.XForms.TextInputLayout;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -25,7 +14,7 @@ namespace Melleno.Pages.Company
         /// async void so it can serve as the list's tap event handler; any exception escaping it
         /// would be unobservable and could crash the app, hence the catch-all below.
         /// </summary>
-        async void Handle_ItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
+        async void listView_OnItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
             try
             {

@@ -3,14 +3,11 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Melleno.Logic.Api.ApiClient.FileManager;
 using Melleno.Logic.Api.Interfaces;
 using Melleno.Logic.Helpers;
 using ApiModels = Melleno.Models.ApiModels;
-using Melleno.Models.Parameters;
 using Melleno.Models.SharedPreferences;
 using Melleno.Models.ViewModels;
-using Melleno.Pages.Category;
 using Melleno.Resx;
 using Melleno.Views;
 
@@ -44,7 +41,7 @@ namespace Melleno.Pages.Company
         /// both. fileNameParam is "" for the normal URL, otherwise a file name appended to the base
         /// URL.
         /// </summary>
-        private async Task GetKapcsHalo(CompanyDetailsModel model, bool reload, int dismissoverParam, int omitaddressconnectionsoverParam, string fileNameParam)
+        private async Task GetKapcsHaloFromUrl(Kapcsolati_halo_SettingsViewModel model, bool reload, int dismissoverParam, int omitaddressconnectionsoverParam, string fileNameParam)
         {
             // Starts as valid, so any combination not matched below, such as obsolete without
             // invalid, or a null flag, is sent as valid.

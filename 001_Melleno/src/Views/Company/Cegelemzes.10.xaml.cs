@@ -1,5 +1,3 @@
-using Melleno.ViewModels.Company;
-using Xamarin.CommunityToolkit.Effects;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -7,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Melleno.Views.Company
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Cegelemzes : ContentView
     {
     }

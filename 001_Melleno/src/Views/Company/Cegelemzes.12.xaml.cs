@@ -1,12 +1,8 @@
 namespace Melleno.Views.Company
 {
-    using Melleno.Resources.Localization;
 
-    using Melleno.Managers;
 
-    using Melleno.Entities.Classes;
 
-    using Melleno.ViewModels;
 
     using Xamarin.Forms;
 
@@ -14,9 +10,7 @@ namespace Melleno.Views.Company
 
     using Syncfusion.ListView.XForms;
 
-    using Syncfusion.PopupLayout.XForms;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 
     public partial class Cegelemzes : ContentView
 

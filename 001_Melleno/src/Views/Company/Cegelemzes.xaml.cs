@@ -6,13 +6,10 @@ using System.Threading.Tasks;
 using Melleno.Logic.Firebase;
 using Melleno.Logic.Helpers;
 using Melleno.Logic.Localization;
-using Melleno.Logic.Repo;
 using Melleno.Models.ApiModels;
 using Melleno.Models.ViewModels;
 using Melleno.Pages.Company;
-using Melleno.ViewModels.Common;
 using Newtonsoft.Json;
-using Plugin.Settings;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -396,6 +393,7 @@ namespace Melleno.Views.Company
                                 // Setting the binding context first lets the XAML bindings fill in
                                 // before the visibility rules below run.
                                 BindingContext = res;
+                                FillAnalysis(response);
 
                                 if (res.advices != null &&
                                     (!res.advices.hasSufficientEuCompetitions ||

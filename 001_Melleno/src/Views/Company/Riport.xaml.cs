@@ -18,7 +18,6 @@ using System.Data;
 using Xamarin.Essentials;
 using Melleno.Resx;
 using Melleno.Logic.Firebase;
-using PCLStorage;
 using Melleno.Logic;
 
 namespace Melleno.Views.Company
@@ -262,6 +261,7 @@ namespace Melleno.Views.Company
                         res = response.Response;
                         Device.BeginInvokeOnMainThread(() =>
                         {
+                            FillReport(response);
                             #region Labelek beállítása
 
                             try
