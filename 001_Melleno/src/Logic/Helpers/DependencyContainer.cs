@@ -33,6 +33,7 @@ namespace Melleno.Logic.Helpers
             {
                 apiUrl = TestApiUrl;
             }
+            apiUrl = Environment.GetEnvironmentVariable("MELLENO_API_URL") ?? apiUrl;
             _renewToken = new RenewToken(this, navigation);
             _httpStatusChecker = new HttpStatusChecker(this);
             _internet = new Internet(this);

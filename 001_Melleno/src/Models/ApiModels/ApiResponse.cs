@@ -3,6 +3,13 @@ using System.Runtime.Serialization;
 
 namespace Melleno.Models.ApiModels
 {
+    public class ApiResponse<T> where T : class
+    {
+        public T Response { get; set; }
+        public bool WasSuccessful { get; set; }
+        public System.Net.HttpStatusCode HttpStatusCode { get; set; }
+    }
+
     /// <summary>
     /// The converter writes the EnumMember text, so na travels as "n.a." on the wire. Renaming a
     /// member leaves the wire value unchanged.

@@ -17,4 +17,10 @@ namespace Melleno.Models.ApiModels
     {
         public bool isfavourite { get; set; }
     }
+    /// <summary>
+    /// The browsing history comes in the same shape as the favourites.
+    /// </summary>
+    public class BrowsingHistoryResponse : FavouritesResponse
+    {
+    }
 }

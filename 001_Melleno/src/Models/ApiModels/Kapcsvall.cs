@@ -27,5 +27,17 @@ namespace Melleno.Models.ApiModels
         /// Markup string, rendered separately from the counts.
         /// </summary>
         public string html { get; set; }
+
+        public KapcsvallCeg ceg { get; set; }
+    }
+
+    /// <summary>
+    /// The related company the html describes.
+    /// </summary>
+    public class KapcsvallCeg
+    {
+        public string ado { get; set; }
+        public string cegazon { get; set; }
+        public string nev { get; set; }
     }
 }

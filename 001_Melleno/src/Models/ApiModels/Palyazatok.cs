@@ -10,6 +10,7 @@ namespace Melleno.Models.ApiModels
     {
         public List<KozbeszerzesiPalyazat> kozbeszerzesi { get; set; }
         public List<EuPalyazat> eu { get; set; }
+        public List<EuPalyazat> hazai { get; set; }
         public int kozbeszerzesiIndex { get; set; }
         public int euIndex { get; set; }
     }

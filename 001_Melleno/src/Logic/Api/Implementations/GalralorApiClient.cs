@@ -1017,6 +1017,7 @@ namespace Melleno.Logic.Api.Implementations
 			{
 				baseUrl = "https://www.companyinfo.example/";
 			}
+			baseUrl = Environment.GetEnvironmentVariable("MELLENO_ZOOM_URL") ?? baseUrl;
 			var webUrlResponse = new UrlResponse
             {
 				Url = $"{baseUrl}mobilzoom/{_token}/{username}/cegriport/{cid}", 

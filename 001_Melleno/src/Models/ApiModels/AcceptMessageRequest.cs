@@ -1,0 +1,7 @@
+namespace Melleno.Models.ApiModels
+{
+    public class AcceptMessageRequest
+    {
+        public bool accepted { get; set; }
+    }
+}
