@@ -192,7 +192,8 @@ namespace Melleno.Models.ApiModels
         techinfo,
         watcher,
         complist,
-        perslist
+        perslist,
+        newsletter
     }
 
     public enum Os
@@ -221,7 +222,8 @@ namespace Melleno.Models.ApiModels
         cegkornygraph,
         arbevk,
         tokek,
-        pmutatok
+        pmutatok,
+        penz
     }
 
     /// <summary>
