@@ -31,6 +31,11 @@ namespace Melleno.Views.Company
    */
     public partial class Riport : ContentView
     {
+        private DependencyContainer _dependencyContainer;
+        private Page page;
+        private ReportResponse res;
+        private bool pageLoaded;
+        public static Riport myRiportPage;
         /// <summary>
         /// Company identifier passed to the report request and the graph loader, and included in
         /// every error log entry of this view.
