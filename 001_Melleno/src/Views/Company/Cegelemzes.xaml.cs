@@ -23,6 +23,11 @@ namespace Melleno.Views.Company
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Cegelemzes : ContentView
     {
+        private DependencyContainer _dependencyContainer;
+        private Page page;
+        private AnalysisResponse res;
+        private bool pageLoaded;
+        public static Cegelemzes myCegelemzesPage;
         /// <summary>
         /// Identifier of the company whose analysis is shown. It is sent to GetAnalysis and
         /// prefixed to every logged error.
