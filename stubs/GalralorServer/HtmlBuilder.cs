@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Net;
 using System.Text;
 using Microsoft.AspNetCore.Http;
 
@@ -15,7 +14,7 @@ namespace GalralorServer
 {
     public static class HtmlBuilder
     {
-        static readonly CultureInfo Hu = CultureInfo.GetCultureInfo("hu-HU");
+        static readonly NumberFormatInfo Hu = ServerApp.Hu;
 
         public class Net
         {
@@ -28,7 +27,7 @@ namespace GalralorServer
 
         static string E(string s)
         {
-            return WebUtility.HtmlEncode(s ?? "");
+            return (s ?? "").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         static string Page(string title, string body)
@@ -72,7 +71,6 @@ namespace GalralorServer
             bool NodeOk(string id) => id == center || !(Flag("onlyoperating") && s.Firm(id)?.IsCeased == true);
 
             var net = new Net { Center = center };
-            var seen = new HashSet<string>();
             void Add(string a, string b, string label, int level)
             {
                 if (!NodeOk(b))
@@ -84,10 +82,14 @@ namespace GalralorServer
                     net.Level[b] = level;
                     net.Nodes.Add(b);
                 }
-                var key = string.CompareOrdinal(a, b) < 0 ? a + "|" + b + "|" + label : b + "|" + a + "|" + label;
-                if (seen.Add(key))
+                var index = net.Edges.FindIndex(e => e.A == a && e.B == b || e.A == b && e.B == a);
+                if (index < 0)
                 {
                     net.Edges.Add((a, b, label));
+                }
+                else if (!net.Edges[index].Label.Split(", ").Contains(label))
+                {
+                    net.Edges[index] = (net.Edges[index].A, net.Edges[index].B, net.Edges[index].Label + ", " + label);
                 }
             }
             net.Nodes.Add(center);

@@ -18,6 +18,7 @@ using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
 namespace GalralorServer
@@ -26,7 +27,10 @@ namespace GalralorServer
     {
         public static void Main(string[] args)
         {
-            ServerApp.Build(args).Run();
+            var app = ServerApp.Build(args);
+            app.Start();
+            Console.WriteLine("GalralorServer listening on " + string.Join(", ", app.Urls) + " (base path /rest/v1/)");
+            app.WaitForShutdown();
         }
     }
 
@@ -840,9 +844,12 @@ namespace GalralorServer
             return s.Data.Links.Where(l => l.To == f.Cid && l.Role == "manager" && l.Until == null);
         }
 
+        /// <summary>Hungarian number format with a plain space between thousands.</summary>
+        public static readonly NumberFormatInfo Hu = new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalSeparator = "," };
+
         public static string Money(long thousands)
         {
-            return thousands.ToString("#,0", CultureInfo.GetCultureInfo("hu-HU")) + " e Ft";
+            return thousands.ToString("#,0", Hu) + " e Ft";
         }
 
         static string Trend(long current, long previous)
@@ -851,7 +858,7 @@ namespace GalralorServer
             {
                 return "";
             }
-            return ((current - previous) * 100.0 / Math.Abs(previous)).ToString("0.0", CultureInfo.GetCultureInfo("hu-HU")) + "%";
+            return ((current - previous) * 100.0 / Math.Abs(previous)).ToString("0.0", Hu) + "%";
         }
 
         static object Alapadatok(Store s, Firm f)
@@ -886,7 +893,7 @@ namespace GalralorServer
                 (T(r, "Saját tőke", "Equity"), x => x.Equity), (T(r, "Jegyzett tőke", "Registered capital"), x => x.Capital), (T(r, "Létszám (fő)", "Staff"), x => x.Staff)
             };
             var table = new List<object> { new { cells = new[] { "" }.Concat(fin.Select(x => x.Year.ToString())).Select(t => new { text = t }) } };
-            table.AddRange(rows.Select(row => new { cells = new[] { row.Item1 }.Concat(fin.Select(x => row.Item2(x).ToString("#,0", CultureInfo.GetCultureInfo("hu-HU")))).Select(t => new { text = t }) }));
+            table.AddRange(rows.Select(row => new { cells = new[] { row.Item1 }.Concat(fin.Select(x => row.Item2(x).ToString("#,0", Hu))).Select(t => new { text = t }) }));
             var connected = s.Data.Links.Where(l => l.To == f.Cid).SelectMany(l => s.LinksOf(l.From)).Select(l => l.To).Where(c => c != f.Cid).Distinct().Select(s.Firm).Where(x => x != null).ToList();
             var fields = new Dictionary<string, object>
             {
@@ -904,7 +911,7 @@ namespace GalralorServer
                 ["vtulaj"] = ultimate.Select(u => new
                 {
                     azon = u.Key.Id, nev = u.Key.Name, nev_rovid = u.Key.Name, anyja = u.Key.Mother, cim = u.Key.Addresses.FirstOrDefault(), orsz = "Magyarország", szemely = true, vegso = true,
-                    bef = (u.Value * 100).ToString("0.00", CultureInfo.GetCultureInfo("hu-HU")) + "%",
+                    bef = (u.Value * 100).ToString("0.00", Hu) + "%",
                     kozv_bef = owners.Any(o => o.From == u.Key.Id.ToString()) ? T(r, "közvetlen", "direct") : T(r, "közvetett", "indirect"),
                     pontos = true, kapcs_halo = u.Key.Id.ToString(), szem_kapcs_halo = u.Key.Id.ToString(), tablazat = 1
                 }),
@@ -956,7 +963,10 @@ namespace GalralorServer
                 {
                     rep.Remove(key);
                 }
+                rep.Remove("letszam");
                 rep["penzugy"]?.AsObject().Remove("tablazat");
+                rep["penzugy"]?["arbevetel"]?.AsObject().Remove("tendencia");
+                rep["penzugy"]?["aeeredmeny"]?.AsObject().Remove("tendencia");
                 rep["tulajvez"]?.AsObject().Remove("zrttulajdonosok");
                 foreach (var owner in rep["tulajvez"]?["tulajdonosok"]?.AsArray() ?? new JsonArray())
                 {

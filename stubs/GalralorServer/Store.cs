@@ -408,12 +408,8 @@ namespace GalralorServer
         /// <summary>Number of query words found in the company's names (all of them = exact hit).</summary>
         public int NameHits(Firm firm, string[] words, bool alsoFormerNames)
         {
-            var names = Norm(firm.Name) + " " + Norm(firm.ShortName);
-            if (alsoFormerNames)
-            {
-                names += " " + Norm(string.Join(" ", FormerNames(firm)));
-            }
-            return words.Count(w => names.Contains(w));
+            var names = Words(firm.Name + " " + firm.ShortName + (alsoFormerNames ? " " + string.Join(" ", FormerNames(firm)) : ""));
+            return words.Count(w => names.Any(n => n.StartsWith(w)));
         }
 
         public bool IdMatch(Firm firm, string query)
