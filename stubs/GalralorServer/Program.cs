@@ -189,7 +189,7 @@ namespace GalralorServer
             api.MapGet("/melleno/messages/{id:int}", (HttpRequest r, int id) =>
             {
                 var m = s.Data.Messages.FirstOrDefault(x => x.Id == id);
-                return m == null ? Results.NotFound() : Results.Json(HtmlBuilder.Message(L(r, m.Title), L(r, m.Html)), Json);
+                return m == null ? Results.NotFound() : Results.Content(HtmlBuilder.Message(L(r, m.Title), L(r, m.Html)), "text/html");
             });
             api.MapPatch("/melleno/messages/{id:int}", (HttpRequest r, int id, JsonObject body) =>
             {
