@@ -26,7 +26,7 @@ namespace Melleno
         /// This is a static shared across the whole process. Startup writes to it from a background
         /// thread.
         /// </summary>
-        public static CurrentUserModel CurrentUser;
+        public static CurrentUserModel CurrentUser = new CurrentUserModel();
 
         public App()
         {
@@ -69,6 +69,29 @@ namespace Melleno
 
         protected override void OnResume()
         {
+        }
+
+        /// <summary>
+        /// Generated contact-network markup. Setting it writes it to preview.html in the cache
+        /// folder, from where the web view loads it.
+        /// </summary>
+        public static string PreviewHtml
+        {
+            get { return _previewHtml; }
+            set
+            {
+                _previewHtml = value;
+                System.IO.File.WriteAllText(System.IO.Path.Combine(FileSystem.CacheDirectory, "preview.html"), value);
+            }
+        }
+        private static string _previewHtml;
+
+        /// <summary>
+        /// Records now as the time of the user's last sign-in activity.
+        /// </summary>
+        public void UpdateLastLoginDate()
+        {
+            Preferences.Set("LastLoginDate", DateTime.Now);
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace Melleno.Pages {
                     var getMessagesResult = await _dependencyContainer.Client.GetMessages(new MessagesRequest() {
                         maxcount = 1,
                         type = new System.Collections.Generic.List<MessageType> { MessageType.complist },
-                        version = Melleno.Models.Constants.AppVersionInt
+                        version = Constants.AppVersionInt
                     });
 
                     if (getMessagesResult != null && getMessagesResult.WasSuccessful && getMessagesResult.Response != null) {
@@ -117,7 +117,7 @@ namespace Melleno.Pages {
                     // Constants.MaxLightClientNumber for everyone else.
                     if (App.CurrentUser.IsPremium) {
                         var result = await _dependencyContainer.Client.Light(new LightRequest() {
-                            version = Models.Constants.AppVersion,
+                            version = Constants.AppVersion,
                             deviceid = new DeviceId().GetId(),
                             name = searchCompanyModel.CompanyName,
                             headquarters = searchCompanyModel.CompanyHeadquarters,
@@ -136,13 +136,13 @@ namespace Melleno.Pages {
                         valid = result.Response.valid;
                     } else {
                         var result = await _dependencyContainer.Client.Light(new LightRequest() {
-                            version = Models.Constants.AppVersion,
+                            version = Constants.AppVersion,
                             deviceid = new DeviceId().GetId(),
                             name = searchCompanyModel.CompanyName,
                             headquarters = searchCompanyModel.CompanyHeadquarters,
                             taxnum = searchCompanyModel.CompanyTaxNumber,
                             regnum = searchCompanyModel.CompanyRegistrationNumber,
-                            maxcount = Models.Constants.MaxLightClientNumber,
+                            maxcount = Constants.MaxLightClientNumber,
                             onlyvalid = searchCompanyModel.CompanyOnlyValidDataCheckBox,
                             all_economic_forms = searchCompanyModel.CompanyInAllEconomicFormsCheckBox,
                             also_ceased_companies = !searchCompanyModel.CompanyOnlyWorkingCompaniesCheckBox

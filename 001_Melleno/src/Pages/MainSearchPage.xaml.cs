@@ -363,43 +363,13 @@ namespace Melleno.Pages
                     // passes the length check, whatever the result.
                     KapcsHaloHistoryViewModel.List.Clear();
 
-                    var successful = false;
-                    CegLista resultList = null;
-                    // Premium users get QuickSearch limited by CompanySearchMaxCount. Others get
-                    // Light, which also sends the app version and a device id and uses
-                    // MaxLightClientNumber as its limit. Both fill resultList from Response.exact.
-                    if (App.CurrentUser.IsPremium)
-                    {
-                        var response = await _dependencyContainer.Client.QuickSearch(new QuickSearchRequest
-                        {
-                            cegnev = SearchEntry.Text,
-                            maxcount = Constants.CompanySearchMaxCount
-                        });
-                        var httpStatusCode = response.HttpStatusCode;
-                        resultList = response.Response.exact;
-                        successful = response.WasSuccessful;
-                        var text = response.Response.text;
-                        var valid = response.Response.valid;
-                    }
-                    else
-                    {
-                        var response = await _dependencyContainer.Client.Light(new LightRequest
-                        {
-                            version = Constants.AppVersion,
-                            deviceid = new DeviceId().GetId(),
-                            name = SearchEntry.Text,
-                            maxcount = Constants.MaxLightClientNumber
-                        });
-                        var httpStatusCode = response.HttpStatusCode;
-                        resultList = response.Response.exact;
-                        successful = response.WasSuccessful;
-                        var text = response.Response.text;
-                        var valid = response.Response.valid;
-                    }
+                    // Premium users get QuickSearch, others get Light (see SearchCompany.Search);
+                    // a failed call gives null.
+                    var resultList = await SearchCompany.Search(_dependencyContainer, SearchEntry.Text);
                     
                     // A failed call and a null list are treated the same as zero hits:
                     // NoResultLabel is shown.
-                    if (successful && resultList != null && resultList.list != null)
+                    if (resultList != null && resultList.list != null)
                     {
                         if (resultList.list.Count > 0)
                         {

@@ -25,9 +25,12 @@ namespace Melleno.Logic.Helpers
 
         public IGalralorApiClient Client { get; }
 
+        public LocalStorage LocalStorage { get; }
+
         public DependencyContainer(INavigation navigation, bool isInTestMode = false)
         {
             _serializer = new Implementations.JsonSerializer();
+            LocalStorage = new LocalStorage();
             LoggerClass = new Implementations.LoggerClass();
             if (isInTestMode)
             {

@@ -221,8 +221,9 @@ namespace Melleno.Logic.Helpers
         /// Returns true only for an already logged in user (full or light) and then shows or pops
         /// as asked; otherwise returns false and opens a light-login page. Navigation runs queued
         /// on the main thread, so it may happen after the result is returned.
+        /// Without a page and without pop, a logged-in user stays where he is.
         /// </summary>
-        public static async Task<bool> CheckForInAppLoginStatus(DependencyContainer dependencyContainer, INavigation navigtion, Page page, bool pop = false, Page beforePage = null)
+        public static async Task<bool> CheckForInAppLoginStatus(DependencyContainer dependencyContainer, INavigation navigtion, Page page = null, bool pop = false, Page beforePage = null)
         {
             bool result = false;
             // These three values are read but the checks below read Preferences again.

@@ -185,7 +185,8 @@ namespace Melleno.Models.ApiModels
         techinfo,
         watcher,
         complist,
-        perslist
+        perslist,
+        newsletter
     }
 
     public enum Os
@@ -214,7 +215,8 @@ namespace Melleno.Models.ApiModels
         cegkornygraph,
         arbevk,
         tokek,
-        pmutatok
+        pmutatok,
+        penz
     }
 
     /// <summary>

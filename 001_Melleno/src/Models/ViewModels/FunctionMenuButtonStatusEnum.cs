@@ -8,6 +8,10 @@ namespace Melleno.Models.ViewModels
     {
         normal,
         active,
-        disabled
+        disabled,
+        /// <summary>
+        /// Another name for disabled, used where missing rights lock a button.
+        /// </summary>
+        locked = disabled
     }
 }
