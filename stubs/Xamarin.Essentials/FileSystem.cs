@@ -1,5 +1,5 @@
-// Stand-in for Xamarin.Essentials.FileSystem: the app's folders on this machine. The data folder is
-// $MELLENO_DATA_DIR, else ~/.melleno; the cache folder is "cache" inside it.
+// Stand-in for Xamarin.Essentials.FileSystem: the app's folders on this machine. The data folder
+// (AppDataDirectory) is $MELLENO_DATA_DIR, else ~/.melleno; the cache folder is "cache" inside it.
 using System;
 using System.IO;
 
@@ -7,6 +7,8 @@ namespace Xamarin.Essentials
 {
     public static class FileSystem
     {
+        public static string AppDataDirectory => DataDirectory;
+
         public static string CacheDirectory => Directory.CreateDirectory(Path.Combine(DataDirectory, "cache")).FullName;
 
         internal static string DataDirectory

@@ -21,6 +21,8 @@ namespace Xamarin.Essentials
 
         public static void Set(string key, int value) => Write(key, value);
 
+        public static void Set(string key, System.DateTime value) => Write(key, value);
+
         static string FilePath => Path.Combine(FileSystem.DataDirectory, "preferences.json");
 
         static JObject Load()
