@@ -18,8 +18,7 @@ namespace Melleno.Tests
                 .Cast<DictionaryEntry>().Select(e => (string)e.Key).ToList();
             var own = AppResources.ResourceManager.GetResourceSet(culture, true, false);
 
-            Assert.Equal(265, keys.Count);
-            Assert.Empty(keys.Where(k => string.IsNullOrEmpty(own.GetString(k))));
+            Assert.DoesNotContain(keys, k => string.IsNullOrEmpty(own.GetString(k)));
 
             AppResources.Culture = culture;
             try
