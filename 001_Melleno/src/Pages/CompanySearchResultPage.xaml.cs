@@ -181,7 +181,7 @@ namespace Melleno.Pages
                             startindex = currentIndex
                         });
 
-                        ApiResponseStatusCode apiResponseStatusCode = quickSearchResult.HttpStatusCode;
+                        System.Net.HttpStatusCode apiResponseStatusCode = quickSearchResult.HttpStatusCode;
 
                         resultList = quickSearchResult.Response.exact;
                         wasSuccessful = quickSearchResult.WasSuccessful;
@@ -200,7 +200,7 @@ namespace Melleno.Pages
                             startindex = currentIndex
                         });
 
-                        ApiResponseStatusCode apiResponseStatusCode = lightResult.HttpStatusCode;
+                        System.Net.HttpStatusCode apiResponseStatusCode = lightResult.HttpStatusCode;
 
                         resultList = lightResult.Response.exact;
                         wasSuccessful = lightResult.WasSuccessful;

@@ -189,21 +189,21 @@ namespace Melleno.Pages {
                                         // closing the message reveals the result. If the user
                                         // already left it, the result page is pushed normally.
                                         if (Navigation.NavigationStack.Any(x => x == MarketingPage)) {
-                                            Navigation.InsertPageBefore(new CompanyPage(_dependencyContainer, companyName: CompanyName, address: resultList.list[0].Szekhely, activityState: resultList.list[0].AllapotKod, cid: resultList.list[0].CID), MarketingPage);
+                                            Navigation.InsertPageBefore(new CompanyPage(_dependencyContainer, name: CompanyName, address: resultList.list[0].Szekhely, status: resultList.list[0].AllapotKod, id: resultList.list[0].CID), MarketingPage);
                                             return;
                                         }
                                     }
 
-                                    Navigation.PushAsync(new CompanyPage(_dependencyContainer, companyName: CompanyName, address: resultList.list[0].Szekhely, activityState: resultList.list[0].AllapotKod, cid: resultList.list[0].CID));
+                                    Navigation.PushAsync(new CompanyPage(_dependencyContainer, name: CompanyName, address: resultList.list[0].Szekhely, status: resultList.list[0].AllapotKod, id: resultList.list[0].CID));
                                 } else {
                                     if (MarketingPage != null) {
                                         if (Navigation.NavigationStack.Any(x => x == MarketingPage)) {
-                                            Navigation.InsertPageBefore(new CompanySearchResultPage(_dependencyContainer, resultList: resultList, searchPharase: searchCompanyModel.DisplaySearchCompanyData), MarketingPage);
+                                            Navigation.InsertPageBefore(new CompanySearchResultPage(_dependencyContainer, cegLista: resultList, searchPhrase: searchCompanyModel.DisplaySearchCompanyData), MarketingPage);
                                             return;
                                         }
                                     }
 
-                                    Navigation.PushAsync(new CompanySearchResultPage(_dependencyContainer, resultList: resultList, searchPharase: searchCompanyModel.DisplaySearchCompanyData));
+                                    Navigation.PushAsync(new CompanySearchResultPage(_dependencyContainer, cegLista: resultList, searchPhrase: searchCompanyModel.DisplaySearchCompanyData));
                                 }
                             });
                         } else {

@@ -198,7 +198,7 @@ namespace Melleno.Pages
             {
                 return;
             }
-            _ = await Navigation.PushAsync(new LoginInformationPage());
+            await Navigation.PushAsync(new LoginInformationPage());
         }
 
         async void LoginTestUser(object sender, EventArgs e)

@@ -14,9 +14,9 @@ namespace Melleno.Logic.Helpers
 {
     public class GraphLoaderHybrid
     {
-        public static void LoadGraph(DependencyContainer _dependencyContainer, HybridWebView webView, string Id, GraphType graphType)
+        public static Task LoadGraph(DependencyContainer _dependencyContainer, HybridWebView webView, string Id, GraphType graphType)
         {
-            Task.Factory.StartNew(async () =>
+            return Task.Factory.StartNew(async () =>
             {
                 var graphUrl = _dependencyContainer.Client.GetGraphsUrl(new GraphsRequest()
                 {
@@ -98,7 +98,7 @@ namespace Melleno.Logic.Helpers
                         });
                     }
                 }
-            });
+            }).Unwrap();
         }
     }
 }

@@ -15,6 +15,7 @@ namespace Melleno.Models.ApiModels
         public Kapcsolat kapcsolat { get; set; }
         public Kapcsvall kapcsvall { get; set; }
         public PiacKalk piackalk { get; set; }
+        public List<Kategoria> kategoriak { get; set; }
     }
 
     public class Advices

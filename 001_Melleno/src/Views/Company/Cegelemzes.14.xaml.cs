@@ -75,12 +75,11 @@ namespace Melleno.Views.Company
 
             private object FindResource(string key)
             {
-                // The first parent that has created resources and holds the key wins, so the order
+                // The first parent that holds the key wins, so the order
                 // of parentValues decides which definition shadows another.
                 foreach (var parent in parentValues)
                 {
-                    if (parent is IResourcesProvider provider
-                        && provider.IsResourcesCreated
+                    if (parent is VisualElement provider
                         && provider.Resources.TryGetValue(key, out var value))
                     {
                         return value;

@@ -433,7 +433,7 @@ namespace Melleno.Views.Company
                                 var foundCompanyResult = await _dependencyContainer.Client.QuickSearch(new QuickSearchRequest()
                                 { cegnev = companyId, maxcount = 1, megszuntcegekis = true });
 
-                                int httpStatusCode = foundCompanyResult.HttpStatusCode;
+                                int httpStatusCode = (int)foundCompanyResult.HttpStatusCode;
                                 var response = foundCompanyResult.Response;
                                 CegLista resultList = response.exact;
 
@@ -498,7 +498,7 @@ namespace Melleno.Views.Company
                                 var foundCompanyResult = await _dependencyContainer.Client.QuickSearch(new QuickSearchRequest()
                                 { cegnev = companyId, maxcount = 1, megszuntcegekis = true });
 
-                                int httpStatusCode = foundCompanyResult.HttpStatusCode;
+                                int httpStatusCode = (int)foundCompanyResult.HttpStatusCode;
                                 var response = foundCompanyResult.Response;
                                 CegLista resultList = response.exact;
 

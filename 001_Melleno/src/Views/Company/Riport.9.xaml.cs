@@ -95,10 +95,7 @@ namespace Melleno.Views.Company
                 // further out.
                 foreach (var parent in parentValues)
                 {
-                    // Parents whose resources have not been created are skipped, so reading
-                    // Resources does not create an empty dictionary for them.
-                    if (parent is IResourcesProvider provider
-                        && provider.IsResourcesCreated
+                    if (parent is VisualElement provider
                         && provider.Resources.TryGetValue(key, out var value))
                     {
                         return value;
