@@ -531,7 +531,7 @@ namespace Melleno.Pages
 
         private async void LoginLightClicked(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new LoginLightPageTabbed(_dependencyContainer));
+            await Navigation.PushAsync(new LoginLightPageTabbed(_dependencyContainer, null));
         }
     }
 }
