@@ -198,7 +198,7 @@ namespace Melleno.Views
             Navigation.PushAsync(new PersonPage(_dependencyContainer, personObject));
         }
 
-        private void Datepicker_DateSelected(object sender, DateChangedEventArgs e)
+        private void Datepicker_DateSelected(object sender, Syncfusion.XForms.Pickers.DateChangedEventArgs e)
         {
             DateTime tmpDate = (DateTime)e.NewValue;
             // Formats the date as yyyy-MM-dd, for example 1980-01-02. The normal text color marks
