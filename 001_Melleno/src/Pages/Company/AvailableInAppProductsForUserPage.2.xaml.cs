@@ -14,6 +14,14 @@ namespace Melleno.Pages.Company
 {
     public partial class AvailableInAppProductsForUserPage : ContentPage
     {
+        private Grid DefaultHeaderLayout;
+        private StackLayout SearchLayout;
+        private SfTextInputLayout SearchInputLayout;
+        private Entry SearchEntry;
+        private ActivityIndicator ActivityIndicator;
+        private Label InfoText;
+        private SfListView listView;
+
         /// <summary>
         /// Builds the page in code: header swaps between the default title row and a hidden search
         /// row; list and empty notice start hidden while the indicator runs.
