@@ -10,6 +10,18 @@ namespace Melleno.Pages.Company
 {
     public partial class Idovonal_settings : ContentPage
     {
+        private ActivityIndicator ActivityIndicator;
+        private Syncfusion.XForms.Pickers.SfDatePicker datepicker;
+        private StackLayout MainContent;
+        private SfTextInputLayout BirthDateInputLayout;
+        private Label StartDateEntry;
+        private SfTextInputLayout EndDateInputLayout;
+        private Label EndDateEntry;
+        private Syncfusion.XForms.Buttons.SfCheckBox PositiveInformationCheckbox;
+        private Syncfusion.XForms.Buttons.SfCheckBox NegativeInformationCheckbox;
+        private Syncfusion.XForms.Buttons.SfCheckBox OwnerConnectionsCheckbox;
+        private Syncfusion.XForms.Buttons.SfCheckBox FinancialDataCheckbox;
+
         private void InitializeComponent()
         {
             NavigationPage.SetHasNavigationBar(this, false);
