@@ -7,6 +7,12 @@ namespace Melleno.Pages
 {
     public partial class PersonSearchHistoryPage : ContentPage
     {
+        private Grid DefaultHeaderLayout;
+        private StackLayout SearchLayout;
+        private SfTextInputLayout SearchInputLayout;
+        private Entry SearchEntry;
+        private StackLayout listView;
+
         /// <summary>
         /// Builds the header and search overlay at the same bounds; only the search layout starts
         /// hidden.
