@@ -19,6 +19,14 @@ namespace Melleno.Views.Company
 {
     public partial class Kapcsolattartasi_adatlap : ContentView
     {
+        private ActivityIndicator ActivityIndicator;
+        private StackLayout MainContent;
+        private StackLayout PhoneLayout;
+        private StackLayout FaxLayout;
+        private StackLayout EmailLayout;
+        private StackLayout WebLayout;
+        private StackLayout ContactLayout;
+        private StackLayout HeadquartersLayout;
 
         /// <summary>
         /// MainContent starts hidden and fully transparent under the spinner, and stays that way
