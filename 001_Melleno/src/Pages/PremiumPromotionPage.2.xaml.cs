@@ -1,30 +1,27 @@
-[assembly:global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("Melleno.Pages.PremiumPromotionPage.xaml", "Pages/PremiumPromotionPage.xaml", typeof(global::Melleno.Pages.PremiumPromotionPage))]
-
 namespace Melleno.Pages {
     
     
     public partial class PremiumPromotionPage : global::Xamarin.Forms.ContentPage {
+        private global::Xamarin.Forms.ScrollView PremiumLayout;
+        private global::Xamarin.Forms.Image GalralorLogo;
+        private global::Syncfusion.XForms.TextInputLayout.SfTextInputLayout NameInputLayout;
+        private global::Xamarin.Forms.Entry NameEntry;
+        private global::Syncfusion.XForms.TextInputLayout.SfTextInputLayout CompanyNameInputLayout;
+        private global::Xamarin.Forms.Entry CompanyNameEntry;
+        private global::Syncfusion.XForms.TextInputLayout.SfTextInputLayout EmailInputLayout;
+        private global::Xamarin.Forms.Entry EmailEntry;
+        private global::Syncfusion.XForms.TextInputLayout.SfTextInputLayout PhoneInputLayout;
+        private global::Xamarin.Forms.Entry PhoneEntry;
+        private global::Xamarin.Forms.Label NoProductsSelectedNotification;
+        private global::Xamarin.Forms.FlexLayout PremiumProductChipsLayout;
+        private global::Xamarin.Forms.StackLayout IosNotPremiumLayout;
+        private global::Xamarin.Forms.Label IosNotPremiumIsNotLoggedIn;
+        private global::Xamarin.Forms.Label IosNotPremiumIsLoggedIn;
         /// <summary>
-        /// Builds the page in code unless a resource loader or XAML file provider supplies the
-        /// XAML, which then loads at runtime instead.
+        /// Builds the page in code.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent() {
-            if (global::Xamarin.Forms.Internals.ResourceLoader.IsEnabled) {
-                global::Xamarin.Forms.Internals.ResourceLoader.ResourceLoadingQuery dbj = new global::Xamarin.Forms.Internals.ResourceLoader.ResourceLoadingQuery();
-                dbj.AssemblyName = global::System.Reflection.IntrospectionExtensions.GetTypeInfo(typeof(global::Melleno.Pages.PremiumPromotionPage)).Assembly.GetName();
-                dbj.ResourcePath = "Pages/PremiumPromotionPage.xaml";
-                dbj.Instance = this;
-                if (global::Xamarin.Forms.Internals.ResourceLoader.CanProvideContentFor(dbj)) {
-                    this.__InitComponentRuntime();
-                    return;
-                }
-            }
-            if (((global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider != null) 
-                        && (global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider(this.GetType()) != null))) {
-                this.__InitComponentRuntime();
-                return;
-            }
             global::Xamarin.Forms.Xaml.StaticResourceExtension dbk = new global::Xamarin.Forms.Xaml.StaticResourceExtension();
             global::Xamarin.Forms.Xaml.StaticResourceExtension b = dbk;
             #line 9 "Pages\\PremiumPromotionPage.xaml"
