@@ -38,8 +38,8 @@ namespace Melleno.Pages
 
         public CompanySearchResultPage(DependencyContainer dependencyContainer, CegLista cegLista, string searchPhrase)
         {
-            Firebase.Analytics.SetCurrentScreen("Cég keresés találatok");
-            Firebase.Analytics.LogEvent("PageLoaded");
+            Analytics.SetCurrentScreen("Cég keresés találatok");
+            Analytics.LogEvent("PageLoaded");
             _dependencyContainer = dependencyContainer;
             _companyResultList = cegLista.list;
             _searchPhrase = searchPhrase;
@@ -181,7 +181,7 @@ namespace Melleno.Pages
                             startindex = currentIndex
                         });
 
-                        ApiResponseStatusCode apiResponseStatusCode = quickSearchResult.HttpStatusCode;
+                        System.Net.HttpStatusCode apiResponseStatusCode = quickSearchResult.HttpStatusCode;
 
                         resultList = quickSearchResult.Response.exact;
                         wasSuccessful = quickSearchResult.WasSuccessful;
@@ -200,7 +200,7 @@ namespace Melleno.Pages
                             startindex = currentIndex
                         });
 
-                        ApiResponseStatusCode apiResponseStatusCode = lightResult.HttpStatusCode;
+                        System.Net.HttpStatusCode apiResponseStatusCode = lightResult.HttpStatusCode;
 
                         resultList = lightResult.Response.exact;
                         wasSuccessful = lightResult.WasSuccessful;

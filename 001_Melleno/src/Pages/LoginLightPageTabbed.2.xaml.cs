@@ -46,14 +46,14 @@ namespace Melleno.Pages
                                     {
                                         email = facebookProfile.email,
                                         password = facebookProfile.id,
-                                        type = (int)InAppLoginType.Facebook
+                                        type = (int)LoginType.Facebook
                                     });
                                     if (apiresult.Response != null && apiresult.Response.success)
                                     {
                                         if (!ValidResponseChecker.Check(apiresult.Response.valid, apiresult.Response.text, null))
                                             return;
 
-                                        LoginHelper.SetInAppLoginStatus(facebookProfile.email, facebookProfile.id, InAppLoginType.Facebook);
+                                        LoginHelper.SetInAppLoginStatus(facebookProfile.email, facebookProfile.id, (int)LoginType.Facebook);
                                         await LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage, true, this);
                                     }
                                     else if (apiresult.Response != null && apiresult.Response.error != null)
