@@ -38,8 +38,8 @@ namespace Melleno.Pages
 
         public CompanySearchResultPage(DependencyContainer dependencyContainer, CegLista cegLista, string searchPhrase)
         {
-            Firebase.Analytics.SetCurrentScreen("Cég keresés találatok");
-            Firebase.Analytics.LogEvent("PageLoaded");
+            Analytics.SetCurrentScreen("Cég keresés találatok");
+            Analytics.LogEvent("PageLoaded");
             _dependencyContainer = dependencyContainer;
             _companyResultList = cegLista.list;
             _searchPhrase = searchPhrase;
