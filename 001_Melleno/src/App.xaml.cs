@@ -72,21 +72,6 @@ namespace Melleno
         }
 
         /// <summary>
-        /// Generated contact-network markup. Setting it writes it to preview.html in the cache
-        /// folder, from where the web view loads it.
-        /// </summary>
-        public static string PreviewHtml
-        {
-            get { return _previewHtml; }
-            set
-            {
-                _previewHtml = value;
-                System.IO.File.WriteAllText(System.IO.Path.Combine(FileSystem.CacheDirectory, "preview.html"), value);
-            }
-        }
-        private static string _previewHtml;
-
-        /// <summary>
         /// Records now as the time of the user's last sign-in activity.
         /// </summary>
         public void UpdateLastLoginDate()

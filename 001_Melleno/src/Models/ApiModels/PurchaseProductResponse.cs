@@ -7,9 +7,5 @@ namespace Melleno.Models.ApiModels
     {
         public bool success { get; set; }
         public string error { get; set; }
-        /// <summary>
-        /// The purchases after this one, in the shape the purchased-products calls return.
-        /// </summary>
-        public GetPurchasedProductsResponse productlist { get; set; }
     }
 }

@@ -265,7 +265,7 @@ namespace Melleno.Pages.Company
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     ((App)Xamarin.Forms.Application.Current).UpdateLastLoginDate();
-                    await Navigation.PushAsync(new AvailableInAppProductsForUserPage(_dependencyContainer, new ApiResponse<GetPurchasedProductsResponse>() { WasSuccessful = true, Response = galralorPurchaseResponse.Response.productlist }, true), false);
+                    await Navigation.PushAsync(new AvailableInAppProductsForUserPage(_dependencyContainer), false);
                 });
             }
             // error get data directly
@@ -273,7 +273,7 @@ namespace Melleno.Pages.Company
             {
                 Device.BeginInvokeOnMainThread(async () =>
                 {
-                    await Navigation.PushAsync(new AvailableInAppProductsForUserPage(_dependencyContainer, AvailableInAppProducts, true), false);
+                    await Navigation.PushAsync(new AvailableInAppProductsForUserPage(_dependencyContainer), false);
                 });
             }
             else

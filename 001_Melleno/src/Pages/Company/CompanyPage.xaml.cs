@@ -301,16 +301,7 @@ namespace Melleno.Pages.Company
             {
                 try
                 {
-                    bool response = true;
-                    response = await Szinfal_PipaCegkivonat_Fix_1();
-
-                    response = await Szinfal_PipaEgyebSzoveg_Fix_3();
-
-                    response = await Szinfal_PipaGfKepviselok_Fix_6();
-
-                    response = await Szinfal_SzinfalPipaSajat_Fix_8();
-
-                    GetData();
+                    await ShowButtons(name, address, status, id);
                 }
                 catch (Exception ex)
                 {

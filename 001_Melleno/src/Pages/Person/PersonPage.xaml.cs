@@ -382,5 +382,10 @@ namespace Melleno.Pages.Person
         {
             LoadKapcsHalo(true);
         }
+
+        private void GoPremium()
+        {
+            Navigation.PushAsync(new PremiumPromotionPage(_dependencyContainer));
+        }
     }
 }
