@@ -16,6 +16,8 @@ using Com.OneSignal;
 using Melleno.Pages;
 using Melleno.Resx;
 
+[assembly: Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+
 namespace Melleno
 {
     public partial class App : Application
