@@ -23,6 +23,13 @@ namespace HeadlessPlatform
         static readonly List<Page> _shown = new List<Page>();
         static Thread _mainThread;
         static bool _initialized;
+        static readonly object _alertSubscriber = new object();
+
+        /// <summary>
+        /// The alerts shown over the page and not yet answered, oldest first (on a phone, the
+        /// dialogs on screen).
+        /// </summary>
+        public static readonly List<AlertArguments> Alerts = new List<AlertArguments>();
         static long _lastFrame;
 
         internal static HeadlessTicker Ticker;
@@ -47,6 +54,19 @@ namespace HeadlessPlatform
             Device.Info = new PhoneDisplay();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            // Page.DisplayAlert asks the platform for a dialog through this message.
+            MessagingCenter.Subscribe<Page, AlertArguments>(_alertSubscriber, "Xamarin.SendAlert", (page, alert) => Alerts.Add(alert));
+        }
+
+        /// <summary>
+        /// Taps a button of the oldest open alert: accept, or cancel (the only button of a plain
+        /// alert).
+        /// </summary>
+        public static void AnswerAlert(bool accept)
+        {
+            var alert = Alerts[0];
+            Alerts.RemoveAt(0);
+            alert.SetResult(accept);
         }
 
         internal static bool IsInvokeRequired => Thread.CurrentThread != _mainThread;
@@ -238,6 +258,11 @@ namespace HeadlessPlatform
             foreach (var child in ((IElementController)page).LogicalChildren)
             {
                 DescribeElement(child, text);
+            }
+            foreach (var alert in Alerts)
+            {
+                text.Append("  Alert: ").Append(alert.Title).Append(" | ").Append(alert.Message).Append(" [").Append(alert.Cancel);
+                text.AppendLine(alert.Accept != null ? " / " + alert.Accept + "]" : "]");
             }
             return text.ToString();
         }

@@ -1,0 +1,36 @@
+using HeadlessPlatform;
+using Melleno.Logic.Helpers;
+using Melleno.Pages;
+using Melleno.Models.SharedPreferences;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Melleno.Tests
+{
+    public class StartTests : AppHarness
+    {
+        [Fact]
+        public void TutorialFirstThenMessageThenSignInAndRememberedUserGoesToSearch()
+        {
+            Start();
+            Shown<TutorialPage>();
+
+            // The next start shows the unread newsletter, then marks it read.
+            Start();
+            Shown<MarketingMessagePage>();
+            WaitFor(() => MessageHistory.ReadMessages.Contains(1));
+
+            Start();
+            Shown<LoginPage>();
+            Assert.False(App.CurrentUser.IsLoggedIn);
+
+            SharedPreferences.RememberMe = true;
+            SharedPreferences.LastUsedUserName = "teszt.elek";
+            SharedPreferences.LastUsedPassword = "Teszt1234";
+            Start();
+            Shown<MainSearchPage>();
+            Assert.True(App.CurrentUser.IsLoggedIn);
+            Assert.False(App.CurrentUser.IsPremium);
+        }
+    }
+}
