@@ -1,11 +1,13 @@
 // Stand-in for the device and the Android platform of Xamarin.Forms (Forms.Init and the renderers):
 // it sets up the platform services, runs the main thread's queue (posted work, timers and the
 // animation ticker) on the thread that pumps it, sends Appearing and Disappearing as the page shown
-// changes, and tells what the page shown holds.
+// changes, loads the sources of the web views on the pages (reporting Navigated), and tells what
+// the page shown holds.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using Xamarin.Forms;
@@ -24,6 +26,7 @@ namespace HeadlessPlatform
         static Thread _mainThread;
         static bool _initialized;
         static readonly object _alertSubscriber = new object();
+        static readonly ConditionalWeakTable<WebView, WebViewSource> _loaded = new ConditionalWeakTable<WebView, WebViewSource>();
 
         /// <summary>
         /// The alerts shown over the page and not yet answered, oldest first (on a phone, the
@@ -110,6 +113,7 @@ namespace HeadlessPlatform
             while (true)
             {
                 ShowCurrentPage();
+                LoadWebViews(Application.Current?.MainPage);
                 if (until != null && until())
                 {
                     return true;
@@ -236,6 +240,28 @@ namespace HeadlessPlatform
             foreach (var page in come)
             {
                 page.SendAppearing();
+            }
+        }
+
+        // The web view renderer loads the source of a web view on the pages and reports Navigated
+        // once it has loaded; here the load is done when the pump finds a source not loaded yet.
+        static void LoadWebViews(Element element)
+        {
+            if (element == null)
+            {
+                return;
+            }
+            if (element is WebView webView && webView.Source != null
+                && !(_loaded.TryGetValue(webView, out var source) && source == webView.Source))
+            {
+                source = webView.Source;
+                _loaded.AddOrUpdate(webView, source);
+                var url = source is UrlWebViewSource urlSource ? urlSource.Url : (source as HtmlWebViewSource)?.BaseUrl ?? "about:blank";
+                ((IWebViewController)webView).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, WebNavigationResult.Success));
+            }
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+            {
+                LoadWebViews(child);
             }
         }
 

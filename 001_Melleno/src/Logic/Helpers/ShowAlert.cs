@@ -10,10 +10,10 @@ namespace Melleno.Logic.Helpers
     public static class ShowAlert
     {
         /// <summary>
-        /// The answer to the last DisplayQuestion: null while it is open, then true for the OK
-        /// button and false for the cancel button. Callers poll it.
+        /// The answer to the last DisplayQuestion: true before any question, null while one is
+        /// open, then true for the OK button and false for the cancel button. Callers poll it.
         /// </summary>
-        public static bool? Answer { get; private set; }
+        public static bool? Answer { get; private set; } = true;
 
         /// <summary>
         /// The last argument is passed by some callers; it does not change how the alert is

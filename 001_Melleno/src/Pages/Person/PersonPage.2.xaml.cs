@@ -420,6 +420,7 @@ namespace Melleno.Pages.Person
                                 else
                                 {
                                     WebView webview = new WebView();
+                                    webview.Navigating += KapcsHaloWebView_Navigating;
                                     webview.Source = htmlSource;
                                     webview.Navigated += (sender, e) =>
                                     {
@@ -447,6 +448,8 @@ namespace Melleno.Pages.Person
                                             }
                                         });
                                     };
+                                    // The web view loads only once it is on the page.
+                                    LayoutForWebview.Children.Add(webview);
                                 }
                             });
                         }
