@@ -10,6 +10,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -239,6 +240,19 @@ namespace HeadlessPlatform
             }
             foreach (var page in come)
             {
+                // A page's renderer enables it; Page.DisplayAlert holds its alert until then.
+                if (!page.IsPlatformEnabled && page is NavigationPage navigationPage)
+                {
+                    // The navigation renderer ends a pop later (after its animation), so the page
+                    // leaves the stack on a later turn of the main thread.
+                    ((INavigationPageController)navigationPage).PopRequested += (sender, e) =>
+                    {
+                        var done = new TaskCompletionSource<bool>();
+                        Post(() => done.SetResult(true));
+                        e.Task = done.Task;
+                    };
+                }
+                page.IsPlatformEnabled = true;
                 page.SendAppearing();
             }
         }
@@ -255,7 +269,8 @@ namespace HeadlessPlatform
                 && !(_loaded.TryGetValue(webView, out var source) && source == webView.Source))
             {
                 source = webView.Source;
-                _loaded.AddOrUpdate(webView, source);
+                _loaded.Remove(webView);
+                _loaded.Add(webView, source);
                 var url = source is UrlWebViewSource urlSource ? urlSource.Url : (source as HtmlWebViewSource)?.BaseUrl ?? "about:blank";
                 ((IWebViewController)webView).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, WebNavigationResult.Success));
             }

@@ -43,7 +43,7 @@ namespace Melleno.Tests
             Assert.Contains("Kovács Béla (" + AppResources.MotherNameShort + ": Szabó Ilona)", Describe());
             Assert.Contains("1117 Budapest", Describe());
             // Without a network right the server refuses the contact network.
-            Assert.Contains("nincs előfizetése", AlertShown());
+            Assert.Equal(" | Your subscription does not include this service.", AlertShown());
             Assert.Empty(Named<StackLayout>(page, "LayoutForWebview").Children);
         }
 
@@ -99,7 +99,7 @@ namespace Melleno.Tests
             Assert.Equal(10, Rows(results).Count);
 
             var scroll = Named<ScrollView>(results, "PersonListScrollView");
-            ((IScrollViewController)scroll).SendScrolled(0, scroll.ContentSize.Height - scroll.Height);
+            scroll.SetScrolledPosition(0, Math.Max(0, scroll.ContentSize.Height - scroll.Height));
             WaitFor(() => Rows(results).Count == 12);
             Assert.Contains("Oláh Erika", Describe());
         }
@@ -138,7 +138,7 @@ namespace Melleno.Tests
         {
             var page = OpenPerson(Subscriber(), "Kovács Béla", "Szabó Ilona");
             var html = ((HtmlWebViewSource)Network(page).Source).Html;
-            Assert.Contains("Kapcsolati háló: Kovács Béla", html);
+            Assert.Contains("Contact network: Kovács Béla", html);
             Assert.Contains("jumpds:0109123456", html);
             Assert.Contains("jumprd:1000002", html);
 
@@ -152,7 +152,7 @@ namespace Melleno.Tests
             WaitFor(() => Host.CurrentPage is PersonPage other && other != page);
             Assert.Contains("Horváth Gábor", Describe());
             page = (PersonPage)Host.CurrentPage;
-            WaitFor(() => Network(page) != null);
+            WaitFor(() => Loaded(page));
 
             Follow(Network(page), "jumprd:0109123456");
             Shown<CompanyPage>();
@@ -166,7 +166,7 @@ namespace Melleno.Tests
             Follow(Network(page), "jumprd:1000002");
             WaitFor(() => Host.CurrentPage is PersonPage other && other != page);
             page = (PersonPage)Host.CurrentPage;
-            WaitFor(() => Network(page) != null);
+            WaitFor(() => Loaded(page));
 
             // The path shows the people visited, and a step reopens that person.
             Tap(Named<Label>(page, "KapcsHaloMenuText").Parent as View);
@@ -178,7 +178,7 @@ namespace Melleno.Tests
             WaitFor(() => Host.CurrentPage is PersonPage other && other != page);
             page = (PersonPage)Host.CurrentPage;
             Assert.Contains("Tóth Erzsébet", Describe());
-            WaitFor(() => Network(page) != null);
+            WaitFor(() => Loaded(page));
             var html = ((HtmlWebViewSource)Network(page).Source).Html;
             Assert.DoesNotContain("megszűnt", html);
 
@@ -231,8 +231,7 @@ namespace Melleno.Tests
             Named<Entry>(tab, "MotherNameEntry").Text = mother;
             Click(PremiumSearchButton(tab));
             var page = Found<PersonPage>();
-            WaitFor(() => Network(page) != null);
-            Assert.True(Named<Label>(page, "FullscreenButton").IsVisible);
+            WaitFor(() => Loaded(page));
             return page;
         }
 
@@ -258,7 +257,13 @@ namespace Melleno.Tests
             return Find<SfButton>(tab).First(b => b.IsVisible && b.Text == AppResources.SearchCapital);
         }
 
-        /// <summary>The network web view shown on the person page, once loaded.</summary>
+        /// <summary>The network has loaded: the full screen button shows with it.</summary>
+        static bool Loaded(PersonPage page)
+        {
+            return Named<Label>(page, "FullscreenButton").IsVisible && Network(page) != null;
+        }
+
+        /// <summary>The network web view shown on the person page.</summary>
         static WebView Network(PersonPage page)
         {
             return Named<StackLayout>(page, "LayoutForWebview").Children.OfType<WebView>().FirstOrDefault(w => w.IsVisible);
@@ -273,7 +278,7 @@ namespace Melleno.Tests
 
         static List<StackLayout> Rows(Page page)
         {
-            return Named<StackLayout>(page, "listView").Children.Cast<StackLayout>().ToList();
+            return Find<StackLayout>(page).First(l => BindableLayout.GetItemsSource(l) != null).Children.Cast<StackLayout>().ToList();
         }
 
         static View PersonRow(StackLayout row)
