@@ -1,8 +1,9 @@
 // Stand-in for the device and the Android platform of Xamarin.Forms (Forms.Init and the renderers):
 // it sets up the platform services, runs the main thread's queue (posted work, timers and the
 // animation ticker) on the thread that pumps it, sends Appearing and Disappearing as the page shown
-// changes, loads the sources of the web views on the pages (reporting Navigated), and tells what
-// the page shown holds.
+// changes (enabling the page, so its alerts show), ends a navigation pop on a later turn of the
+// main thread, loads the sources of the web views on the pages (reporting Navigated), and tells
+// what the page shown holds.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -240,7 +241,6 @@ namespace HeadlessPlatform
             }
             foreach (var page in come)
             {
-                // A page's renderer enables it; Page.DisplayAlert holds its alert until then.
                 if (!page.IsPlatformEnabled && page is NavigationPage navigationPage)
                 {
                     // The navigation renderer ends a pop later (after its animation), so the page
@@ -252,6 +252,7 @@ namespace HeadlessPlatform
                         e.Task = done.Task;
                     };
                 }
+                // A page's renderer enables it; Page.DisplayAlert holds its alert until then.
                 page.IsPlatformEnabled = true;
                 page.SendAppearing();
             }

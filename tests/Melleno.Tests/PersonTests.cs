@@ -31,6 +31,9 @@ namespace Melleno.Tests
         public void SearchWithAllDetailsOpensTheOnePersonAndLocksTheNetworkWithoutRights()
         {
             var tab = PersonTab("teszt.elek", "Teszt1234");
+            // Without a subscription the history is not shown, and the light search is offered.
+            Assert.Contains(AppResources.ToShowPersonSearchHistoryGoToPremium, Describe());
+            Assert.False(((VisualElement)Named<StackLayout>(tab, "PersonHistoryListLayout").Parent).IsVisible);
             Named<Entry>(tab, "PersonNameEntry").Text = "Kovács Béla";
             Named<Entry>(tab, "MotherNameEntry").Text = "Szabó Ilona";
             Tap(Named<Label>(tab, "BirthDateEntry"));
