@@ -244,8 +244,8 @@ namespace Melleno.Tests
             var webView = Named<WebView>(tester, "webView");
             WaitFor(() => webView.Source is HtmlWebViewSource);
             var source = (HtmlWebViewSource)webView.Source;
-            Assert.Contains("/melleno/graphs/0000000000/tokegraph/", source.BaseUrl);
-            Assert.Contains("<html", source.Html);
+            Assert.EndsWith("/rest/v1/melleno/graphs/0000000000/", source.BaseUrl);
+            Assert.Contains("<h2>Saját tőke</h2><svg", source.Html);
         }
 
         [Fact]
