@@ -164,6 +164,18 @@ namespace Melleno.Tests
             var information = OpenFromMenu<InformationPage>(search, AppResources.Information);
             Assert.Equal(AppResources.ProgramVersion + ": " + Constants.AppVersion, Named<Label>(information, "ProgramVersion").Text);
             Assert.True(Shows(Named<View>(information, "InfoPage_GalralorTimeLine_Premium")));
+            // Its header searches companies.
+            Tap(TappableWith(information, "\uF349"));
+            var entry = Named<Entry>(information, "SearchEntry");
+            Assert.True(Shows(entry));
+            entry.Text = "Ré";
+            entry.SendCompleted();
+            Assert.Equal(AppResources.NotEnoughData + " | " + AppResources.TypeInAtLeastThreeCharacters, AlertShown());
+            Host.AnswerAlert(false);
+            entry.Text = "Kovács";
+            entry.SendCompleted();
+            Shown<CompanyPage>();
+            Back(information);
             Back(search);
 
             OpenFromMenu<LanguageSelectionPage>(search, AppResources.LanguageSelection);
@@ -188,7 +200,8 @@ namespace Melleno.Tests
             Server.AddSubscriber("menu.elofizeto", "Menu1234", new[] { "CegKivonat" });
             var search = SignedIn("menu.elofizeto", "Menu1234");
             Assert.True(App.CurrentUser.IsPremium);
-            Assert.False(ButtonWith(search, AppResources.PremiumSubscriptionCapital, false) != null);
+            var menu = Named<SfNavigationDrawer>(search, "SlideInMenu").DrawerSettings.DrawerContentView;
+            Assert.False(All(menu).OfType<Button>().Single(b => b.Text == AppResources.PremiumSubscriptionCapital).IsVisible);
             OpenFromMenu<SavedCompaniesPage>(search, AppResources.SavedCompanies);
             Back(search);
             OpenFromMenu<CompanySearchHistoryPage>(search, AppResources.CompanySearchHistory);
