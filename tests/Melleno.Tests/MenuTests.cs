@@ -157,7 +157,7 @@ namespace Melleno.Tests
 
             // Home on the search page only closes the menu.
             OpenMenu(search);
-            Tap(MenuRow(search, AppResources.Homepage));
+            Tap(TappableWith(search, AppResources.Homepage));
             Assert.False(drawer.IsOpen);
             Assert.Same(search, Host.CurrentPage);
 
@@ -262,7 +262,7 @@ namespace Melleno.Tests
         }
 
         [Fact]
-        public void LogPageCopiesAndMailsTheLog()
+        public async System.Threading.Tasks.Task LogPageCopiesAndMailsTheLog()
         {
             var test = OpenTestPage(SignedIn());
             Click(Named<SfCheckBox>(test, "LogToListCheckBox"));
@@ -279,7 +279,7 @@ namespace Melleno.Tests
             var file = Path.Combine(FileSystem.CacheDirectory, "melleno_logs.txt");
             Assert.EndsWith("attachments " + file, mail);
             Assert.Contains("Test Appcenter error", File.ReadAllText(file));
-            Assert.Equal(File.ReadAllText(file), Clipboard.GetTextAsync().Result);
+            Assert.Equal(File.ReadAllText(file), await Clipboard.GetTextAsync());
         }
 
         // ---- navigation as a user does it ----
@@ -316,7 +316,7 @@ namespace Melleno.Tests
             }
             else
             {
-                Tap(MenuRow(menu, row));
+                Tap(TappableWith(menu, row));
             }
             return Shown<T>();
         }
@@ -388,11 +388,6 @@ namespace Melleno.Tests
                 && (v is Label label && label.Text == text || All(v).OfType<Label>().Any(l => l.Text == text)));
             Assert.True(found != null, "no tappable " + text + " in " + Describe());
             return found;
-        }
-
-        static View MenuRow(Element menu, string text)
-        {
-            return TappableWith(menu, text);
         }
 
         static Button ButtonWith(Element root, string text, bool required = true)
