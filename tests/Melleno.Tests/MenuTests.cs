@@ -195,7 +195,7 @@ namespace Melleno.Tests
         }
 
         [Fact]
-        public void SubscriberMenuRowsOpenTheirPagesAndSignedOutPurchasesAskForALogin()
+        public void SubscriberRowsOpenTheirPagesAndPurchasesAskForAPurchaseLogin()
         {
             Server.AddSubscriber("menu.elofizeto", "Menu1234", new[] { "CegKivonat" });
             var search = SignedIn("menu.elofizeto", "Menu1234");
@@ -207,13 +207,17 @@ namespace Melleno.Tests
             OpenFromMenu<CompanySearchHistoryPage>(search, AppResources.CompanySearchHistory);
             Back(search);
 
-            // Without any sign-in, the purchases row asks for the purchase login first.
+            // Without any sign-in, the purchases row asks for the purchase login first, then shows
+            // the purchases; after a purchase login the next start asks with the shorter page.
             SharedPreferences.RememberMe = false;
-            Start();
-            var login = Shown<LoginPage>();
-            Click(All(login).OfType<SfButton>().First(b => b.Text == "CÉGTÁR LIGHT"));
-            search = Shown<MainSearchPage>();
-            OpenFromMenu<LoginLightPageTabbed>(search, AppResources.PreviousPurchases);
+            search = ContinueWithoutSignIn();
+            var light = OpenFromMenu<LoginLightPageTabbed>(search, AppResources.PreviousPurchases);
+            Named<Entry>(light, "EmailEntry").Text = "vasarlo@pelda.example";
+            Named<Entry>(light, "PasswordEntry").Text = "Vasarlas1";
+            Click(All(light).OfType<SfButton>().First(b => Shows(b) && b.Text == AppResources.LoginCapital));
+            Shown<AvailableInAppProductsForUserPage>();
+            search = ContinueWithoutSignIn();
+            OpenFromMenu<LoginLightNotFirstLogin>(search, AppResources.PreviousPurchases);
         }
 
         [Fact]
@@ -296,6 +300,14 @@ namespace Melleno.Tests
             SharedPreferences.LastUsedUserName = user;
             SharedPreferences.LastUsedPassword = password;
             Start();
+            return Shown<MainSearchPage>();
+        }
+
+        static MainSearchPage ContinueWithoutSignIn()
+        {
+            Start();
+            var login = Shown<LoginPage>();
+            Click(All(login).OfType<SfButton>().First(b => b.Text == "CÉGTÁR LIGHT"));
             return Shown<MainSearchPage>();
         }
 
