@@ -122,31 +122,23 @@ namespace Melleno.Tests
         [Fact]
         public void ChosenLanguageChangesTheTextsAndTheServerLanguageAndIsKept()
         {
-            var search = SignedIn();
-            search = ChooseLanguage(search, 0, "hu");
+            var search = ChooseLanguage(SignedIn(), 0, "hu");
             Assert.Equal(1, SharedPreferences.ProgramLanguage);
-            Assert.Equal(Text("HomepageHeaderLightText", "hu"), Named<Label>(search, "HomepageHeaderText").Text);
-            Assert.Contains(Text("Notifications", "hu"), All(search).OfType<Label>().Select(l => l.Text));
-            Assert.Equal("Tervezett karbantartás", NotificationTitles(search)[1]);
+            ShowsLanguage(search, "hu", "Tervezett karbantartás");
 
             // The next start keeps it.
             Start();
             search = Shown<MainSearchPage>();
-            Assert.Equal(Text("HomepageHeaderLightText", "hu"), Named<Label>(search, "HomepageHeaderText").Text);
-            Assert.Contains(Text("Notifications", "hu"), All(search).OfType<Label>().Select(l => l.Text));
-            Assert.Equal("Tervezett karbantartás", NotificationTitles(search)[1]);
+            ShowsLanguage(search, "hu", "Tervezett karbantartás");
 
             // The server answers in English to any language but Hungarian.
             search = ChooseLanguage(search, 2, "de");
             Assert.Equal(3, SharedPreferences.ProgramLanguage);
-            Assert.Equal(Text("HomepageHeaderLightText", "de"), Named<Label>(search, "HomepageHeaderText").Text);
-            Assert.Contains(Text("Notifications", "de"), All(search).OfType<Label>().Select(l => l.Text));
-            Assert.Equal("Planned maintenance", NotificationTitles(search)[1]);
+            ShowsLanguage(search, "de", "Planned maintenance");
 
             search = ChooseLanguage(search, 1, "en");
-            Assert.Equal(Text("HomepageHeaderLightText", "en"), Named<Label>(search, "HomepageHeaderText").Text);
-            Assert.Contains(Text("Notifications", "en"), All(search).OfType<Label>().Select(l => l.Text));
-            Assert.Equal("Planned maintenance", NotificationTitles(search)[1]);
+            Assert.Equal(2, SharedPreferences.ProgramLanguage);
+            ShowsLanguage(search, "en", "Planned maintenance");
         }
 
         [Fact]
@@ -358,14 +350,15 @@ namespace Melleno.Tests
             return (MainSearchPage)Host.CurrentPage;
         }
 
-        static List<string> NotificationTitles(MainSearchPage search)
+        /// <summary>The page's own texts, its menu's, and the server's answer (the second notification's title).</summary>
+        static void ShowsLanguage(MainSearchPage search, string culture, string serverTitle)
         {
-            var list = OpenFromMenu<NotificationListPage>(search, Text("Notifications", AppResources.Culture.Name));
+            Assert.Equal(Text("HomepageHeaderLightText", culture), Named<Label>(search, "HomepageHeaderText").Text);
+            var list = OpenFromMenu<NotificationListPage>(search, Text("Notifications", culture));
             var listView = Named<SfListView>(list, "listView");
             WaitFor(() => listView.ItemsSource != null);
-            var titles = listView.ItemsSource.Cast<NotificationListModel>().Select(i => i.DisplayName).ToList();
+            Assert.Equal(serverTitle, listView.ItemsSource.Cast<NotificationListModel>().ElementAt(1).DisplayName);
             Back(search);
-            return titles;
         }
 
         // ---- finding what the user sees ----
