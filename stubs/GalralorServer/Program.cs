@@ -87,6 +87,10 @@ namespace GalralorServer
                 {
                     return Unauthorized(r, T(r, "Hibás felhasználónév vagy jelszó.", "Wrong user name or password."));
                 }
+                if (user.ValidTo < DateTime.Now)
+                {
+                    return Refuse(r, "Az előfizetése lejárt.", "Your subscription has expired.");
+                }
                 return Results.Json(new { token = s.NewToken(user), rights = user.Rights }, Json);
             });
             api.MapGet("/login", (HttpRequest r) =>

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Xamarin.Forms;
@@ -24,6 +25,7 @@ namespace HeadlessPlatform
         static Thread _mainThread;
         static bool _initialized;
         static readonly object _alertSubscriber = new object();
+        static readonly PropertyInfo IsPlatformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
         /// <summary>
         /// The alerts shown over the page and not yet answered, oldest first (on a phone, the
@@ -235,6 +237,8 @@ namespace HeadlessPlatform
             }
             foreach (var page in come)
             {
+                // A page's renderer enables it; until then Page.DisplayAlert holds its alerts back.
+                IsPlatformEnabled.SetValue(page, true);
                 page.SendAppearing();
             }
         }

@@ -1,0 +1,323 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Message = GalralorServer.Message;
+using HeadlessPlatform;
+using Melleno.Logic.Helpers;
+using Melleno.Models.SharedPreferences;
+using Melleno.Pages;
+using Melleno.Resx;
+using Melleno.Views;
+using Syncfusion.SfNavigationDrawer.XForms;
+using Syncfusion.XForms.Buttons;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Melleno.Tests
+{
+    public class SignInTests : AppHarness
+    {
+        [Fact]
+        public void TutorialPagesThroughTheSlidesAndClosesToSignInOrSearch()
+        {
+            Start();
+            var tutorial = Shown<TutorialPage>();
+            var carousel = Named<CarouselView>(tutorial, "TutorialCarousel");
+            var slides = (IList)carousel.ItemsSource;
+            Assert.Equal(6, slides.Count);
+            View slide = null;
+            for (int i = 0; i < slides.Count; i++)
+            {
+                // A swipe: the platform moves the carousel's position and item on.
+                carousel.Position = i;
+                carousel.CurrentItem = slides[i];
+                Host.Pump();
+                slide = Slide(carousel);
+                // Only the last slide shows the image that closes the tutorial.
+                Assert.Equal(i == slides.Count - 1, Tapper(slide, "CloseWindow").IsVisible);
+            }
+            Tap(Tapper(slide, "CloseWindow"));
+            Shown<LoginPage>();
+            Assert.Single(Host.CurrentPage.Navigation.NavigationStack);
+
+            // A remembered user is signed in while the tutorial shows; closing it leads to search.
+            Preferences.Set("ShowTutorial", true);
+            Remember("teszt.elek", "Teszt1234");
+            Start();
+            tutorial = Shown<TutorialPage>();
+            tutorial.SendBackButtonPressed();
+            Shown<MainSearchPage>();
+            Assert.True(App.CurrentUser.IsLoggedIn);
+        }
+
+        [Fact]
+        public void MessageIsReadAndAnOptOutMessageIsNotShownAgain()
+        {
+            Start();
+            Shown<TutorialPage>();
+            Start();
+            var page = Shown<MarketingMessagePage>();
+            var webView = Named<WebView>(page, "webView");
+            WaitFor(() => webView.Source is HtmlWebViewSource && MessageHistory.ReadMessages.Contains(1));
+            var html = ((HtmlWebViewSource)webView.Source).Html;
+            Assert.Contains(Server.Data.Messages.First(m => m.Id == 1).Html.Values, h => html.Contains(h));
+            Assert.False(Named<SfCheckBox>(page, "DoNotShowAgainCheckBox").IsVisible);
+            var next = Named<SfButton>(page, "NextButton");
+            WaitFor(() => next.IsEnabled);
+            Click(next);
+            Shown<LoginPage>();
+
+            // An opt-out message comes back on every start until "don't show again" is ticked.
+            var optOut = new Message
+            {
+                Id = 90, Type = "newsletter", Show = "opt_out", Date = DateTime.Today.AddDays(-1), ValidTo = DateTime.Today.AddDays(30),
+                Title = new Dictionary<string, string> { ["hu"] = "Hírlevél", ["en"] = "Newsletter" },
+                Html = new Dictionary<string, string> { ["hu"] = "<p>Hírlevél</p>", ["en"] = "<p>Newsletter</p>" }
+            };
+            Server.Data.Messages.Add(optOut);
+            try
+            {
+                Start();
+                page = Shown<MarketingMessagePage>();
+                var checkBox = Named<SfCheckBox>(page, "DoNotShowAgainCheckBox");
+                WaitFor(() => checkBox.IsVisible);
+                Click(checkBox);
+                next = Named<SfButton>(page, "NextButton");
+                WaitFor(() => next.IsEnabled);
+                Click(next);
+                Shown<LoginPage>();
+                Assert.Contains(90, MessageHistory.OptOutMessages);
+
+                Start();
+                Shown<LoginPage>();
+            }
+            finally
+            {
+                Server.Data.Messages.Remove(optOut);
+            }
+        }
+
+        [Fact]
+        public void SignInAcceptsTheTermsLoadsTheProfileAndIsRememberedForTheNextStart()
+        {
+            var account = Server.AddSubscriber(NewName(), "Titok123", new[] { "CegKivonat" });
+            var login = SignInPage();
+            Click(Named<SfCheckBox>(login, "RememberMeCheckBox"));
+            SignIn(login, account.Username, "Titok123");
+
+            // The user has not accepted the terms yet: the terms message comes first.
+            var terms = Shown<MarketingMessagePage>();
+            Assert.Equal(AppResources.AcceptCapital, Named<Label>(terms, "MarketingButton").Text);
+            var accept = Named<SfButton>(terms, "NextButton");
+            WaitFor(() => accept.IsEnabled);
+            Click(accept);
+            Shown<MainSearchPage>();
+            WaitFor(() => App.CurrentUser.Name == account.Name);
+            Assert.Contains(5, account.Accepted);
+            Assert.True(App.CurrentUser.IsLoggedIn);
+            Assert.True(App.CurrentUser.IsPremium);
+            Assert.Single(Host.CurrentPage.Navigation.NavigationStack);
+            Assert.Equal(account.Username, SharedPreferences.LastUsedUserName);
+
+            // The next start signs in by itself; the newsletter not read yet comes first.
+            Start();
+            var newsletter = Shown<MarketingMessagePage>();
+            Assert.True(App.CurrentUser.IsLoggedIn);
+            Assert.True(App.CurrentUser.IsPremium);
+            Assert.Equal(account.Name, App.CurrentUser.Name);
+            var close = Named<SfButton>(newsletter, "NextButton");
+            WaitFor(() => close.IsEnabled);
+            Click(close);
+            Shown<MainSearchPage>();
+        }
+
+        [Fact]
+        public void DecliningTheTermsSignsOut()
+        {
+            var account = Server.AddSubscriber(NewName(), "Titok123", new string[0]);
+            var login = SignInPage();
+            SignIn(login, account.Username, "Titok123");
+            var terms = Shown<MarketingMessagePage>();
+            Tap(Tapper(terms, "BackButtonClicked"));
+            Shown<LoginPage>();
+            var busy = Named<ActivityIndicator>(login, "LoginBusyIndicator");
+            // The busy indicator stops once the server has answered the logout.
+            WaitFor(() => !App.CurrentUser.IsLoggedIn && !busy.IsRunning);
+            Assert.DoesNotContain(5, account.Accepted);
+            Assert.Empty(App.CurrentUser.Rights);
+        }
+
+        [Fact]
+        public void SignInShowsItsMessagesForAnEmptyFieldAWrongPasswordAndARefusal()
+        {
+            var login = SignInPage();
+            Named<Entry>(login, "UserNameEntry").Text = "teszt.elek";
+            Click(Clicker(login, "LoginUser"));
+            Assert.Equal(AppResources.LoginFailed + " | " + AppResources.WrongUsernameOrPassword, AlertShown());
+            Host.AnswerAlert(false);
+
+            SignIn(login, "teszt.elek", "Rossz1234");
+            Assert.Equal(AppResources.LoginFailed + " | " + AppResources.WrongUsernameOrPassword, AlertShown());
+            Host.AnswerAlert(false);
+            var busy = Named<ActivityIndicator>(login, "LoginBusyIndicator");
+            WaitFor(() => !busy.IsRunning);
+
+            // The server refuses an expired subscription with valid:false and its own text.
+            var account = Server.AddSubscriber(NewName(), "Titok123", new string[0]);
+            account.ValidTo = DateTime.Today.AddDays(-1);
+            SignIn(login, account.Username, "Titok123");
+            var alert = AlertShown();
+            Assert.True(alert == " | Az előfizetése lejárt." || alert == " | Your subscription has expired.", alert);
+            Assert.False(App.CurrentUser.IsLoggedIn);
+            Assert.IsType<LoginPage>(Host.CurrentPage);
+        }
+
+        [Fact]
+        public void ForgotPasswordSendsANewOneAndRefusesAMalformedAddress()
+        {
+            var account = Server.AddSubscriber(NewName(), "Titok123", new string[0]);
+            var login = SignInPage();
+            Tap(Tapper(login, "GetNewPasswordClicked"));
+            var ask = Shown<AskForNewPassword>();
+            var email = Named<Entry>(ask, "EmailEntry");
+            var send = Clicker(ask, "GetNewPasswordClicked");
+
+            email.Text = "nem.email.cim";
+            Click(send);
+            Assert.Equal(AppResources.EmailFormatError + " | " + AppResources.PleaseCheckThatYouHaveEnteredTheCorrectEmailAddress, AlertShown());
+            Host.AnswerAlert(false);
+
+            // An address that belongs to no user: the server's error text.
+            email.Text = "senki@pelda.example";
+            Click(send);
+            Assert.StartsWith(AppResources.GetNewPassword + " | ", AlertShown());
+            Assert.DoesNotContain(AppResources.AdkForNewPasswordConfirmation, AlertShown());
+            Host.AnswerAlert(false);
+
+            email.Text = account.Email;
+            Click(send);
+            Assert.Equal(AppResources.GetNewPassword + " | " + AppResources.AdkForNewPasswordConfirmation, AlertShown());
+            Assert.NotEqual("Titok123", account.Password);
+            Assert.Contains(Server.Mails, m => m.StartsWith("To: " + account.Email) && m.Contains(account.Password));
+        }
+
+        [Fact]
+        public void ContactInformationHandsPhoneMailAndWebToTheDevice()
+        {
+            var login = SignInPage();
+            Tap(Tapper(login, "InformationClicked"));
+            var info = Shown<LoginInformationPage>();
+            lock (DeviceRequests.Log)
+            {
+                DeviceRequests.Log.Clear();
+            }
+            Tap(Tapper(info, "PhoneButtonClicked"));
+            Tap(Tapper(info, "EmailButtonClicked"));
+            Tap(Tapper(info, "WebButtonClicked"));
+            WaitFor(() => DeviceRequests.Log.Count == 3);
+            Assert.Equal(new[] { "Launcher: tel:+36-1-555-0100", "Launcher: mailto:info@contact.example", "Launcher: http://www.contact.example/" }, DeviceRequests.Log);
+        }
+
+        [Fact]
+        public void SignOutFromTheMenuThenContinueWithoutSigningIn()
+        {
+            Remember("teszt.elek", "Teszt1234");
+            Start();
+            Shown<TutorialPage>().SendBackButtonPressed();
+            var search = Shown<MainSearchPage>();
+            Assert.True(App.CurrentUser.IsLoggedIn);
+
+            Tap(Tapper(search, "MenuButtonClicked"));
+            var header = (SlideInMenuHeader)Named<SfNavigationDrawer>(search, "SlideInMenu").DrawerSettings.DrawerHeaderView;
+            Assert.True(header.IsVisible);
+            Tap(Tapper(header, "HeaderButtonClicked"));
+            var login = Shown<LoginPage>();
+            Assert.Equal(" | " + AppResources.LogoutSuccessfull, AlertShown());
+            Host.AnswerAlert(false);
+            Assert.Single(login.Navigation.NavigationStack);
+            WaitFor(() => !App.CurrentUser.IsLoggedIn);
+            Assert.False(SharedPreferences.RememberMe);
+            Assert.Equal("", SharedPreferences.LastUsedUserName);
+            Assert.Equal("", SharedPreferences.LastUsedPassword);
+
+            Click(Clicker(login, "LightButtonClicked"));
+            search = Shown<MainSearchPage>();
+            Assert.Single(search.Navigation.NavigationStack);
+            Assert.False(App.CurrentUser.IsLoggedIn);
+            Assert.Equal(AppResources.HomepageHeaderLightText, Named<Label>(search, "HomepageHeaderText").Text);
+        }
+
+        // The sign-in page of a new install: the tutorial closed by the back button.
+        static LoginPage SignInPage()
+        {
+            Start();
+            Shown<TutorialPage>().SendBackButtonPressed();
+            return Shown<LoginPage>();
+        }
+
+        static void SignIn(LoginPage login, string name, string password)
+        {
+            Named<Entry>(login, "UserNameEntry").Text = name;
+            Named<Entry>(login, "PasswordEntry").Text = password;
+            Click(Clicker(login, "LoginUser"));
+        }
+
+        static void Remember(string name, string password)
+        {
+            SharedPreferences.RememberMe = true;
+            SharedPreferences.LastUsedUserName = name;
+            SharedPreferences.LastUsedPassword = password;
+        }
+
+        static string NewName()
+        {
+            return "uj." + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        // The slide the carousel shows, built from its template as the platform would.
+        static View Slide(CarouselView carousel)
+        {
+            var slide = (View)carousel.ItemTemplate.CreateContent();
+            carousel.AddLogicalChild(slide);
+            slide.BindingContext = carousel.CurrentItem;
+            return slide;
+        }
+
+        // The element whose tap reaches the given handler.
+        static View Tapper(Element root, string handler)
+        {
+            var tapped = typeof(TapGestureRecognizer).GetField("Tapped", BindingFlags.Instance | BindingFlags.NonPublic);
+            return Tree(root).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>()
+                .Any(t => Handles((Delegate)tapped.GetValue(t), handler)));
+        }
+
+        // The button (Forms or Syncfusion) whose click reaches the given handler.
+        static VisualElement Clicker(Element root, string handler)
+        {
+            var button = typeof(Button).GetField("Clicked", BindingFlags.Instance | BindingFlags.NonPublic);
+            var sfButton = typeof(SfButton).GetField("Clicked", BindingFlags.Instance | BindingFlags.NonPublic);
+            return Tree(root).OfType<VisualElement>().First(b => b is Button && Handles((Delegate)button.GetValue(b), handler)
+                || b is SfButton && Handles((Delegate)sfButton.GetValue(b), handler));
+        }
+
+        static bool Handles(Delegate d, string handler)
+        {
+            return d != null && d.GetInvocationList().Any(h => h.Method.Name == handler);
+        }
+
+        static IEnumerable<Element> Tree(Element element)
+        {
+            yield return element;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+            {
+                foreach (var e in Tree(child))
+                {
+                    yield return e;
+                }
+            }
+        }
+    }
+}
