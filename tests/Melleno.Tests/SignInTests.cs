@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Message = GalralorServer.Message;
@@ -61,7 +62,7 @@ namespace Melleno.Tests
             Start();
             var page = Shown<MarketingMessagePage>();
             var webView = Named<WebView>(page, "webView");
-            WaitFor(() => webView.Source is HtmlWebViewSource && MessageHistory.ReadMessages.Contains(1));
+            WaitFor(() => webView.Source is HtmlWebViewSource && Saved("ReadMessages.json", 1));
             var html = ((HtmlWebViewSource)webView.Source).Html;
             Assert.Contains(Server.Data.Messages.First(m => m.Id == 1).Html.Values, h => html.Contains(h));
             Assert.False(Named<SfCheckBox>(page, "DoNotShowAgainCheckBox").IsVisible);
@@ -89,7 +90,7 @@ namespace Melleno.Tests
                 WaitFor(() => next.IsEnabled);
                 Click(next);
                 Shown<LoginPage>();
-                Assert.Contains(90, MessageHistory.OptOutMessages);
+                WaitFor(() => Saved("OptOutMessages.json", 90));
 
                 Start();
                 Shown<LoginPage>();
@@ -120,7 +121,9 @@ namespace Melleno.Tests
             Assert.True(App.CurrentUser.IsLoggedIn);
             Assert.True(App.CurrentUser.IsPremium);
             Assert.Single(Host.CurrentPage.Navigation.NavigationStack);
+            Assert.True(SharedPreferences.RememberMe);
             Assert.Equal(account.Username, SharedPreferences.LastUsedUserName);
+            Assert.Equal("Titok123", SharedPreferences.LastUsedPassword);
 
             // The next start signs in by itself; the newsletter not read yet comes first.
             Start();
@@ -193,8 +196,9 @@ namespace Melleno.Tests
             // An address that belongs to no user: the server's error text.
             email.Text = "senki@pelda.example";
             Click(send);
-            Assert.StartsWith(AppResources.GetNewPassword + " | ", AlertShown());
-            Assert.DoesNotContain(AppResources.AdkForNewPasswordConfirmation, AlertShown());
+            var alert = AlertShown();
+            Assert.True(alert == AppResources.GetNewPassword + " | Ehhez az e-mail címhez nem tartozik felhasználó."
+                || alert == AppResources.GetNewPassword + " | No user belongs to this e-mail address.", alert);
             Host.AnswerAlert(false);
 
             email.Text = account.Email;
@@ -255,7 +259,13 @@ namespace Melleno.Tests
         {
             Start();
             Shown<TutorialPage>().SendBackButtonPressed();
-            return Shown<LoginPage>();
+            var login = Shown<LoginPage>();
+            // The apps of earlier tests end here, as their processes would: MessagingCenter holds
+            // their sign-in pages weakly, so once collected they no longer answer this one's messages.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            return login;
         }
 
         static void SignIn(LoginPage login, string name, string password)
@@ -270,6 +280,19 @@ namespace Melleno.Tests
             SharedPreferences.RememberMe = true;
             SharedPreferences.LastUsedUserName = name;
             SharedPreferences.LastUsedPassword = password;
+        }
+
+        // The message histories are written in the background; a new start reads them from disk.
+        static bool Saved(string file, int id)
+        {
+            try
+            {
+                return System.Text.Json.JsonSerializer.Deserialize<List<int>>(File.ReadAllText(Path.Combine(FileSystem.AppDataDirectory, file))).Contains(id);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         static string NewName()
