@@ -25,7 +25,7 @@ namespace HeadlessPlatform
         static Thread _mainThread;
         static bool _initialized;
         static readonly object _alertSubscriber = new object();
-        static readonly PropertyInfo IsPlatformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        static readonly PropertyInfo _isPlatformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
         /// <summary>
         /// The alerts shown over the page and not yet answered, oldest first (on a phone, the
@@ -238,7 +238,7 @@ namespace HeadlessPlatform
             foreach (var page in come)
             {
                 // A page's renderer enables it; until then Page.DisplayAlert holds its alerts back.
-                IsPlatformEnabled.SetValue(page, true);
+                _isPlatformEnabled.SetValue(page, true);
                 page.SendAppearing();
             }
         }

@@ -235,10 +235,11 @@ namespace Melleno.Tests
             Assert.True(App.CurrentUser.IsLoggedIn);
 
             Tap(Tapper(search, "MenuButtonClicked"));
-            var header = (SlideInMenuHeader)Named<SfNavigationDrawer>(search, "SlideInMenu").DrawerSettings.DrawerHeaderView;
-            Assert.True(header.IsVisible);
-            Tap(Tapper(header, "HeaderButtonClicked"));
+            var drawer = Named<SfNavigationDrawer>(search, "SlideInMenu");
+            Assert.True(drawer.IsOpen);
+            Tap(Tapper((SlideInMenuHeader)drawer.DrawerSettings.DrawerHeaderView, "HeaderButtonClicked"));
             var login = Shown<LoginPage>();
+            // The sign-in page comes only after the server accepted the logout.
             Assert.Equal(" | " + AppResources.LogoutSuccessfull, AlertShown());
             Host.AnswerAlert(false);
             Assert.Single(login.Navigation.NavigationStack);
