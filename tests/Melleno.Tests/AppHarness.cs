@@ -44,6 +44,11 @@ namespace Melleno.Tests
             var app = new App();
             app.SendStart();
             Host.Pump(() => !(Host.CurrentPage is Pages.MainPage), 20000);
+            // The apps of earlier starts end here, as their processes would: MessagingCenter holds
+            // their pages weakly, so once collected they no longer answer this app's messages.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
             return app;
         }
 

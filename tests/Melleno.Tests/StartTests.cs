@@ -1,5 +1,4 @@
 using HeadlessPlatform;
-using Melleno.Logic.Helpers;
 using Melleno.Pages;
 using Melleno.Models.SharedPreferences;
 using Xamarin.Forms;
@@ -18,7 +17,8 @@ namespace Melleno.Tests
             // The next start shows the unread newsletter, then marks it read.
             Start();
             Shown<MarketingMessagePage>();
-            WaitFor(() => MessageHistory.ReadMessages.Contains(1));
+            var readMessages = System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "ReadMessages.json");
+            WaitFor(() => System.IO.File.Exists(readMessages) && System.IO.File.ReadAllText(readMessages).Contains("1"));
 
             Start();
             Shown<LoginPage>();
