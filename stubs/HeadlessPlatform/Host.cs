@@ -235,6 +235,8 @@ namespace HeadlessPlatform
             }
             foreach (var page in come)
             {
+                // A renderer marks the page it draws as on the platform; alerts asked for before wait until then.
+                page.IsPlatformEnabled = true;
                 page.SendAppearing();
             }
         }

@@ -26,6 +26,7 @@ namespace Melleno.Tests
         };
 
         readonly List<Firm> _addedFirms = new List<Firm>();
+        static int _firmNumber = 900000;
 
         public void Dispose()
         {
@@ -36,18 +37,26 @@ namespace Melleno.Tests
         }
 
         /// <summary>More companies of one name than a page holds, added to the server's data for this test.</summary>
-        void AddFirms(string word, int count)
+        List<Firm> AddFirms(string word, int count)
         {
+            var added = new List<Firm>();
             for (int i = 1; i <= count; i++)
             {
                 var firm = new Firm
                 {
-                    Cid = "0109" + (900000 + i).ToString(), Name = word + " Kereskedelmi Korlátolt Felelősségű Társaság " + i.ToString("000"),
+                    Cid = "0109" + (++_firmNumber).ToString(), Name = word + " Kereskedelmi Korlátolt Felelősségű Társaság " + i.ToString("000"),
                     ShortName = word + " Kft. " + i.ToString("000"), Seat = "1011 Budapest, Fő utca " + i + ".", Status = 1, StatusText = "Működik"
                 };
-                _addedFirms.Add(firm);
-                Server.Data.Companies.Add(firm);
+                added.Add(firm);
+                AddFirm(firm);
             }
+            return added;
+        }
+
+        void AddFirm(Firm firm)
+        {
+            _addedFirms.Add(firm);
+            Server.Data.Companies.Add(firm);
         }
 
         /// <summary>A user who signed in before with "remember me" starts the app on the search page.</summary>
@@ -62,10 +71,10 @@ namespace Melleno.Tests
             return Shown<MainSearchPage>();
         }
 
-        static MainSearchPage StartAsSubscriber()
+        static MainSearchPage StartAsSubscriber(out GalralorServer.Account account)
         {
             var user = "elofizeto" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Server.AddSubscriber(user, "Elofizetes1", AllRights);
+            account = Server.AddSubscriber(user, "Elofizetes1", AllRights);
             var page = StartSignedIn(user, "Elofizetes1");
             Assert.True(App.CurrentUser.IsPremium);
             return page;
@@ -126,6 +135,36 @@ namespace Melleno.Tests
             return Descendants(page).OfType<SfListView>().First();
         }
 
+        static void HeaderSearch(Page page, string text)
+        {
+            var entry = Descendants(page).OfType<Xamarin.Forms.Entry>().First();
+            entry.Text = text;
+            ((IEntryController)entry).SendCompleted();
+            Host.Pump();
+        }
+
+        static void DetailedSearch(DetailedSearchCompanyPage page, string name, string seat, string taxNumber, string registrationNumber)
+        {
+            Named<Xamarin.Forms.Entry>(page, "CompanyNameEntry").Text = name;
+            Named<Xamarin.Forms.Entry>(page, "CompanyHeadquartersEntry").Text = seat;
+            Named<Xamarin.Forms.Entry>(page, "CompanyTaxNumberEntry").Text = taxNumber;
+            Named<Xamarin.Forms.Entry>(page, "CompanyRegistrationNumberEntry").Text = registrationNumber;
+            Click(Ancestor<SfButton>(Named<ActivityIndicator>(page, "SearchBusyIndicator")));
+        }
+
+        static DetailedSearchCompanyPage OpenDetailedSearch(MainSearchPage search)
+        {
+            Tap(Tappable((StackLayout)Named<Label>(search, "NoResultLabel").Parent, AppResources.DetailedSearch));
+            return Shown<DetailedSearchCompanyPage>();
+        }
+
+        static void CloseAlert(string message)
+        {
+            Assert.Contains(message, AlertShown());
+            Host.AnswerAlert(false);
+            Host.Pump();
+        }
+
         static void Back()
         {
             var navigation = Host.CurrentPage.Navigation;
@@ -153,10 +192,215 @@ namespace Melleno.Tests
             WaitFor(() => Describe().Contains("Próbaáru Kft. 003"));
 
             Back();
+            Click(Descendants(results).OfType<Button>().First(b => b.Text == AppResources.PremiumSubscriptionCapital));
+            Shown<PremiumPromotionPage>();
             Back();
+            Shown<MainSearchPage>();
             QuickSearch(search, "Kovács");
             Shown<CompanyPage>();
             WaitFor(() => Describe().Contains("Kovács és Társa Kft."));
+        }
+
+        [Fact]
+        public void SubscriberQuickSearchGoesThroughQuickSearchAndScrollingLoadsUntilTotalFound()
+        {
+            AddFirms("Lapozóáru", 105);
+            var search = StartAsSubscriber(out _);
+
+            QuickSearch(search, "Lapozóáru");
+            var results = AfterSearch<CompanySearchResultPage>();
+            var list = ResultList(results);
+            Assert.Equal(100, list.DataSource.DisplayItems.Count);
+            Assert.Contains("105 " + AppResources.Result, Describe());
+            Assert.DoesNotContain(AppResources.PremiumSubscriptionCapital, Describe());
+
+            list.ScrollToRowIndex(99);
+            WaitFor(() => list.DataSource.DisplayItems.Count == 105);
+            Assert.Equal("Lapozóáru Kft. 105", ((CompanyListModel)list.DataSource.DisplayItems[104]).Name);
+
+            list.ScrollToRowIndex(50);
+            list.ScrollToRowIndex(104);
+            Host.Pump(() => false, 500);
+            Assert.Equal(105, list.DataSource.DisplayItems.Count);
+        }
+
+        [Fact]
+        public void QuickSearchNeedsThreeCharactersAndShowsWhenNothingIsFound()
+        {
+            var search = StartSignedIn("teszt.elek", "Teszt1234");
+
+            QuickSearch(search, "ab");
+            CloseAlert(AppResources.TypeInAtLeastThreeCharacters);
+
+            QuickSearch(search, "Zzzqxw");
+            var noResult = Named<Label>(search, "NoResultLabel");
+            WaitFor(() => noResult.IsVisible);
+            Assert.Equal(AppResources.NoResultForThisSearchPhrase, noResult.Text);
+        }
+
+        [Fact]
+        public void DetailedSearchByNameSeatTaxAndRegistrationNumber()
+        {
+            var search = StartSignedIn("teszt.elek", "Teszt1234");
+            var detailed = OpenDetailedSearch(search);
+
+            DetailedSearch(detailed, "Malomkert", "Vác", "", "");
+            var results = AfterSearch<CompanySearchResultPage>();
+            Assert.Equal(2, ResultList(results).DataSource.DisplayItems.Count);
+            Assert.Contains("Malomkert, Vác", Describe());
+            Back();
+
+            DetailedSearch(Shown<DetailedSearchCompanyPage>(), "", "", "12345678", "");
+            Shown<CompanyPage>();
+            WaitFor(() => Describe().Contains("Kovács és Társa Kft."));
+            Back();
+
+            // A ceased company is found only with "only operating companies" off (the default).
+            DetailedSearch(Shown<DetailedSearchCompanyPage>(), "", "", "", "13-09-087654");
+            Shown<CompanyPage>();
+            WaitFor(() => Describe().Contains("Régi Malom Kft."));
+        }
+
+        [Fact]
+        public void DetailedSearchSwitchesAndTheServersRefusal()
+        {
+            // An association (form 97) that once had another name.
+            var club = new Firm
+            {
+                Cid = "0197990001", Name = "Tóparti Horgász Egyesület", ShortName = "Tóparti Horgász Egyesület", Seat = "8600 Siófok, Part utca 1.", Status = 1, StatusText = "Működik"
+            };
+            club.Sections.Add(new GalralorServer.Section { Rowid = 2, Id = "2", Title = "Név", Entries = { new GalralorServer.Entry { Id = "1", Text = "Csendes Pecások Egyesülete", From = "2001.01.01", To = "2015.06.30" } } });
+            AddFirm(club);
+            var search = StartSignedIn("teszt.elek", "Teszt1234");
+            var detailed = OpenDetailedSearch(search);
+            var onlyValid = Named<SfCheckBox>(detailed, "OnlyValidDataCheckBox");
+            var onlyWorking = Named<SfCheckBox>(detailed, "OnlyWorkingCompaniesCheckBox");
+            var allForms = Named<SfCheckBox>(detailed, "InAllEconomicFormsCheckBox");
+
+            // Nothing given: the server refuses and the app shows its text.
+            DetailedSearch(detailed, "", "", "", "");
+            var refusal = AlertShown();
+            Assert.True(refusal.Contains("keresési feltételt") || refusal.Contains("search condition"), refusal);
+            Host.AnswerAlert(false);
+            if (Host.CurrentPage is MarketingMessagePage)
+            {
+                Back();
+            }
+            Shown<DetailedSearchCompanyPage>();
+
+            Click(onlyWorking);
+            DetailedSearch(detailed, "", "", "", "13-09-087654");
+            CloseAlert(AppResources.NoResultForThisSearchPhrase);
+            Click(onlyWorking);
+
+            DetailedSearch(detailed, "Tóparti", "", "", "");
+            CloseAlert(AppResources.NoResultForThisSearchPhrase);
+            Click(allForms);
+            DetailedSearch(detailed, "Pecások", "", "", "");
+            Shown<CompanyPage>();
+            Back();
+
+            Click(onlyValid);
+            DetailedSearch(Shown<DetailedSearchCompanyPage>(), "Pecások", "", "", "");
+            CloseAlert(AppResources.NoResultForThisSearchPhrase);
+        }
+
+        [Fact]
+        public void HeaderQuickSearchOnTheResultAndCompanyPages()
+        {
+            var search = StartSignedIn("teszt.elek", "Teszt1234");
+            QuickSearch(search, "Malom");
+            var results = AfterSearch<CompanySearchResultPage>();
+
+            HeaderSearch(results, "Kovács");
+            var company = Shown<CompanyPage>();
+            WaitFor(() => Describe().Contains("Kovács és Társa Kft."));
+            Assert.DoesNotContain(company.Navigation.NavigationStack, p => p is CompanySearchResultPage);
+
+            HeaderSearch(company, "Malomkert");
+            Shown<CompanySearchResultPage>();
+            Assert.DoesNotContain(Host.CurrentPage.Navigation.NavigationStack, p => p is CompanyPage);
+        }
+
+        [Fact]
+        public void HeaderQuickSearchNeedsThreeCharactersAndTellsWhenNothingIsFound()
+        {
+            var search = StartSignedIn("teszt.elek", "Teszt1234");
+            QuickSearch(search, "Malom");
+            var results = AfterSearch<CompanySearchResultPage>();
+
+            HeaderSearch(results, "ab");
+            CloseAlert(AppResources.TypeInAtLeastThreeCharacters);
+            HeaderSearch(results, "Zzzqxw");
+            CloseAlert(AppResources.NoResultForThisSearchPhrase);
+            Assert.Same(results, Host.CurrentPage);
+        }
+
+        [Fact]
+        public void OpenedCompanyIsListedAmongRecentCompaniesAndInTheHistoryAndReopens()
+        {
+            var search = StartAsSubscriber(out _);
+            QuickSearch(search, "Kovács");
+            AfterSearch<CompanyPage>();
+            Back();
+
+            var recent = Named<SfListView>(search, "listViewCompanyHistory");
+            WaitFor(() => Named<StackLayout>(search, "listViewCompanyHistoryLayout").IsVisible && recent.DataSource.DisplayItems.Count == 1);
+            recent.SendItemTapped(recent.DataSource.DisplayItems[0]);
+            Shown<CompanyPage>();
+            WaitFor(() => Describe().Contains("Kovács és Társa Kft."));
+            Back();
+
+            // A new start lists it too; "all history" opens the whole list.
+            search = Start() == null ? null : Shown<MainSearchPage>();
+            recent = Named<SfListView>(search, "listViewCompanyHistory");
+            WaitFor(() => recent.DataSource.DisplayItems.Cast<CompanyHistoryViewModel>().Any(c => c.Id == "0109123456"));
+            Tap((View)Descendants(recent).OfType<StackLayout>().First(l => l.GestureRecognizers.Count > 0));
+            var history = Shown<CompanySearchHistoryPage>();
+            var list = Named<SfListView>(history, "listView");
+            WaitFor(() => list.DataSource.DisplayItems.Count == 1);
+            list.SendItemTapped(list.DataSource.DisplayItems[0]);
+            Shown<CompanyPage>();
+            WaitFor(() => Describe().Contains("Kovács és Társa Kft."));
+        }
+
+        [Fact]
+        public void SaveCompanyFromItsPageThenOpenItFromSavedCompanies()
+        {
+            var search = StartAsSubscriber(out _);
+            QuickSearch(search, "Kovács");
+            var company = AfterSearch<CompanyPage>();
+
+            Tap((View)Named<Label>(company, "SaveCompanyMenuIcon").Parent);
+            CloseAlert(AppResources.CompanySaveSuccessful);
+            Back();
+
+            Tap(Tappable((StackLayout)Named<StackLayout>(search, "listViewCompanyHistoryLayout").Parent, AppResources.SavedCompanies));
+            var saved = Shown<SavedCompaniesPage>();
+            var list = Named<SfListView>(saved, "listView");
+            WaitFor(() => list.DataSource.DisplayItems.Count == 1);
+            list.SendItemTapped(list.DataSource.DisplayItems[0]);
+            Shown<CompanyPage>();
+            WaitFor(() => Describe().Contains("Kovács és Társa Kft."));
+        }
+
+        [Fact]
+        public void SaveCompanyTellsWhenAlreadySavedOrTheListIsFull()
+        {
+            var search = StartAsSubscriber(out var account);
+            QuickSearch(search, "Kovács");
+            var company = AfterSearch<CompanyPage>();
+            var save = (View)Named<Label>(company, "SaveCompanyMenuIcon").Parent;
+
+            account.Favourites.Add("0109123456");
+            Tap(save);
+            CloseAlert(AppResources.CompanyAlreadySaved);
+
+            account.Favourites.Clear();
+            account.Favourites.AddRange(AddFirms("Kedvencáru", Constants.MaxSavedCompanies).Select(f => f.Cid));
+            Tap(save);
+            CloseAlert(AppResources.MaxSavedCompaniesAlert);
+            Assert.DoesNotContain("0109123456", account.Favourites);
         }
     }
 }
