@@ -160,7 +160,8 @@ namespace Melleno.Tests
 
         static void CloseAlert(string message)
         {
-            Assert.Contains(message, AlertShown());
+            var shown = AlertShown();
+            Assert.True(shown.Contains(message), shown);
             Host.AnswerAlert(false);
             Host.Pump();
         }
@@ -186,16 +187,21 @@ namespace Melleno.Tests
             Assert.Contains("12 " + AppResources.Result, Describe());
             Assert.Contains(AppResources.PremiumSubscriptionCapital, Describe());
 
-            var hit = (CompanyListModel)list.DataSource.DisplayItems[2];
-            list.SendItemTapped(hit);
-            Shown<CompanyPage>();
-            WaitFor(() => Describe().Contains("Próbaáru Kft. 003"));
-
-            Back();
             Click(Descendants(results).OfType<Button>().First(b => b.Text == AppResources.PremiumSubscriptionCapital));
             Shown<PremiumPromotionPage>();
             Back();
             Shown<MainSearchPage>();
+
+            QuickSearch(search, "Malom");
+            results = Shown<CompanySearchResultPage>();
+            list = ResultList(results);
+            Assert.Equal(2, list.DataSource.DisplayItems.Count);
+            list.SendItemTapped(list.DataSource.DisplayItems.Cast<CompanyListModel>().First(c => c.Name == "Malomkert Pékáru Kft."));
+            Shown<CompanyPage>();
+            WaitFor(() => Describe().Contains("Malomkert Pékáru Kft."));
+            Back();
+            Back();
+
             QuickSearch(search, "Kovács");
             Shown<CompanyPage>();
             WaitFor(() => Describe().Contains("Kovács és Társa Kft."));
@@ -264,13 +270,16 @@ namespace Melleno.Tests
         [Fact]
         public void DetailedSearchSwitchesAndTheServersRefusal()
         {
-            // An association (form 97) that once had another name.
-            var club = new Firm
+            // Two associations (form 97) that once had another name.
+            for (int i = 1; i <= 2; i++)
             {
-                Cid = "0197990001", Name = "Tóparti Horgász Egyesület", ShortName = "Tóparti Horgász Egyesület", Seat = "8600 Siófok, Part utca 1.", Status = 1, StatusText = "Működik"
-            };
-            club.Sections.Add(new GalralorServer.Section { Rowid = 2, Id = "2", Title = "Név", Entries = { new GalralorServer.Entry { Id = "1", Text = "Csendes Pecások Egyesülete", From = "2001.01.01", To = "2015.06.30" } } });
-            AddFirm(club);
+                var club = new Firm
+                {
+                    Cid = "019799000" + i, Name = "Tóparti Horgász Egyesület " + i, ShortName = "Tóparti Horgász Egyesület " + i, Seat = "8600 Siófok, Part utca " + i + ".", Status = 1, StatusText = "Működik"
+                };
+                club.Sections.Add(new GalralorServer.Section { Rowid = 2, Id = "2", Title = "Név", Entries = { new GalralorServer.Entry { Id = "1", Text = "Csendes Pecások Egyesülete " + i, From = "2001.01.01", To = "2015.06.30" } } });
+                AddFirm(club);
+            }
             var search = StartSignedIn("teszt.elek", "Teszt1234");
             var detailed = OpenDetailedSearch(search);
             var onlyValid = Named<SfCheckBox>(detailed, "OnlyValidDataCheckBox");
@@ -297,7 +306,7 @@ namespace Melleno.Tests
             CloseAlert(AppResources.NoResultForThisSearchPhrase);
             Click(allForms);
             DetailedSearch(detailed, "Pecások", "", "", "");
-            Shown<CompanyPage>();
+            Assert.Equal(2, ResultList(Shown<CompanySearchResultPage>()).DataSource.DisplayItems.Count);
             Back();
 
             Click(onlyValid);
@@ -352,7 +361,8 @@ namespace Melleno.Tests
             Back();
 
             // A new start lists it too; "all history" opens the whole list.
-            search = Start() == null ? null : Shown<MainSearchPage>();
+            Start();
+            search = Shown<MainSearchPage>();
             recent = Named<SfListView>(search, "listViewCompanyHistory");
             WaitFor(() => recent.DataSource.DisplayItems.Cast<CompanyHistoryViewModel>().Any(c => c.Id == "0109123456"));
             Tap((View)Descendants(recent).OfType<StackLayout>().First(l => l.GestureRecognizers.Count > 0));
