@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using HeadlessPlatform;
+using Melleno.Logic.Helpers;
+using Melleno.Models.SharedPreferences;
+using Melleno.Models.ViewModels;
+using Melleno.Pages;
+using Melleno.Pages.Company;
+using Melleno.Resx;
+using Melleno.Views.Company;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Melleno.Tests
+{
+    public class CompanyPageTests : AppHarness
+    {
+        const string Kovacs = "0109123456";
+        const string RegiMalom = "1309087654";
+        const string Malomkert = "1310112233";
+        const string MalomkertPekaru = "1309201122";
+
+        static readonly string[] AllRights = { "CegKivonat", "CegTortenet", "CegElemzes", "KapcsHalo", "IdoVonal", "MerlegTar", "Cegellenorzo", "Iratjegyzek", "KapcsolatAdatlap" };
+
+        static IEnumerable<Element> All(Element root)
+        {
+            yield return root;
+            foreach (var child in ((IElementController)root).LogicalChildren)
+            {
+                foreach (var element in All(child))
+                {
+                    yield return element;
+                }
+            }
+        }
+
+        static bool Shows(Element root, string text)
+        {
+            return All(root).OfType<Label>().Any(l => l.Text == text || l.FormattedText != null && l.FormattedText.Spans.Any(s => s.Text == text));
+        }
+
+        /// <summary>The button (or tappable view) holding a label with the given text.</summary>
+        static VisualElement ButtonWith(Element root, string text)
+        {
+            var label = All(root).OfType<Label>().First(l => l.Text == text);
+            Element element = label;
+            while (!(element is IButtonController) && !(element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()))
+            {
+                element = element.Parent;
+            }
+            return (VisualElement)element;
+        }
+
+        static void Press(VisualElement element)
+        {
+            if (element is IButtonController)
+            {
+                Click(element);
+            }
+            else
+            {
+                Tap((View)element);
+            }
+        }
+
+        /// <summary>From a new install to the search page: tutorial, newsletter, then the sign-in page
+        /// (light use) or the remembered user's automatic sign-in.</summary>
+        static MainSearchPage ToSearchPage(string user = null, string password = null)
+        {
+            Start();
+            Shown<TutorialPage>();
+            Start();
+            Shown<MarketingMessagePage>();
+            WaitFor(() => MessageHistory.ReadMessages.Contains(1));
+            if (user != null)
+            {
+                SharedPreferences.RememberMe = true;
+                SharedPreferences.LastUsedUserName = user;
+                SharedPreferences.LastUsedPassword = password;
+                Start();
+                return Shown<MainSearchPage>();
+            }
+            Start();
+            var login = Shown<LoginPage>();
+            Press(ButtonWith(login, AppResources.MellenoLightCapital));
+            return Shown<MainSearchPage>();
+        }
+
+        /// <summary>The quick search with one hit; the company list's message comes first and is closed.</summary>
+        static CompanyPage SearchOne(MainSearchPage search, string text)
+        {
+            Named<Entry>(search, "SearchEntry").Text = text;
+            Press(ButtonWith(search, AppResources.SearchCapital));
+            var message = Shown<MarketingMessagePage>();
+            var next = Named<VisualElement>(message, "NextButton");
+            WaitFor(() => next.IsEnabled);
+            Click(next);
+            return Shown<CompanyPage>();
+        }
+
+        /// <summary>The company page as the app's own callers push it, over the search page.</summary>
+        static CompanyPage Open(string cid)
+        {
+            var firm = Server.Firm(cid);
+            var search = (MainSearchPage)Host.CurrentPage;
+            var dc = (DependencyContainer)typeof(MainSearchPage).GetField("_dependencyContainer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(search);
+            search.Navigation.PushAsync(new CompanyPage(dc, firm.ShortName, firm.Seat, firm.Status, firm.Cid));
+            return Shown<CompanyPage>();
+        }
+
+        static List<FunctionMenuButtonViewModel> Tabs(CompanyPage page)
+        {
+            var layout = Named<StackLayout>(page, "FunctionMenuButtonsLayout");
+            WaitFor(() => layout.Children.Count == 10);
+            return layout.Children.Select(c => (FunctionMenuButtonViewModel)c.BindingContext).ToList();
+        }
+
+        static void OpenTab(CompanyPage page, FunctionButtonIdEnum id)
+        {
+            var layout = Named<StackLayout>(page, "FunctionMenuButtonsLayout");
+            WaitFor(() => layout.Children.Count == 10);
+            Tap(layout.Children.First(c => ((FunctionMenuButtonViewModel)c.BindingContext).Id == id));
+        }
+
+        static T Content<T>(CompanyPage page) where T : View
+        {
+            var content = Named<StackLayout>(page, "ContentLayout");
+            WaitFor(() => content.Children.OfType<T>().Any());
+            return content.Children.OfType<T>().First();
+        }
+
+        static void Subscriber(string user)
+        {
+            Server.AddSubscriber(user, "Elofizeto1", AllRights);
+        }
+
+        [Fact]
+        public void OpenCompanyFromSearchShowsLightReportLockedTabsAndHistory()
+        {
+            var search = ToSearchPage();
+            var page = SearchOne(search, "Kovács és Társa");
+
+            var tabs = Tabs(page);
+            Assert.Equal(FunctionButtonIdEnum.Melleno_light, tabs[0].Id);
+            Assert.Equal(FunctionMenuButtonStatusEnum.active, tabs[0].Status);
+            Assert.All(tabs.Skip(1), t => Assert.Equal(FunctionMenuButtonStatusEnum.disabled, t.Status));
+
+            var light = Content<Riport_light>(page);
+            WaitFor(() => Named<Label>(light, "CegNeve").Text == Server.Firm(Kovacs).Name);
+            Assert.Equal("01-09-123456", Named<Label>(light, "Cegjegyzekszam").Text);
+            WaitFor(() => CompanyHistoryViewModel.List.Any(c => c.Id == Kovacs));
+
+            // The in-app products check: products are offered, so a locked tab leads to them.
+            var products = Named<VisualElement>(page, "ShowAvailableInAppProductsButton");
+            WaitFor(() => products.BackgroundColor == (Color)Application.Current.Resources["LoginGreenColor"]);
+            OpenTab(page, FunctionButtonIdEnum.Cegkivonat);
+            Shown<AvailableInAppProductsForCompanyPage>();
+        }
+    }
+}
