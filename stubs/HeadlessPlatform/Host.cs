@@ -1,13 +1,15 @@
 // Stand-in for the device and the Android platform of Xamarin.Forms (Forms.Init and the renderers):
 // it sets up the platform services, runs the main thread's queue (posted work, timers and the
 // animation ticker) on the thread that pumps it, sends Appearing and Disappearing as the page shown
-// changes, and tells what the page shown holds.
+// changes, ends a pop on a later turn as the navigation renderer does, and tells what the page
+// shown holds.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -21,6 +23,7 @@ namespace HeadlessPlatform
         static readonly Stopwatch _clock = Stopwatch.StartNew();
         static readonly MainThreadContext _context = new MainThreadContext();
         static readonly List<Page> _shown = new List<Page>();
+        static readonly HashSet<NavigationPage> _navigationPages = new HashSet<NavigationPage>();
         static Thread _mainThread;
         static bool _initialized;
         static readonly object _alertSubscriber = new object();
@@ -221,6 +224,13 @@ namespace HeadlessPlatform
         static void ShowCurrentPage()
         {
             var shown = ShownPages();
+            foreach (var navigationPage in shown.OfType<NavigationPage>())
+            {
+                if (_navigationPages.Add(navigationPage))
+                {
+                    ((INavigationPageController)navigationPage).PopRequested += OnPopRequested;
+                }
+            }
             if (shown.SequenceEqual(_shown))
             {
                 return;
@@ -237,6 +247,15 @@ namespace HeadlessPlatform
             {
                 page.SendAppearing();
             }
+        }
+
+        // The navigation renderer pops a page after its transition, so the page leaves the stack on
+        // a later turn of the main thread, not within the call that asked for the pop.
+        static void OnPopRequested(object sender, NavigationRequestedEventArgs e)
+        {
+            var done = new TaskCompletionSource<bool>();
+            Post(() => done.SetResult(true));
+            e.Task = done.Task;
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using Melleno.Models.ViewModels;
 using Melleno.Pages;
 using Melleno.Pages.Company;
 using Melleno.Resx;
+using Melleno.Views;
 using Melleno.Views.Company;
 using Xamarin.Forms;
 using Xunit;
@@ -130,9 +131,57 @@ namespace Melleno.Tests
             return content.Children.OfType<T>().First();
         }
 
-        static void Subscriber(string user)
+        static MainSearchPage AsSubscriber(params string[] rights)
         {
-            Server.AddSubscriber(user, "Elofizeto1", AllRights);
+            var user = "elofizeto" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Server.AddSubscriber(user, "Elofizeto1", rights);
+            var search = ToSearchPage(user, "Elofizeto1");
+            Assert.True(App.CurrentUser.IsPremium);
+            return search;
+        }
+
+        /// <summary>The view whose tap recognizer (or button) runs the named handler of the page's code.</summary>
+        static View WithHandler(Element root, string handler)
+        {
+            foreach (var view in All(root).OfType<View>())
+            {
+                if (view is IButtonController && Runs(view, "Clicked", handler) || view.GestureRecognizers.OfType<TapGestureRecognizer>().Any(t => Runs(t, "Tapped", handler)))
+                {
+                    return view;
+                }
+            }
+            Assert.Fail(handler + " not found");
+            return null;
+        }
+
+        static bool Runs(object target, string eventName, string handler)
+        {
+            var type = target.GetType();
+            System.Reflection.FieldInfo field = null;
+            while (type != null && field == null)
+            {
+                field = type.GetField(eventName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                type = type.BaseType;
+            }
+            var handlers = field?.GetValue(target) as Delegate;
+            return handlers != null && handlers.GetInvocationList().Any(d => d.Method.Name == handler);
+        }
+
+        /// <summary>Taps a span of a label, as the platform does: the span's recognizer gets the label.</summary>
+        static void TapSpan(Label label, int span)
+        {
+            label.FormattedText.Spans[span].GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(label);
+            Host.Pump();
+        }
+
+        static string CidOf(CompanyPage page)
+        {
+            return ((CompanyListModel)Named<StackLayout>(page, "HeaderCompanyInfo").BindingContext).CompanyObject.CID;
+        }
+
+        static bool HasGraph(WebView view)
+        {
+            return view.Source is HtmlWebViewSource html && !string.IsNullOrEmpty(html.Html);
         }
 
         [Fact]
@@ -156,6 +205,56 @@ namespace Melleno.Tests
             WaitFor(() => products.BackgroundColor == (Color)Application.Current.Resources["LoginGreenColor"]);
             OpenTab(page, FunctionButtonIdEnum.Cegkivonat);
             Shown<AvailableInAppProductsForCompanyPage>();
+        }
+    
+        [Fact]
+        public void ReportShowsSectionsGraphsAndLinks()
+        {
+            AsSubscriber(AllRights.Append("CegRiport").ToArray());
+            var page = Open(Malomkert);
+            var tabs = Tabs(page);
+            Assert.Equal(FunctionButtonIdEnum.Report, tabs[0].Id);
+            Assert.All(tabs.Skip(1), t => Assert.Equal(FunctionMenuButtonStatusEnum.normal, t.Status));
+
+            var report = Content<Riport>(page);
+            WaitFor(() => Named<Label>(report, "CegNeve").Text == Server.Firm(Malomkert).Name);
+            WaitFor(() => HasGraph(Named<WebView>(report, "ArbevetelEsAdozasElottiJovedelemWebView")));
+            Assert.DoesNotContain(All(report), e => e is RiportPremium);
+
+            // Detail opener: the risk rating's details open below.
+            Press(WithHandler(report, "KockazatiBesorolasDetails"));
+            Assert.True(Named<Xamarin.CommunityToolkit.UI.Views.Expander>(report, "accordionItemKockazatiBesorolasReszletek").IsExpanded);
+
+            // Owners: Szabó Katalin and Horváth Gábor; the person link opens her page.
+            var owners = Named<StackLayout>(report, "OwnersList");
+            WaitFor(() => owners.Children.Count == 2);
+            var owner = All(owners.Children[0]).OfType<Label>().First(l => l.FormattedText != null);
+            Assert.Equal("Szabó Katalin", owner.FormattedText.Spans[0].Text);
+
+            // Predecessor and successor open their company pages.
+            Tap(Named<View>(report, "LegalPredecessorLink"));
+            WaitFor(() => Host.CurrentPage is CompanyPage p && p != page);
+            Assert.Equal(RegiMalom, CidOf((CompanyPage)Host.CurrentPage));
+            Host.CurrentPage.Navigation.PopAsync();
+            WaitFor(() => Host.CurrentPage == page);
+            Tap(Named<View>(report, "LegalSuccessorLink"));
+            WaitFor(() => Host.CurrentPage is CompanyPage p && p != page);
+            Assert.Equal(MalomkertPekaru, CidOf((CompanyPage)Host.CurrentPage));
+            Host.CurrentPage.Navigation.PopAsync();
+            WaitFor(() => Host.CurrentPage == page);
+
+            // Owner link to the network: the person's page replaces the company page. The link
+            // acts on the company page built last, so the company is opened anew.
+            Host.CurrentPage.Navigation.PopAsync();
+            Shown<MainSearchPage>();
+            page = Open(Malomkert);
+            report = Content<Riport>(page);
+            owners = Named<StackLayout>(report, "OwnersList");
+            WaitFor(() => owners.Children.Count == 2);
+            owner = All(owners.Children[0]).OfType<Label>().First(l => l.FormattedText != null);
+            TapSpan(owner, 1);
+            var person = Shown<Melleno.Pages.Person.PersonPage>();
+            Assert.Contains("Szabó Katalin", Describe());
         }
     }
 }
