@@ -256,5 +256,32 @@ namespace Melleno.Tests
             var person = Shown<Melleno.Pages.Person.PersonPage>();
             Assert.Contains("Szabó Katalin", Describe());
         }
+
+        [Fact]
+        public void AnalysisShowsSectionsGraphsLoadMoreAndLinks()
+        {
+            AsSubscriber(AllRights);
+            var page = Open(Malomkert);
+            OpenTab(page, FunctionButtonIdEnum.Cegelemzes);
+            var analysis = Content<Cegelemzes>(page);
+            WaitFor(() => Named<Label>(analysis, "CegNeve").Text == Server.Firm(Malomkert).Name);
+            WaitFor(() => HasGraph(Named<WebView>(analysis, "ArbevetelEsAdozasElottiJovedelemWebView")));
+            Assert.DoesNotContain(All(analysis), e => e is RiportPremium);
+
+            // Twelve tax filings: ten at first, the rest on "load more".
+            var filings = Named<StackLayout>(analysis, "AdozasInfoList");
+            var loadMore = Named<VisualElement>(analysis, "LoadMoreAdozasInfoListButton");
+            WaitFor(() => filings.Children.Count == 10 && loadMore.IsVisible);
+            Click(loadMore);
+            Assert.Equal(12, filings.Children.Count);
+            Assert.False(loadMore.IsVisible);
+
+            Press(WithHandler(analysis, "KockazatiBesorolasDetails"));
+            Assert.True(Named<Xamarin.CommunityToolkit.UI.Views.Expander>(analysis, "accordionItemKockazatiBesorolasReszletek").IsExpanded);
+
+            Tap(Named<View>(analysis, "LegalPredecessorLink"));
+            WaitFor(() => Host.CurrentPage is CompanyPage p && p != page);
+            Assert.Equal(RegiMalom, CidOf((CompanyPage)Host.CurrentPage));
+        }
     }
 }
