@@ -283,5 +283,69 @@ namespace Melleno.Tests
             WaitFor(() => Host.CurrentPage is CompanyPage p && p != page);
             Assert.Equal(RegiMalom, CidOf((CompanyPage)Host.CurrentPage));
         }
+
+        /// <summary>Opens the section with the given heading, as a tap on its header does.</summary>
+        static Xamarin.CommunityToolkit.UI.Views.Expander Expand(StackLayout sections, string heading)
+        {
+            var expander = sections.Children.OfType<Xamarin.CommunityToolkit.UI.Views.Expander>().First(e => All(e.Header).OfType<Label>().Any(l => l.Text == heading));
+            if (!expander.IsExpanded)
+            {
+                Tap(All(expander).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));
+            }
+            Assert.True(expander.IsExpanded);
+            return expander;
+        }
+
+        /// <summary>
+        /// The extract or history tab: sections as expanders, then the settings page (publication
+        /// dates off) and its section page (the seat section off); applying re-renders the sections
+        /// from the answer already fetched.
+        /// </summary>
+        static void SectionsAndSettings<TView, TSettings, TSections>(FunctionButtonIdEnum tab)
+            where TView : View where TSettings : Page where TSections : Page
+        {
+            AsSubscriber(AllRights);
+            var page = Open(Kovacs);
+            OpenTab(page, tab);
+            var view = Content<TView>(page);
+            var sections = Named<StackLayout>(view, "MainContent");
+            Func<int> expanders = () => sections.Children.OfType<Xamarin.CommunityToolkit.UI.Views.Expander>().Count(e => e.IsVisible);
+            WaitFor(() => expanders() == 8);
+            Assert.Contains(sections.Children.OfType<Xamarin.CommunityToolkit.UI.Views.Expander>(), e => All(e.Header).OfType<Label>().Any(l => l.Text == "5. A cég székhelye"));
+            Func<bool> publicationShown = () => All(Expand(sections, "1. Általános adatok")).OfType<Label>().Any(l => l.Text != null && l.Text.Contains("2009.05.07"));
+            Assert.True(publicationShown());
+            var fetched = typeof(TView).GetField("RovatList").GetValue(view);
+
+            Tap(Named<View>(page, "SubmenuSettings"));
+            var settings = Shown<TSettings>();
+            Click(Named<VisualElement>(settings, "DateOfPublicationBulletinCheckBox"));
+            Press(WithHandler(settings, "SelectRovatsClicked"));
+            var rovats = Shown<TSections>();
+            Click(All(rovats).OfType<Syncfusion.XForms.Buttons.SfCheckBox>().First(c => c.Text == "A cég székhelye"));
+            Press(WithHandler(rovats, "ReadyClicked"));
+            Shown<TSettings>();
+            Press(WithHandler(settings, "ApplyClicked"));
+            WaitFor(() => Host.CurrentPage == page);
+
+            WaitFor(() => expanders() == 7);
+            Assert.DoesNotContain(All(sections).OfType<Label>(), l => l.Text == "5. A cég székhelye");
+            Assert.False(publicationShown());
+            Assert.Same(fetched, typeof(TView).GetField("RovatList").GetValue(view));
+        }
+
+        [Fact]
+        public void ExtractShowsSectionsAndItsSettingsRerender()
+        {
+            // A new process starts with the settings' defaults (all sections, all details).
+            Cegkivonat_settings.viewModel = new CegtortenetCegkivonatBaseViewModel();
+            SectionsAndSettings<Cegkivonat, Cegkivonat_settings, Cegkivonat_RovatSettings>(FunctionButtonIdEnum.Cegkivonat);
+        }
+
+        [Fact]
+        public void HistoryShowsSectionsAndItsSettingsRerender()
+        {
+            Cegtortenet_settings.viewModel = new CegtortenetCegkivonatBaseViewModel();
+            SectionsAndSettings<Cegtortenet, Cegtortenet_settings, Cegtortenet_RovatSettings>(FunctionButtonIdEnum.Cegtortenet);
+        }
     }
 }
