@@ -1,8 +1,8 @@
 // Stand-in for the device and the Android platform of Xamarin.Forms (Forms.Init and the renderers):
 // it sets up the platform services, runs the main thread's queue (posted work, timers and the
-// animation ticker) on the thread that pumps it, sends Appearing and Disappearing as the page shown
-// changes, ends a pop on a later turn as the navigation renderer does, and tells what the page
-// shown holds.
+// animation ticker) on the thread that pumps it, enables the pages shown (so their alerts are
+// sent), sends Appearing and Disappearing as the page shown changes, ends a pop on a later turn as
+// the navigation renderer does, and tells what the page shown holds.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -224,6 +224,11 @@ namespace HeadlessPlatform
         static void ShowCurrentPage()
         {
             var shown = ShownPages();
+            // A page the renderers show is platform-enabled; only then are its alerts sent.
+            foreach (var page in shown.Where(p => !p.IsPlatformEnabled))
+            {
+                page.IsPlatformEnabled = true;
+            }
             foreach (var navigationPage in shown.OfType<NavigationPage>())
             {
                 if (_navigationPages.Add(navigationPage))

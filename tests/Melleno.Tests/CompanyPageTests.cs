@@ -76,15 +76,21 @@ namespace Melleno.Tests
             WaitFor(() => MessageHistory.ReadMessages.Contains(1));
             if (user != null)
             {
-                SharedPreferences.RememberMe = true;
-                SharedPreferences.LastUsedUserName = user;
-                SharedPreferences.LastUsedPassword = password;
-                Start();
-                return Shown<MainSearchPage>();
+                return SignedIn(user, password);
             }
             Start();
             var login = Shown<LoginPage>();
             Press(ButtonWith(login, AppResources.MellenoLightCapital));
+            return Shown<MainSearchPage>();
+        }
+
+        /// <summary>A later start with the user's remembered sign-in.</summary>
+        static MainSearchPage SignedIn(string user, string password)
+        {
+            SharedPreferences.RememberMe = true;
+            SharedPreferences.LastUsedUserName = user;
+            SharedPreferences.LastUsedPassword = password;
+            Start();
             return Shown<MainSearchPage>();
         }
 
@@ -135,7 +141,7 @@ namespace Melleno.Tests
         {
             var user = "elofizeto" + Guid.NewGuid().ToString("N").Substring(0, 6);
             Server.AddSubscriber(user, "Elofizeto1", rights);
-            var search = ToSearchPage(user, "Elofizeto1");
+            var search = Xamarin.Essentials.Preferences.Get("ShowTutorial", true) ? ToSearchPage(user, "Elofizeto1") : SignedIn(user, "Elofizeto1");
             Assert.True(App.CurrentUser.IsPremium);
             return search;
         }
@@ -346,6 +352,66 @@ namespace Melleno.Tests
         {
             Cegtortenet_settings.viewModel = new CegtortenetCegkivonatBaseViewModel();
             SectionsAndSettings<Cegtortenet, Cegtortenet_settings, Cegtortenet_RovatSettings>(FunctionButtonIdEnum.Cegtortenet);
+        }
+
+        [Fact]
+        public void SectionsWithoutTheRightAreLocked()
+        {
+            // A signed-in account with no right: the report tab, the light report, every other tab
+            // locked and leading to the in-app products.
+            var search = ToSearchPage("teszt.elek", "Teszt1234");
+            var page = Open(Kovacs);
+            var tabs = Tabs(page);
+            Assert.Equal(FunctionButtonIdEnum.Report, tabs[0].Id);
+            Assert.All(tabs.Skip(1), t => Assert.Equal(FunctionMenuButtonStatusEnum.disabled, t.Status));
+            var light = Content<Riport_light>(page);
+            WaitFor(() => Named<Label>(light, "CegNeve").Text == Server.Firm(Kovacs).Name);
+            var products = Named<VisualElement>(page, "ShowAvailableInAppProductsButton");
+            WaitFor(() => products.BackgroundColor == (Color)Application.Current.Resources["LoginGreenColor"]);
+            OpenTab(page, FunctionButtonIdEnum.Cegelemzes);
+            Shown<AvailableInAppProductsForCompanyPage>();
+
+            // A subscriber without the report right: the sections the answer's nincsjog names are
+            // premium tiles, which lead to the premium offer.
+            AsSubscriber("CegKivonat");
+            page = Open(Malomkert);
+            var report = Content<Riport>(page);
+            WaitFor(() => Named<Label>(report, "CegNeve").Text == Server.Firm(Malomkert).Name);
+            var revenue = Named<StackLayout>(report, "ArbevetelEsAdozasElottiJovedelemContent");
+            var tiles = All(revenue).OfType<RiportPremium>();
+            WaitFor(() => tiles.Any());
+            var section = All(report).OfType<Xamarin.CommunityToolkit.UI.Views.Expander>().First(e => e.Content == revenue);
+            Tap(All(section).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));
+            Assert.False(HasGraph(Named<WebView>(report, "ArbevetelEsAdozasElottiJovedelemWebView")));
+            Press(WithHandler(tiles.First(), "OpenPremiumPage"));
+            Shown<PremiumPromotionPage>();
+        }
+
+        [Fact]
+        public void RefusalsAreShownAndAnUnknownCompanyOffersNothing()
+        {
+            // A company the register no longer holds: the light report shows the server's refusal,
+            // and with no products offered a locked tab does nothing.
+            ToSearchPage();
+            var search = (MainSearchPage)Host.CurrentPage;
+            var dc = (DependencyContainer)typeof(MainSearchPage).GetField("_dependencyContainer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(search);
+            search.Navigation.PushAsync(new CompanyPage(dc, "Megszűnt Kft.", "Budapest", 2, "0109999999"));
+            var page = Shown<CompanyPage>();
+            Assert.Contains("No such company.", AlertShown());
+            Host.AnswerAlert(false);
+            Tabs(page);
+            OpenTab(page, FunctionButtonIdEnum.Cegkivonat);
+            Assert.Same(page, Host.CurrentPage);
+
+            // The extract right withdrawn after sign-in: the server's refusal is shown instead of
+            // the sections.
+            var account = Server.AddSubscriber("visszavont", "Visszavont1", AllRights);
+            SignedIn("visszavont", "Visszavont1");
+            page = Open(Kovacs);
+            account.Rights.Remove("CegKivonat");
+            OpenTab(page, FunctionButtonIdEnum.Cegkivonat);
+            Assert.Contains("Your subscription does not include this service.", AlertShown());
+            Assert.Empty(Named<StackLayout>(Content<Cegkivonat>(page), "MainContent").Children);
         }
     }
 }
