@@ -36,11 +36,6 @@ namespace Melleno.Tests
             }
         }
 
-        static bool Shows(Element root, string text)
-        {
-            return All(root).OfType<Label>().Any(l => l.Text == text || l.FormattedText != null && l.FormattedText.Spans.Any(s => s.Text == text));
-        }
-
         /// <summary>The button (or tappable view) holding a label with the given text.</summary>
         static VisualElement ButtonWith(Element root, string text)
         {
@@ -110,9 +105,14 @@ namespace Melleno.Tests
         static CompanyPage Open(string cid)
         {
             var firm = Server.Firm(cid);
+            return Open(firm.ShortName, firm.Seat, firm.Status, firm.Cid);
+        }
+
+        static CompanyPage Open(string name, string address, int status, string cid)
+        {
             var search = (MainSearchPage)Host.CurrentPage;
             var dc = (DependencyContainer)typeof(MainSearchPage).GetField("_dependencyContainer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(search);
-            search.Navigation.PushAsync(new CompanyPage(dc, firm.ShortName, firm.Seat, firm.Status, firm.Cid));
+            search.Navigation.PushAsync(new CompanyPage(dc, name, address, status, cid));
             return Shown<CompanyPage>();
         }
 
@@ -359,7 +359,7 @@ namespace Melleno.Tests
         {
             // A signed-in account with no right: the report tab, the light report, every other tab
             // locked and leading to the in-app products.
-            var search = ToSearchPage("teszt.elek", "Teszt1234");
+            ToSearchPage("teszt.elek", "Teszt1234");
             var page = Open(Kovacs);
             var tabs = Tabs(page);
             Assert.Equal(FunctionButtonIdEnum.Report, tabs[0].Id);
@@ -393,20 +393,18 @@ namespace Melleno.Tests
             // A company the register no longer holds: the light report shows the server's refusal,
             // and with no products offered a locked tab does nothing.
             ToSearchPage();
-            var search = (MainSearchPage)Host.CurrentPage;
-            var dc = (DependencyContainer)typeof(MainSearchPage).GetField("_dependencyContainer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(search);
-            search.Navigation.PushAsync(new CompanyPage(dc, "Megszűnt Kft.", "Budapest", 2, "0109999999"));
-            var page = Shown<CompanyPage>();
+            var page = Open("Megszűnt Kft.", "Budapest", 2, "0109999999");
             Assert.Contains("No such company.", AlertShown());
             Host.AnswerAlert(false);
-            Tabs(page);
+            WaitFor(() => CompanyPage.AvailableInAppProducts?.Response?.valid == false);
             OpenTab(page, FunctionButtonIdEnum.Cegkivonat);
             Assert.Same(page, Host.CurrentPage);
 
             // The extract right withdrawn after sign-in: the server's refusal is shown instead of
             // the sections.
-            var account = Server.AddSubscriber("visszavont", "Visszavont1", AllRights);
-            SignedIn("visszavont", "Visszavont1");
+            var user = "visszavont" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var account = Server.AddSubscriber(user, "Visszavont1", AllRights);
+            SignedIn(user, "Visszavont1");
             page = Open(Kovacs);
             account.Rights.Remove("CegKivonat");
             OpenTab(page, FunctionButtonIdEnum.Cegkivonat);
