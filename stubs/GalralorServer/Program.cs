@@ -372,13 +372,10 @@ namespace GalralorServer
             api.MapGet("/melleno/history/{**rest}", (HttpRequest r, string rest) => Register(s, r, rest, "CegTortenet", false));
             api.MapGet("/melleno/balancelist/{cid}", (HttpRequest r, string cid) => Section(s, r, cid, "MerlegTar", (u, f) => new
             {
-                list = f.Balances.Select(b => new { primary_key = b.Key, datum = b.Datum, beadas = b.Beadas, title = b.Title, extension = b.Extension, nev = f.Name })
+                list = f.Balances.Select(b => new { primary_key = b.Key, datum = b.Datum, beadas = b.Beadas, title = b.Title, extension = b.Extension })
             }));
-            api.MapGet("/melleno/balancefile/{cid}/{key}/{datum}", (HttpRequest r, string cid, string key, string datum) => Section(s, r, cid, "MerlegTar", (u, f) =>
-            {
-                var b = f.Balances.FirstOrDefault(x => x.Key == key && x.Datum == datum);
-                return b == null ? new { valid = false, text = T(r, "Nincs ilyen beszámoló.", "No such balance sheet.") } : (object)FileResponse(s, b);
-            }));
+            api.MapGet("/melleno/balancefile/{cid}/{key}/{datum}", (HttpRequest r, string cid, string key, string datum) =>
+                Document(s, r, s.Firm(cid), "MerlegTar", f => f.Balances.FirstOrDefault(x => x.Key == key && x.Datum == datum)));
             api.MapGet("/melleno/companyregister/{cid}", (HttpRequest r, string cid) => Section(s, r, cid, "Iratjegyzek", (u, f) => new
             {
                 list = f.Documents.Select(d => new { primary_key = d.Key, type = d.Type, datum = d.Datum, title = d.Title, extension = d.Extension, info = d.Info, megjelenes = d.Megjelenes }),
@@ -387,7 +384,7 @@ namespace GalralorServer
             api.MapGet("/melleno/companyregister/{type}/{key}", (HttpRequest r, string type, string key) =>
             {
                 var f = s.Data.Companies.FirstOrDefault(c => c.Documents.Any(d => d.Key == key && d.Type == type));
-                return Section(s, r, f?.Cid, "Iratjegyzek", (u, firm) => FileResponse(s, firm.Documents.First(d => d.Key == key && d.Type == type)));
+                return Document(s, r, f, "Iratjegyzek", firm => firm.Documents.First(d => d.Key == key && d.Type == type));
             });
             api.MapGet("/melleno/contactform/{cid}", (HttpRequest r, string cid) => Section(s, r, cid, "KapcsolatAdatlap", (u, f) => new
             {
@@ -1031,14 +1028,28 @@ namespace GalralorServer
             return new { text, align = "left", indented = false, attributes };
         }
 
-        static object FileResponse(Store s, FileEntry entry)
+        /// <summary>
+        /// A balance sheet or register document. The app reads a refusal of a download from the
+        /// file's content (it opens whatever else comes), so a refusal is sent there.
+        /// </summary>
+        static IResult Document(Store s, HttpRequest r, Firm f, string right, Func<Firm, FileEntry> pick)
         {
-            var content = s.ReadFile(entry.File);
-            if (content == null)
+            var user = User(s, r, out _);
+            if (user == null)
             {
-                return new { valid = false, text = "A fájl nem található." };
+                return Unauthorized(r, null);
             }
-            return new { FileContent = content, FileName = entry.Title + "." + entry.Extension };
+            var entry = f == null ? null : pick(f);
+            var content = entry == null ? null : s.ReadFile(entry.File);
+            var text = !user.Rights.Contains(right) ? T(r, "Ehhez a szolgáltatáshoz nincs előfizetése.", "Your subscription does not include this service.")
+                : entry == null ? T(r, "Nincs ilyen dokumentum.", "No such document.")
+                : content == null ? T(r, "A fájl nem található.", "The file was not found.") : null;
+            if (text != null)
+            {
+                return Results.Json(new { FileContent = JsonSerializer.SerializeToUtf8Bytes(new { valid = false, text }, Json), FileName = "refusal.json" }, Json);
+            }
+            Visit(user, f);
+            return Results.Json(new { FileContent = content, FileName = entry.Title + "." + entry.Extension }, Json);
         }
 
         static IEnumerable<Product> Products(Store s, Firm f)

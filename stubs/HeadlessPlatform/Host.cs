@@ -235,6 +235,8 @@ namespace HeadlessPlatform
             }
             foreach (var page in come)
             {
+                // A page gets a renderer as it is shown: Forms holds back its alerts until then.
+                page.IsPlatformEnabled = true;
                 page.SendAppearing();
             }
         }
