@@ -216,6 +216,15 @@ namespace HeadlessPlatform
             return pages;
         }
 
+        static readonly HashSet<NavigationPage> _animated = new HashSet<NavigationPage>();
+
+        static System.Threading.Tasks.Task<bool> NextTurn()
+        {
+            var done = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            Post(() => done.SetResult(true));
+            return done.Task;
+        }
+
         // The renderers send Appearing and Disappearing on a phone; here it is done when the pages
         // shown differ from the last pump's.
         static void ShowCurrentPage()
@@ -237,6 +246,12 @@ namespace HeadlessPlatform
             {
                 // A page gets a renderer as it is shown: Forms holds back its alerts until then.
                 page.IsPlatformEnabled = true;
+                if (page is NavigationPage navigationPage && _animated.Add(navigationPage))
+                {
+                    // The renderer takes a popped page off the screen with an animation, and the
+                    // page leaves the stack when that ends: here on the next turn of the queue.
+                    ((INavigationPageController)navigationPage).PopRequested += (sender, e) => e.Task = NextTurn();
+                }
                 page.SendAppearing();
             }
         }

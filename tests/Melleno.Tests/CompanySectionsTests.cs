@@ -53,10 +53,13 @@ namespace Melleno.Tests
             {
                 SharedPreferences.LastUsedUserName = "elofizeto." + Guid.NewGuid().ToString("N");
                 SharedPreferences.LastUsedPassword = "Elofizetes1";
-                _subscriber = Server.AddSubscriber(SharedPreferences.LastUsedUserName, SharedPreferences.LastUsedPassword, rights);
+                // Subscribers hold the report too; the sections come on top of it.
+                _subscriber = Server.AddSubscriber(SharedPreferences.LastUsedUserName, SharedPreferences.LastUsedPassword, rights.Append("CegRiport"));
             }
             var app = Start();
             var search = Shown<MainSearchPage>();
+            // The search page builds its person tab a moment after it shows.
+            WaitFor(() => Named<Syncfusion.XForms.TabView.SfTabItem>(search, "SearchPersonTabItem").Content != null);
             var dc = (DependencyContainer)typeof(App).GetField("_dependencyContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
             var firm = Server.Firm(cid);
             search.Navigation.PushAsync(new CompanyPage(dc, firm.ShortName ?? firm.Name, firm.Seat, firm.Status, firm.Cid));
@@ -253,38 +256,38 @@ namespace Melleno.Tests
         }
 
         [Fact]
-        public void ContactNetworkShownAndItsLinksOpenPeopleAndCompanies()
+        public void ContactNetworkShownAndItsLinksOpenCompaniesAndPeople()
         {
             var page = OpenCompany("0109123456", "KapcsHalo");
             ShowTab(page, FunctionButtonIdEnum.Kapcsolati_halo);
             var network = ShownWebView(page);
             Assert.Contains("Horváth Gábor", Html(network));
-            Assert.Contains("href=\"jumprd:1000002\"", Html(network));
+            Assert.Contains("href=\"jumpds:1310112233\"", Html(network));
 
-            // A person's node opens the person.
-            FollowLink(network, "jumprd:1000002");
-            var person = Shown<PersonPage>();
-            Assert.Equal("Horváth Gábor", person.Descendants().OfType<Label>().Select(l => l.Text).First(t => t == "Horváth Gábor"));
-
-            // A company's data link opens the company; its node opens the company on its network.
-            Back();
-            page = OpenCompany("0109123456", "KapcsHalo");
-            ShowTab(page, FunctionButtonIdEnum.Kapcsolati_halo);
-            FollowLink(ShownWebView(page), "jumpds:1310112233");
+            // A company's data link opens the company on its report.
+            FollowLink(network, "jumpds:1310112233");
             WaitFor(() => Host.CurrentPage is CompanyPage other && other != page);
             var company = (CompanyPage)Host.CurrentPage;
             WaitFor(() => Content(company).Children.FirstOrDefault() is Riport);
+            Assert.Contains("Malomkert Sütőipari Zrt.", Host.Describe(company));
 
+            // A company's node opens that company on its network.
             ShowTab(company, FunctionButtonIdEnum.Kapcsolati_halo);
             FollowLink(ShownWebView(company), "jumprd:1309201122");
             WaitFor(() => Host.CurrentPage is CompanyPage other && other != company);
-            Assert.Contains("Malomkert Pékáru", Html(ShownWebView(Host.CurrentPage)));
+            var next = (CompanyPage)Host.CurrentPage;
+            Assert.Contains("Németh Péter", Html(ShownWebView(next)));
+
+            // A person's node opens the person.
+            FollowLink(ShownWebView(next), "jumprd:1000004");
+            Assert.Contains("Németh Péter", Host.Describe(Shown<PersonPage>()));
+            Assert.Equal(new[] { typeof(MainSearchPage), typeof(PersonPage) }, Host.CurrentPage.Navigation.NavigationStack.Select(p => p.GetType()));
         }
 
         [Fact]
         public void ContactNetworkSettingsFullScreenAndZoom()
         {
-            var page = OpenCompany("0109123456", "KapcsHalo", "CegRiport");
+            var page = OpenCompany("0109123456", "KapcsHalo");
             ShowTab(page, FunctionButtonIdEnum.Kapcsolati_halo);
             Assert.Contains("Horváth Gábor", Html(ShownWebView(page)));
 
@@ -321,7 +324,7 @@ namespace Melleno.Tests
         {
             var page = OpenCompany("0810100000", "KapcsHalo");
             ShowTab(page, FunctionButtonIdEnum.Kapcsolati_halo);
-            Assert.Contains("109", AlertShown());
+            Assert.Contains("Show them all?", AlertShown());
             Host.AnswerAlert(false);
             WaitFor(() => !Named<ActivityIndicator>(page, "ActivityIndicator").IsVisible);
             Assert.False(Named<StackLayout>(page, "FullscreenButton").IsVisible);
