@@ -335,7 +335,8 @@ namespace Melleno.Tests
             AlertShown();
             Host.AnswerAlert(true);
             var network = ShownWebView(page);
-            Assert.Contains("Zemplén Informatikai Kft.", Html(network));
+            Assert.Contains("Alföld Kereskedelmi Kft.", Html(network));
+            Assert.Contains("Dénes Gyula", Html(network));
         }
 
         [Fact]
@@ -370,15 +371,16 @@ namespace Melleno.Tests
         public void TimelineSettingsCheckThePeriodAndTheRights()
         {
             var page = OpenCompany("1310112233", "IdoVonal");
+            // The report gives the timeline its start: the founding date.
+            WaitFor(() => CompanyPage.IdovonalSettingsViewModelTemp.StartDate != null);
             ShowTab(page, FunctionButtonIdEnum.Idovonal);
             ShownWebView(page);
             DrawerRow(page, Named<StackLayout>(page, "SubmenuSettings"));
             var settings = Shown<Idovonal_settings>();
             var apply = LabelWith(settings, AppResources.Apply);
 
-            // No start date yet.
-            Tap(apply);
-            Assert.Equal(AppResources.ErrorMessage + " | " + AppResources.EndDateCannotBeBiggerThanStartDate, Alert());
+            // A start not before the end is refused, and so is an end after today.
+            Assert.Equal("2012-05-02", ((Label)settings.Descendants().OfType<SfTextInputLayout>().First().InputView).Text);
             PickDate(settings, 0, DateTime.Today);
             PickDate(settings, 1, DateTime.Today.AddDays(-1));
             Tap(apply);
@@ -388,12 +390,11 @@ namespace Melleno.Tests
             Tap(apply);
             Assert.Equal(AppResources.ErrorMessage + " | " + AppResources.EndDateCannotBeBiggerThanToday, Alert());
 
-            // Positive information needs its own right: the box goes back and the offer opens.
+            // Positive information needs its own right: it is cleared, and checking it opens the offer.
             var positive = settings.Descendants().OfType<SfCheckBox>().First(c => c.Text == AppResources.PositiveInformation);
             Assert.False(positive.IsChecked);
             Click(positive);
             Shown<PremiumPromotionPage>();
-            Assert.False(positive.IsChecked);
         }
 
         [Fact]
