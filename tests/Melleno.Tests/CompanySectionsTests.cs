@@ -201,16 +201,27 @@ namespace Melleno.Tests
             WaitForLabel(balances, "2024.12.31");
             Tap(Named<StackLayout>(page, "ExpandAllLayout"));
 
-            // The subscription ends while the list is shown.
-            _subscriber.Rights.Clear();
+            // The balance sheets leave the subscription while their list is shown.
+            const string refused = " | Your subscription does not include this service.";
+            _subscriber.Rights.Remove("MerlegTar");
             Tap(LabelWith(balances, "Beszámoló 2024"));
-            Assert.Equal(" | Your subscription does not include this service.", Alert());
+            Assert.Equal(refused, Alert());
             Assert.IsType<CompanyPage>(Host.CurrentPage);
 
+            // So do the documents.
             ShowTab(page, FunctionButtonIdEnum.Iratjegyzek);
             var documents = Section<Iratjegyzek>(page);
-            Assert.Equal(" | Your subscription does not include this service.", Alert());
-            Assert.False(Named<StackLayout>(documents, "MainContent").IsVisible);
+            WaitForLabel(documents, "Változásbejegyző végzés");
+            _subscriber.Rights.Remove("Iratjegyzek");
+            Tap(LabelWith(documents, "Változásbejegyző végzés"));
+            Assert.Equal(refused, Alert());
+            Assert.IsType<CompanyPage>(Host.CurrentPage);
+
+            // The list itself is refused now.
+            ShowTab(page, FunctionButtonIdEnum.Merlegtar);
+            balances = Section<Merlegtar>(page);
+            Assert.Equal(refused, Alert());
+            Assert.False(Named<StackLayout>(balances, "MainContent").IsVisible);
         }
 
         [Fact]
@@ -434,7 +445,8 @@ namespace Melleno.Tests
                 Assert.IsType<Riport_light>(Content(page).Children[0]);
             }
 
-            foreach (var row in new[] { "SaveCompanyMenuText", "WebMenuText", "PhoneMenuText", "EmailMenuText" })
+            var saved = Server.CheckPassword("teszt.elek", "Teszt1234").Favourites.Count;
+            foreach (var row in new[] { "SaveCompanyMenuText", "ShareMenuText", "WebMenuText", "PhoneMenuText", "EmailMenuText" })
             {
                 DrawerRow(page, RowOf(page, row));
                 Assert.False(Named<Syncfusion.SfNavigationDrawer.XForms.SfNavigationDrawer>(page, "navigationDrawer").IsOpen);
@@ -443,7 +455,7 @@ namespace Melleno.Tests
             Assert.Equal(" | " + AppResources.CannotOpenHeadquarter, Alert());
             Host.Pump();
             Assert.Empty(DeviceRequests.Log);
-            Assert.Empty(Server.CheckPassword("teszt.elek", "Teszt1234").Favourites);
+            Assert.Equal(saved, Server.CheckPassword("teszt.elek", "Teszt1234").Favourites.Count);
         }
     }
 }
