@@ -1,7 +1,8 @@
 // Stand-in for the device and the Android platform of Xamarin.Forms (Forms.Init and the renderers):
 // it sets up the platform services, runs the main thread's queue (posted work, timers and the
 // animation ticker) on the thread that pumps it, sends Appearing and Disappearing as the page shown
-// changes, and tells what the page shown holds.
+// changes (a shown page can show alerts; a popped page leaves the stack a turn later, as after the
+// renderer's animation), and tells what the page shown holds.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

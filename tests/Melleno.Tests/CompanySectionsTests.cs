@@ -29,8 +29,6 @@ namespace Melleno.Tests
     /// </summary>
     public class CompanySectionsTests : AppHarness
     {
-        static readonly string[] AllRights = { "KapcsHalo", "IdoVonal", "IdoVonalPoz", "IdoVonalNeg", "IdoVonalTul", "IdoVonalPenz", "MerlegTar", "Cegellenorzo", "Iratjegyzek", "KapcsolatAdatlap" };
-
         Account _subscriber;
 
         /// <summary>
