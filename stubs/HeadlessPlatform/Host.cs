@@ -235,6 +235,8 @@ namespace HeadlessPlatform
             }
             foreach (var page in come)
             {
+                // A page with a renderer is platform-enabled: its pending alerts go out now.
+                page.IsPlatformEnabled = true;
                 page.SendAppearing();
             }
         }

@@ -29,7 +29,45 @@ namespace Melleno.Tests
             Assert.Equal(0, App.CurrentUser.LightUserType);
         }
 
+        [Fact]
+        public void EmailRegistrationWithTheMailedOneTimePasswordSignsIn()
+        {
+            var email = NewEmail();
+            var light = OpenLightLogin();
+            TapOn(light, null, AppResources.RegistrationCapital);
+            Named<Entry>(light, "RegistrationEmailEntry").Text = email;
+            Named<Entry>(light, "RegistrationPasswordEntry").Text = "Uj12345";
+            Named<Entry>(light, "RegistrationPasswordEntry2").Text = "Uj12345";
+            ClickOn(light, "RegisterUser");
+
+            WaitFor(() => Named<StackLayout>(light, "SetOtpPasswordLayout").IsVisible);
+            Named<Entry>(light, "OtpPasswordEntry").Text = OtpMailedTo(email);
+            ClickOn(light, "SendClicked");
+            Assert.Equal(" | " + AppResources.RegistrationSuccessful, AlertShown());
+            Host.AnswerAlert(false);
+
+            Shown<MainSearchPage>();
+            Assert.True(App.CurrentUser.IsLightLoggedIn);
+            Assert.Equal(email, App.CurrentUser.Username);
+        }
+
         // ---- helpers ----
+
+        static string NewEmail()
+        {
+            return "vevo" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@pelda.example";
+        }
+
+        /// <summary>The one-time password in the last "e-mail" the server sent to the address.</summary>
+        static string OtpMailedTo(string email)
+        {
+            string mail;
+            lock (Server.Mails)
+            {
+                mail = Server.Mails.Last(m => m.StartsWith("To: " + email + "\n"));
+            }
+            return Regex.Match(mail, @"\d{6}").Value;
+        }
 
         /// <summary>A first start: the tutorial is closed, then "continue without login".</summary>
         static MainSearchPage OpenSearch()
@@ -57,12 +95,15 @@ namespace Melleno.Tests
             Click(button);
         }
 
-        /// <summary>Taps the shown element whose tap recognizer runs the given handler.</summary>
-        static void TapOn(Element root, string handler)
+        /// <summary>
+        /// Taps the shown element whose tap recognizer runs the given handler (any, when none is
+        /// given), and, when given, whose label text is the given one.
+        /// </summary>
+        static void TapOn(Element root, string handler, string text = null)
         {
-            foreach (var view in Shown(root).OfType<View>())
+            foreach (var view in Shown(root).OfType<View>().Where(v => text == null || (v as Label)?.Text == text))
             {
-                var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault(t => Runs(t, "Tapped", handler));
+                var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault(t => handler == null || Runs(t, "Tapped", handler));
                 if (tap != null)
                 {
                     tap.SendTapped(view);

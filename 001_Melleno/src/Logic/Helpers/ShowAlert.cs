@@ -16,12 +16,20 @@ namespace Melleno.Logic.Helpers
         public static bool? Answer { get; private set; }
 
         /// <summary>
-        /// The last argument is passed by some callers; it does not change how the alert is
-        /// shown.
+        /// With flag set, Answer is cleared while the alert is open and set to true once it is
+        /// closed, for callers that wait for the alert to be closed.
         /// </summary>
-        public static Task DisplayAlert(string title, string message, string cancel = "OK", bool flag = false)
+        public static async Task DisplayAlert(string title, string message, string cancel = "OK", bool flag = false)
         {
-            return Application.Current.MainPage.DisplayAlert(title, message, cancel);
+            if (flag)
+            {
+                Answer = null;
+            }
+            await Application.Current.MainPage.DisplayAlert(title, message, cancel);
+            if (flag)
+            {
+                Answer = true;
+            }
         }
 
         /// <summary>
