@@ -4,7 +4,11 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using HeadlessPlatform;
+using Plugin.InAppBilling;
+using Syncfusion.ListView.XForms;
+using Melleno.Models.ApiModels;
 using Melleno.Pages;
+using Melleno.Pages.Company;
 using Melleno.Resx;
 using Xamarin.Forms;
 using Xunit;
@@ -193,9 +197,115 @@ namespace Melleno.Tests
             Assert.Equal(AppResources.LoginAs + " " + LightEmail, Named<Label>(again, "LoginAsButton").Text);
             ClickOn(again, "LoginAs");
 
-            Shown<Melleno.Pages.Company.AvailableInAppProductsForUserPage>();
+            Shown<AvailableInAppProductsForUserPage>();
             Assert.True(App.CurrentUser.IsLightLoggedIn);
             Assert.Equal(0, App.CurrentUser.LightUserType);
+        }
+
+        [Fact]
+        public void CompanyProductsShowStorePricesAndAnUnpaidPurchaseRegistersNothing()
+        {
+            var email = NewEmail();
+            Server.AddLight(email, "Vevo1234", 0, true);
+            InAppBillingImplementation.ProductPrices["hu.melleno.cegriport"] = "1 990 Ft";
+            InAppBillingImplementation.ProductPrices["hu.melleno.merleg"] = "2 990 Ft";
+            try
+            {
+                var products = OpenProducts(OpenSearch());
+                Assert.Equal(new[] { "hu.melleno.cegriport", "hu.melleno.cegkivonat", "hu.melleno.merleg" },
+                    Rows<StoreProduct>(products, "AvailableProductList").Select(p => p.storeid));
+                WaitFor(() => BuyButton(products, "hu.melleno.cegriport").Text == "1 990 Ft");
+                Assert.Equal("2 990 Ft", BuyButton(products, "hu.melleno.merleg").Text);
+                // A product the store does not know has no price.
+                Assert.Null(BuyButton(products, "hu.melleno.cegkivonat").Text);
+
+                // Buying needs a purchase account first.
+                Click(BuyButton(products, "hu.melleno.cegriport"));
+                SignInOn(Shown<LoginLightPageTabbed>(), email, "Vevo1234");
+                Assert.Same(products, Shown<AvailableInAppProductsForCompanyPage>());
+                WaitFor(() => Named<Label>(products, "PurchasedInAppCompanyDataLabel").IsVisible);
+
+                Click(BuyButton(products, "hu.melleno.cegriport"));
+                Assert.Equal(" | " + AppResources.WouldYouLikeToBuyTheFollowingProduct + "?\n" + ProductName(products, "hu.melleno.cegriport"), AlertShown());
+                Host.AnswerAlert(true);
+                Assert.Equal(" | " + AppResources.PurchaseFailed, Answered());
+                Host.Pump();
+                Assert.Same(products, Host.CurrentPage);
+                Assert.Empty(Server.PurchasesOf(email, 0));
+            }
+            finally
+            {
+                InAppBillingImplementation.ProductPrices.Clear();
+            }
+        }
+
+        [Fact]
+        public void APurchaseTheStoreLetsThroughIsRegisteredAndTheUsersPurchasesOpen()
+        {
+            var email = NewEmail();
+            Server.AddLight(email, "Vevo1234", 0, true);
+            var products = OpenProducts(SignedIn(email, "Vevo1234"));
+
+            InAppBillingImplementation.AllowNextPurchase();
+            Click(BuyButton(products, "hu.melleno.cegriport"));
+            AlertShown();
+            Host.AnswerAlert(true);
+
+            var mine = Shown<AvailableInAppProductsForUserPage>();
+            var purchase = Assert.Single(Server.PurchasesOf(email, 0));
+            Assert.Equal("hu.melleno.cegriport", purchase.Storeid);
+            Assert.Equal("0109123456", purchase.Cid);
+            WaitFor(() => Rows<PurchasedProduct>(mine).Any(p => p.purchaseid == purchase.Id));
+        }
+
+        [Fact]
+        public void DecliningOrADeferredPaymentRegistersNothing()
+        {
+            var email = NewEmail();
+            Server.AddLight(email, "Vevo1234", 0, true);
+            var products = OpenProducts(SignedIn(email, "Vevo1234"));
+
+            Click(BuyButton(products, "hu.melleno.cegriport"));
+            AlertShown();
+            Host.AnswerAlert(false);
+
+            InAppBillingImplementation.AllowNextPurchase(PurchaseState.Deferred);
+            Click(BuyButton(products, "hu.melleno.cegriport"));
+            AlertShown();
+            Host.AnswerAlert(true);
+            Assert.Equal(" | " + AppResources.FinishPaymentAlert, Answered());
+
+            Host.Pump();
+            Assert.Same(products, Host.CurrentPage);
+            Assert.Empty(Server.PurchasesOf(email, 0));
+        }
+
+        [Fact]
+        public void TheUsersPurchasesAreListedAndRefreshedWhileShown()
+        {
+            var email = NewEmail();
+            Server.AddLight(email, "Vevo1234", 0, true);
+            var first = Server.AddPurchase(email, 0, "hu.melleno.cegriport", "0109123456");
+            var expired = Server.AddPurchase(email, 0, "hu.melleno.cegkivonat", "0109123456");
+            expired.Created = DateTime.Now.AddDays(-31);
+            OpenPreviousPurchases(SignedIn(email, "Vevo1234"));
+            var mine = Shown<AvailableInAppProductsForUserPage>();
+
+            WaitFor(() => Rows<PurchasedProduct>(mine).Count == 2);
+            Assert.Equal(AppResources.PendingCapital, OpenButton(mine, first.Id).Text);
+            // A pending purchase and an expired one open nothing.
+            Click(OpenButton(mine, first.Id));
+            Click(OpenButton(mine, expired.Id));
+            Assert.Same(mine, Host.CurrentPage);
+
+            // Bought meanwhile: it comes at the top, and the first one gets ready.
+            var second = Server.AddPurchase(email, 0, "hu.melleno.merleg", "0109123456");
+            WaitFor(() => Rows<PurchasedProduct>(mine).First().purchaseid == second.Id
+                && OpenButton(mine, first.Id).Text == AppResources.OpenCapital);
+
+            Click(OpenButton(mine, first.Id));
+            var viewer = Shown<WebContentViewerPage>();
+            Assert.Contains("Kovács", ((HtmlWebViewSource)Named<WebView>(viewer, "ContentWebView").Source).Html);
         }
 
         // ---- helpers ----
@@ -206,6 +316,70 @@ namespace Melleno.Tests
             var text = AlertShown();
             Host.AnswerAlert(false);
             return text;
+        }
+
+        static MainSearchPage SignedIn(string email, string password)
+        {
+            var light = OpenLightLogin();
+            SignInOn(light, email, password);
+            return Shown<MainSearchPage>();
+        }
+
+        static void SignInOn(LoginLightPageTabbed light, string email, string password)
+        {
+            Named<Entry>(light, "EmailEntry").Text = email;
+            Named<Entry>(light, "PasswordEntry").Text = password;
+            ClickOn(light, "LoginUser");
+            WaitFor(() => Host.CurrentPage != light);
+        }
+
+        /// <summary>The company's page, found by the search, then its in-app products.</summary>
+        static AvailableInAppProductsForCompanyPage OpenProducts(MainSearchPage search)
+        {
+            Named<Entry>(search, "SearchEntry").Text = "Kovács és Társa";
+            ClickOn(search, "SearchClicked");
+            // The company list's message, when the server has one for this device, comes first.
+            WaitFor(() => Host.CurrentPage is CompanyPage || Host.CurrentPage is MarketingMessagePage);
+            if (Host.CurrentPage is MarketingMessagePage)
+            {
+                Host.CurrentPage.SendBackButtonPressed();
+            }
+            var company = Shown<CompanyPage>();
+            var button = Named<VisualElement>(company, "ShowAvailableInAppProductsButton");
+            WaitFor(() => button.BackgroundColor == (Color)Application.Current.Resources["LoginGreenColor"]);
+            Click(button);
+            return Shown<AvailableInAppProductsForCompanyPage>();
+        }
+
+        /// <summary>
+        /// The items of a list's rows shown: a bindable layout's by its name, else the page's list
+        /// view's.
+        /// </summary>
+        static List<T> Rows<T>(Element page, string name = null)
+        {
+            var list = name != null ? Named<VisualElement>(page, name) : All(page).OfType<SfListView>().First();
+            if (!list.IsVisible)
+            {
+                return new List<T>();
+            }
+            return ((IElementController)list).LogicalChildren.SelectMany(Shown).OfType<View>()
+                .Select(v => v.BindingContext).OfType<T>().Distinct().ToList();
+        }
+
+        static Button BuyButton(Element page, string storeid)
+        {
+            return Shown(Named<StackLayout>(page, "AvailableProductList")).OfType<Button>()
+                .Single(b => (b.BindingContext as StoreProduct)?.storeid == storeid);
+        }
+
+        static string ProductName(Element page, string storeid)
+        {
+            return Rows<StoreProduct>(page, "AvailableProductList").Single(p => p.storeid == storeid).productname;
+        }
+
+        static Button OpenButton(Element page, int purchaseid)
+        {
+            return Shown(page).OfType<Button>().Single(b => (b.BindingContext as PurchasedProduct)?.purchaseid == purchaseid);
         }
 
         static void OpenPreviousPurchases(MainSearchPage search)
@@ -279,6 +453,11 @@ namespace Melleno.Tests
                 }
             }
             Assert.Fail(handler + " not shown: " + Describe());
+        }
+
+        static IEnumerable<Element> All(Element element)
+        {
+            return new[] { element }.Concat(((IElementController)element).LogicalChildren.ToList().SelectMany(All));
         }
 
         static IEnumerable<Element> Shown(Element element)
