@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using HeadlessPlatform;
 using Plugin.InAppBilling;
 using Syncfusion.ListView.XForms;
+using Melleno.Logic.Helpers;
 using Melleno.Models.ApiModels;
 using Melleno.Pages;
 using Melleno.Pages.Company;
@@ -214,7 +215,7 @@ namespace Melleno.Tests
                 var products = OpenProducts(OpenSearch());
                 Assert.Equal(new[] { "hu.melleno.cegriport", "hu.melleno.cegkivonat", "hu.melleno.merleg" },
                     Rows<StoreProduct>(products, "AvailableProductList").Select(p => p.storeid));
-                WaitFor(() => BuyButton(products, "hu.melleno.cegriport").Text == "1 990 Ft");
+                Assert.Equal("1 990 Ft", BuyButton(products, "hu.melleno.cegriport").Text);
                 Assert.Equal("2 990 Ft", BuyButton(products, "hu.melleno.merleg").Text);
                 // A product the store does not know has no price.
                 Assert.Null(BuyButton(products, "hu.melleno.cegkivonat").Text);
@@ -259,15 +260,11 @@ namespace Melleno.Tests
         }
 
         [Fact]
-        public void DecliningOrADeferredPaymentRegistersNothing()
+        public void ADeferredPaymentOrDecliningRegistersNothing()
         {
             var email = NewEmail();
             Server.AddLight(email, "Vevo1234", 0, true);
             var products = OpenProducts(SignedIn(email, "Vevo1234"));
-
-            Click(BuyButton(products, "hu.melleno.cegriport"));
-            AlertShown();
-            Host.AnswerAlert(false);
 
             InAppBillingImplementation.AllowNextPurchase(PurchaseState.Deferred);
             Click(BuyButton(products, "hu.melleno.cegriport"));
@@ -275,8 +272,14 @@ namespace Melleno.Tests
             Host.AnswerAlert(true);
             Assert.Equal(" | " + AppResources.FinishPaymentAlert, Answered());
 
+            Click(BuyButton(products, "hu.melleno.cegriport"));
+            AlertShown();
+            Host.AnswerAlert(false);
+            WaitFor(() => ShowAlert.Answer == false);
+
             Host.Pump();
             Assert.Same(products, Host.CurrentPage);
+            Assert.Empty(Host.Alerts);
             Assert.Empty(Server.PurchasesOf(email, 0));
         }
 
@@ -285,10 +288,12 @@ namespace Melleno.Tests
         {
             var email = NewEmail();
             Server.AddLight(email, "Vevo1234", 0, true);
-            var first = Server.AddPurchase(email, 0, "hu.melleno.cegriport", "0109123456");
+            var search = SignedIn(email, "Vevo1234");
             var expired = Server.AddPurchase(email, 0, "hu.melleno.cegkivonat", "0109123456");
             expired.Created = DateTime.Now.AddDays(-31);
-            OpenPreviousPurchases(SignedIn(email, "Vevo1234"));
+            // Bought just now: the server has its files ready in two seconds.
+            var first = Server.AddPurchase(email, 0, "hu.melleno.cegriport", "0109123456");
+            OpenPreviousPurchases(search);
             var mine = Shown<AvailableInAppProductsForUserPage>();
 
             WaitFor(() => Rows<PurchasedProduct>(mine).Count == 2);
@@ -301,7 +306,8 @@ namespace Melleno.Tests
             // Bought meanwhile: it comes at the top, and the first one gets ready.
             var second = Server.AddPurchase(email, 0, "hu.melleno.merleg", "0109123456");
             WaitFor(() => Rows<PurchasedProduct>(mine).First().purchaseid == second.Id
-                && OpenButton(mine, first.Id).Text == AppResources.OpenCapital);
+                && OpenButton(mine, first.Id).Text == AppResources.OpenCapital
+                && ((PurchasedProduct)OpenButton(mine, first.Id).BindingContext).productlist.Count == 1);
 
             Click(OpenButton(mine, first.Id));
             var viewer = Shown<WebContentViewerPage>();
@@ -348,7 +354,9 @@ namespace Melleno.Tests
             var button = Named<VisualElement>(company, "ShowAvailableInAppProductsButton");
             WaitFor(() => button.BackgroundColor == (Color)Application.Current.Resources["LoginGreenColor"]);
             Click(button);
-            return Shown<AvailableInAppProductsForCompanyPage>();
+            var products = Shown<AvailableInAppProductsForCompanyPage>();
+            WaitFor(() => Rows<StoreProduct>(products, "AvailableProductList").Count > 0);
+            return products;
         }
 
         /// <summary>
@@ -401,7 +409,7 @@ namespace Melleno.Tests
             {
                 mail = Server.Mails.Last(m => m.StartsWith("To: " + email + "\n"));
             }
-            return Regex.Match(mail, @"\d{6}").Value;
+            return Regex.Match(mail.TrimEnd(), @"\d{6}$").Value;
         }
 
         /// <summary>
