@@ -314,6 +314,58 @@ namespace Melleno.Tests
             Assert.Contains("Kovács", ((HtmlWebViewSource)Named<WebView>(viewer, "ContentWebView").Source).Html);
         }
 
+        [Fact]
+        public void APurchasesFilesOpenAndShare()
+        {
+            var email = NewEmail();
+            Server.AddLight(email, "Vevo1234", 0, true);
+            var search = SignedIn(email, "Vevo1234");
+            // Bought a minute ago: its files are ready.
+            var purchase = Server.AddPurchase(email, 0, "hu.melleno.merleg", "0109123456");
+            purchase.Created = DateTime.Now.AddMinutes(-1);
+            OpenPreviousPurchases(search);
+            var mine = Shown<AvailableInAppProductsForUserPage>();
+            WaitFor(() => Rows<PurchasedProduct>(mine).Count == 1);
+            Click(OpenButton(mine, purchase.Id));
+
+            var files = Shown<InAppProductFileListPage>();
+            var list = Rows<PurchasedProductFile>(files);
+            Assert.Equal(new[] { "pdf", "pdf", "html" }, list.Select(f => f.extension));
+            All(files).OfType<SfListView>().First().SendItemTapped(list[0]);
+            var pdf = Shown<PdfViewerPage>();
+            var path = System.IO.Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, list[0].filename + ".pdf");
+            WaitFor(() => DeviceRequests().Contains("Launcher: file " + path));
+            Assert.Equal(Server.ReadFile(list[0].filename + ".pdf"), System.IO.File.ReadAllBytes(path));
+            Back();
+
+            Click(Shown(Shown<InAppProductFileListPage>()).OfType<Button>().Single(b => b.BindingContext == list[2]));
+            var viewer = Shown<WebContentViewerPage>();
+            Assert.Contains("<html", ((HtmlWebViewSource)Named<WebView>(viewer, "ContentWebView").Source).Html);
+            Back();
+
+            TapOn(Shown<InAppProductFileListPage>(), "ShareButtonClicked", list[1]);
+            var shared = System.IO.Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, list[1].filename + ".pdf");
+            WaitFor(() => DeviceRequests().Contains("Share: " + AppResources.Share + "; file " + shared));
+        }
+
+        [Fact]
+        public void ProductInformationOpensAtTheProduct()
+        {
+            var products = OpenProducts(OpenSearch());
+            // As the page's renderer would, take the scroll the page asks for when it is shown.
+            ScrollToRequestedEventArgs scroll = null;
+            ((NavigationPage)Application.Current.MainPage).Pushed += (sender, e) =>
+                ((IScrollViewController)Named<ScrollView>(e.Page, "scrollview")).ScrollToRequested += (s, request) => scroll = request;
+            TapOn(products, "ProductInfoClicked", Rows<StoreProduct>(products, "AvailableProductList").Single(p => p.storeid == "hu.melleno.merleg"));
+
+            var info = Shown<ProductInformation>();
+            Assert.NotNull(scroll);
+            var tile = (Element)scroll.Element;
+            Assert.Equal("hu.melleno.merleg", tile.StyleId);
+            Assert.Contains(AppResources.ProductBalance, Host.Describe(info));
+            Assert.Contains(All(tile).OfType<Label>(), l => l.Text == AppResources.ProductBalance);
+        }
+
         // ---- helpers ----
 
         /// <summary>The open alert's title and message; then the alert is closed.</summary>
@@ -348,7 +400,7 @@ namespace Melleno.Tests
             WaitFor(() => Host.CurrentPage is CompanyPage || Host.CurrentPage is MarketingMessagePage);
             if (Host.CurrentPage is MarketingMessagePage)
             {
-                Host.CurrentPage.SendBackButtonPressed();
+                Back();
             }
             var company = Shown<CompanyPage>();
             var button = Named<VisualElement>(company, "ShowAvailableInAppProductsButton");
@@ -390,6 +442,21 @@ namespace Melleno.Tests
             return Shown(page).OfType<Button>().Single(b => (b.BindingContext as PurchasedProduct)?.purchaseid == purchaseid);
         }
 
+        /// <summary>The device's back button.</summary>
+        static void Back()
+        {
+            Application.Current.MainPage.SendBackButtonPressed();
+            Host.Pump();
+        }
+
+        static List<string> DeviceRequests()
+        {
+            lock (Xamarin.Essentials.DeviceRequests.Log)
+            {
+                return Xamarin.Essentials.DeviceRequests.Log.ToList();
+            }
+        }
+
         static void OpenPreviousPurchases(MainSearchPage search)
         {
             TapOn(search, "MenuButtonClicked");
@@ -421,8 +488,7 @@ namespace Melleno.Tests
             Start();
             if (Host.CurrentPage is TutorialPage || Host.CurrentPage is MarketingMessagePage)
             {
-                Host.CurrentPage.SendBackButtonPressed();
-                Host.Pump();
+                Back();
             }
             var login = Shown<LoginPage>();
             ClickOn(login, "LightButtonClicked");
@@ -446,11 +512,11 @@ namespace Melleno.Tests
 
         /// <summary>
         /// Taps the shown element whose tap recognizer runs the given handler (any, when none is
-        /// given), and, when given, whose label text is the given one.
+        /// given), and, when given, whose label text is the given one, or whose item is the given one.
         /// </summary>
-        static void TapOn(Element root, string handler, string text = null)
+        static void TapOn(Element root, string handler, object textOrItem = null)
         {
-            foreach (var view in Shown(root).OfType<View>().Where(v => text == null || (v as Label)?.Text == text))
+            foreach (var view in Shown(root).OfType<View>().Where(v => textOrItem == null || (textOrItem is string text ? (v as Label)?.Text == text : v.BindingContext == textOrItem)))
             {
                 var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault(t => handler == null || Runs(t, "Tapped", handler));
                 if (tap != null)
