@@ -4,6 +4,9 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using HeadlessPlatform;
+using Plugin.FacebookClient;
+using Plugin.GoogleClient;
+using Plugin.GoogleClient.Shared;
 using Plugin.InAppBilling;
 using Syncfusion.ListView.XForms;
 using Melleno.Logic.Helpers;
@@ -204,6 +207,57 @@ namespace Melleno.Tests
         }
 
         [Fact]
+        public void GoogleRegistrationAndFacebookSignInForAnAccountTheTestSignsIn()
+        {
+            var email = NewEmail();
+            GoogleClientManager.DeviceAccount = new GoogleUser { Id = "g" + email.GetHashCode(), Email = email };
+            FacebookClientManager.DeviceAccount = new Dictionary<string, string> { { "email", email }, { "id", "f" + email.GetHashCode() } };
+            try
+            {
+                var light = OpenLightLogin();
+                TapOn(light, null, AppResources.RegistrationCapital);
+                ClickOn(light, "RegisterWithGoogleClicked");
+                Assert.Equal(" | " + AppResources.RegistrationSuccessful, Answered());
+                Shown<MainSearchPage>();
+                Assert.Equal(1, App.CurrentUser.LightUserType);
+
+                light = OpenLightLogin();
+                ClickOn(light, "LoginWithFacebookClicked");
+                Shown<MainSearchPage>();
+                Assert.True(App.CurrentUser.IsLightLoggedIn);
+                Assert.Equal(2, App.CurrentUser.LightUserType);
+                Assert.Equal(email, App.CurrentUser.Username);
+            }
+            finally
+            {
+                GoogleClientManager.DeviceAccount = null;
+                FacebookClientManager.DeviceAccount = null;
+            }
+        }
+
+        [Fact]
+        public void TheStoredAccountPageSaysWhenSignInFailsAndOffersOtherAccounts()
+        {
+            var email = NewEmail();
+            var account = Server.AddLight(email, "Vevo1234", 0, true);
+            SignedIn(email, "Vevo1234");
+            // Meanwhile the password was changed on another device.
+            account.Password = "Masik123";
+
+            OpenPreviousPurchases(OpenSearch());
+            var again = Shown<LoginLightNotFirstLogin>();
+            ClickOn(again, "LoginAs");
+            Assert.Equal(" | " + AppResources.LoginFailed, Answered());
+            Assert.False(App.CurrentUser.IsLightLoggedIn);
+
+            ClickOn(again, "LoginWithAnotherLightUser");
+            var light = Shown<LoginLightPageTabbed>();
+            SignInOn(light, email, "Masik123");
+            Shown<AvailableInAppProductsForUserPage>();
+            Assert.True(App.CurrentUser.IsLightLoggedIn);
+        }
+
+        [Fact]
         public void CompanyProductsShowStorePricesAndAnUnpaidPurchaseRegistersNothing()
         {
             var email = NewEmail();
@@ -309,6 +363,9 @@ namespace Melleno.Tests
                 && OpenButton(mine, first.Id).Text == AppResources.OpenCapital
                 && ((PurchasedProduct)OpenButton(mine, first.Id).BindingContext).productlist.Count == 1);
 
+            TapOn(mine, "ShareButtonClicked", OpenButton(mine, first.Id).BindingContext);
+            var shared = System.IO.Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, "cegriport_0109123456.html");
+            WaitFor(() => DeviceRequests().Contains("Share: " + AppResources.Share + "; file " + shared));
             Click(OpenButton(mine, first.Id));
             var viewer = Shown<WebContentViewerPage>();
             Assert.Contains("Kovács", ((HtmlWebViewSource)Named<WebView>(viewer, "ContentWebView").Source).Html);
