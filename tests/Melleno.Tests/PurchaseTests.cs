@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -359,7 +360,7 @@ namespace Melleno.Tests
 
             // Bought meanwhile: it comes at the top, and the first one gets ready.
             var second = Server.AddPurchase(email, 0, "hu.melleno.merleg", "0109123456");
-            WaitFor(() => Rows<PurchasedProduct>(mine).First().purchaseid == second.Id
+            WaitForBackground(() => Rows<PurchasedProduct>(mine).First().purchaseid == second.Id
                 && OpenButton(mine, first.Id).Text == AppResources.OpenCapital
                 && ((PurchasedProduct)OpenButton(mine, first.Id).BindingContext).productlist.Count == 1);
 
@@ -497,6 +498,19 @@ namespace Melleno.Tests
         static Button OpenButton(Element page, int purchaseid)
         {
             return Shown(page).OfType<Button>().Single(b => (b.BindingContext as PurchasedProduct)?.purchaseid == purchaseid);
+        }
+
+        /// <summary>
+        /// Waits for what the app changes on a background task without handing it to the main
+        /// thread (which the pump would wake up for): checks every 100 ms.
+        /// </summary>
+        static void WaitForBackground(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!Host.Pump(condition, 100))
+            {
+                Assert.True(watch.ElapsedMilliseconds < 20000, "Shown: " + Describe());
+            }
         }
 
         /// <summary>The device's back button.</summary>
