@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using GalralorServer;
 using HeadlessPlatform;
+using Melleno.Logic.Helpers;
 using Melleno.Models.ViewModels;
 using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
@@ -35,6 +36,8 @@ namespace Melleno.Tests
             Host.Init();
             Host.Alerts.Clear();
             App.CurrentUser = new CurrentUserModel();
+            // A new process starts with no question asked.
+            typeof(ShowAlert).GetProperty(nameof(ShowAlert.Answer)).SetValue(null, true);
         }
 
         /// <summary>A new start of the app on the same data folder: a process would begin here.</summary>

@@ -435,6 +435,9 @@ namespace Melleno.Tests
         {
             var page = OpenCompany("0109123456");
             Assert.IsType<Riport_light>(Content(page).Children[0]);
+            // A locked tab leads to the products once they have come (the button turns green).
+            var products = Named<VisualElement>(page, "ShowAvailableInAppProductsButton");
+            WaitFor(() => products.BackgroundColor == (Color)Application.Current.Resources["LoginGreenColor"]);
             foreach (var id in new[] { FunctionButtonIdEnum.Merlegtar, FunctionButtonIdEnum.Iratjegyzek, FunctionButtonIdEnum.Cegellenorzo, FunctionButtonIdEnum.Kapcsolattartasi_adatlap, FunctionButtonIdEnum.Kapcsolati_halo, FunctionButtonIdEnum.Idovonal })
             {
                 ShowTab(page, id);
