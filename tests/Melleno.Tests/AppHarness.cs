@@ -34,6 +34,12 @@ namespace Melleno.Tests
             var dataDir = Path.Combine(Path.GetTempPath(), "melleno-tests", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("MELLENO_DATA_DIR", dataDir);
             Host.Init();
+            if (Application.Current != null)
+            {
+                // The work an earlier test's app left running (delayed loads posting to the main
+                // thread) ends before this test begins, as it would with that app's process.
+                Host.Pump(() => false, 1500);
+            }
             Host.Alerts.Clear();
             App.CurrentUser = new CurrentUserModel();
             // A new process starts with no question asked.
