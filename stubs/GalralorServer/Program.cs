@@ -166,11 +166,8 @@ namespace GalralorServer
             // ---- messages ----
             api.MapGet("/melleno/messages", (HttpRequest r) =>
             {
-                var user = User(s, r, out var bad);
-                if (bad)
-                {
-                    return Unauthorized(r, null);
-                }
+                // Messages are served without sign-in: a token the server doesn't know counts as none.
+                var user = User(s, r, out _);
                 var types = Q(r, "type").Split(',', StringSplitOptions.RemoveEmptyEntries).ToList();
                 if (types.Contains("marketing"))
                 {
@@ -293,14 +290,15 @@ namespace GalralorServer
                 var start = QInt(r, "startindex");
                 var max = QInt(r, "maxcount");
                 var page = people.Skip(start).Take(max > 0 ? max : people.Count).ToList();
+                var year = s.Data.Companies.SelectMany(f => f.Financials).Select(x => x.Year).DefaultIfEmpty().Max();
                 return Results.Json(new Dictionary<string, object>
                 {
                     ["Total-Found"] = people.Count,
                     ["List-Index"] = start,
                     ["List-Count"] = page.Count,
-                    ["Turnover-Year"] = s.Data.Companies.SelectMany(f => f.Financials).Select(x => x.Year).DefaultIfEmpty().Max(),
+                    ["Turnover-Year"] = year,
                     ["similar"] = false,
-                    ["list"] = page.Select(p => PersonElement(s, p)).ToList(),
+                    ["list"] = page.Select(p => PersonElement(s, p, year)).ToList(),
                 }, Json);
             });
 
@@ -423,6 +421,18 @@ namespace GalralorServer
                 var net = HtmlBuilder.Network(s, isPerson ? id : s.Firm(id).Cid, r.Query, file != "noaddress");
                 var dismissover = QInt(r, "dismissover");
                 var omitover = QInt(r, "omitaddressconnectionsover");
+                // Address connections are asked about first: leaving them out shrinks the network.
+                if (omitover > 0 && net.AddressLinks > omitover)
+                {
+                    return Results.Json(new
+                    {
+                        TooManyAddressConnections = net.AddressLinks, ShowPopup = true,
+                        PopupText = T(r, $"{net.AddressLinks} címkapcsolat található. Megjelenítsük őket?", $"{net.AddressLinks} address connections were found. Show them?"),
+                        PopupOK = T(r, "Igen", "Yes"), PopupCancel = T(r, "Nem", "No"),
+                        // The app appends FileName to the base URL: the same network without address connections.
+                        FileName = "noaddress" + r.QueryString.Value
+                    }, Json);
+                }
                 if (dismissover > 0 && net.Nodes.Count - 1 > dismissover)
                 {
                     return Results.Json(new
@@ -430,15 +440,6 @@ namespace GalralorServer
                         TooManyConnections = net.Nodes.Count - 1, ShowPopup = true,
                         PopupText = T(r, $"A kapcsolati háló {net.Nodes.Count - 1} kapcsolatot tartalmaz. Megjelenítsük mindet?", $"The network holds {net.Nodes.Count - 1} connections. Show them all?"),
                         PopupOK = T(r, "Igen", "Yes"), PopupCancel = T(r, "Nem", "No")
-                    }, Json);
-                }
-                if (omitover > 0 && net.AddressLinks > omitover)
-                {
-                    return Results.Json(new
-                    {
-                        TooManyAddressConnections = net.AddressLinks, ShowPopup = true,
-                        PopupText = T(r, $"{net.AddressLinks} címkapcsolat található. Megjelenítsük őket?", $"{net.AddressLinks} address connections were found. Show them?"),
-                        PopupOK = T(r, "Igen", "Yes"), PopupCancel = T(r, "Nem", "No"), FileName = "noaddress"
                     }, Json);
                 }
                 return Html(HtmlBuilder.NetworkPage(s, net, T(r, "Kapcsolati háló", "Contact network"), QBool(r, "links")));
@@ -825,7 +826,8 @@ namespace GalralorServer
             return new { exact = Page(exact), similar = Page(similar) };
         }
 
-        static object PersonElement(Store s, Person p)
+        /// <summary>A person and the company of their first current link, with its revenue in the answer's year.</summary>
+        static object PersonElement(Store s, Person p, int year)
         {
             var link = s.LinksOf(p.Id.ToString()).OrderBy(l => l.Until != null).FirstOrDefault();
             var f = link == null ? null : s.Firm(link.To);
@@ -835,7 +837,7 @@ namespace GalralorServer
                 Company = f == null ? null : new
                 {
                     ID = f.Cid, Name = f.ShortName, FullName = f.Name, RegNum = f.Regnum,
-                    Turnover = f.Financials.OrderBy(x => x.Year).Select(x => x.Revenue).LastOrDefault(), Addresses = new List<string> { f.Seat }
+                    Turnover = f.Financials.Where(x => x.Year == year).Select(x => x.Revenue).FirstOrDefault(), Addresses = new List<string> { f.Seat }
                 }
             };
         }

@@ -290,6 +290,28 @@ namespace Melleno.Tests
             Assert.Equal(RegiMalom, CidOf((CompanyPage)Host.CurrentPage));
         }
 
+        [Fact]
+        public void ReportAndAnalysisHeadingsAreInTheChosenLanguage()
+        {
+            // German was chosen on the language page on an earlier run.
+            SharedPreferences.ProgramLanguage = 3;
+            try
+            {
+                AsSubscriber(AllRights.Append("CegRiport").ToArray());
+                var page = Open(Malomkert);
+                var report = Content<Riport>(page);
+                Assert.Contains(All(report).OfType<Label>(), l => l.Text == "Basisdaten");
+                Assert.Contains(All(report).OfType<Label>(), l => l.Text == "Rechtsvorgänger");
+                OpenTab(page, FunctionButtonIdEnum.Cegelemzes);
+                var analysis = Content<Cegelemzes>(page);
+                Assert.Contains(All(analysis).OfType<Label>(), l => l.Text == "Eigentümer und Führungskräfte");
+            }
+            finally
+            {
+                AppResources.Culture = null;
+            }
+        }
+
         /// <summary>Opens the section with the given heading, as a tap on its header does.</summary>
         static Xamarin.CommunityToolkit.UI.Views.Expander Expand(StackLayout sections, string heading)
         {

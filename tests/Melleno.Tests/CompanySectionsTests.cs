@@ -38,7 +38,6 @@ namespace Melleno.Tests
         CompanyPage OpenCompany(string cid, params string[] rights)
         {
             // What a new process starts with.
-            CompanyPage.contactFormResponse = new ApiResponse<ContactFormLightResponse>();
             CompanyPage.IdovonalSettingsViewModelTemp = new Idovonal_SettingsViewModel();
             DeviceRequests.Log.Clear();
             Preferences.Set("ShowTutorial", false);
@@ -104,6 +103,14 @@ namespace Melleno.Tests
         {
             WaitFor(() => Named<StackLayout>(page, "LayoutForWebview").Children.OfType<WebView>().Any(w => w.IsVisible && w.Source is HtmlWebViewSource));
             return Named<StackLayout>(page, "LayoutForWebview").Children.OfType<WebView>().First(w => w.IsVisible);
+        }
+
+        /// <summary>The web view that replaces the one shown before, once it is there.</summary>
+        static WebView NextWebView(Page page, WebView before)
+        {
+            Func<WebView> next = () => Named<StackLayout>(page, "LayoutForWebview").Children.OfType<WebView>().FirstOrDefault(w => w != before && w.IsVisible && w.Source is HtmlWebViewSource);
+            WaitFor(() => next() != null);
+            return next();
         }
 
         static string Html(WebView webView)
@@ -349,6 +356,33 @@ namespace Melleno.Tests
         }
 
         [Fact]
+        public void AddressConnectionsAskedForInTheSettingsAskBeforeShowingThem()
+        {
+            var page = OpenCompany("0809100001", "KapcsHalo");
+            ShowTab(page, FunctionButtonIdEnum.Kapcsolati_halo);
+            var shown = ShownWebView(page);
+            Assert.DoesNotContain("azonos cím", Html(shown));
+
+            // 54 companies share its seat, past the 50 the app lets through without asking.
+            DrawerRow(page, Named<StackLayout>(page, "SubmenuSettings"));
+            var settings = Shown<Kapcsolati_halo_settings>();
+            Click(settings.Descendants().OfType<SfCheckBox>().First(c => c.Text == AppResources.AddressConnections));
+            Tap(LabelWith(settings, AppResources.Apply));
+            Shown<CompanyPage>();
+            Assert.Contains("54 address connections were found. Show them?", AlertShown());
+            Host.AnswerAlert(false);
+            shown = NextWebView(page, shown);
+            Assert.Contains("Bakony Tanácsadó Kft.", Html(shown));
+            Assert.DoesNotContain("azonos cím", Html(shown));
+
+            ShowTab(page, FunctionButtonIdEnum.Report);
+            ShowTab(page, FunctionButtonIdEnum.Kapcsolati_halo);
+            AlertShown();
+            Host.AnswerAlert(true);
+            Assert.Contains("azonos cím", Html(NextWebView(page, shown)));
+        }
+
+        [Fact]
         public void TimelineShownAndSettingsPickThePeriod()
         {
             var page = OpenCompany("1310112233", "IdoVonal", "IdoVonalPoz", "IdoVonalNeg", "IdoVonalTul", "IdoVonalPenz");
@@ -433,6 +467,9 @@ namespace Melleno.Tests
         [Fact]
         public void WithoutRightsTheSectionsAreLockedAndTheDrawerOnlyCloses()
         {
+            // A subscriber saw another company's contacts earlier in the same process.
+            OpenCompany("0810100000", "KapcsolatAdatlap");
+            WaitFor(() => CompanyPage.contactFormResponse.Response != null);
             var page = OpenCompany("0109123456");
             Assert.IsType<Riport_light>(Content(page).Children[0]);
             // A locked tab leads to the products once they have come (the button turns green).

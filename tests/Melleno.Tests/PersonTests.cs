@@ -77,6 +77,9 @@ namespace Melleno.Tests
             Assert.Contains("2 " + AppResources.Result, Describe());
             var rows = Rows(results);
             Assert.Equal(2, rows.Count);
+            // Each company's revenue is the one of the year the list names: the second has none for it.
+            Assert.Contains(AppResources.NetIncome + " (2024): 455 900", Describe());
+            Assert.Contains(AppResources.NetIncome + " (2024): 0", Describe());
 
             // Sorted by name, then as stored: the first is the one whose mother is Szabó Ilona.
             Tap(PersonRow(rows[0]));

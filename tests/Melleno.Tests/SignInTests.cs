@@ -176,6 +176,40 @@ namespace Melleno.Tests
             Assert.True(alert == " | Az előfizetése lejárt." || alert == " | Your subscription has expired.", alert);
             Assert.False(App.CurrentUser.IsLoggedIn);
             Assert.IsType<LoginPage>(Host.CurrentPage);
+
+            // The refusal leaves the page free: another account signs in at once.
+            Host.AnswerAlert(false);
+            WaitFor(() => !busy.IsRunning);
+            SignIn(login, "teszt.elek", "Teszt1234");
+            WaitFor(() => App.CurrentUser.IsLoggedIn);
+        }
+
+        [Fact]
+        public void AnEndedSessionShowsOneSignInPageAndItTakesTheSignIn()
+        {
+            var account = Server.AddSubscriber(NewName(), "Titok123", new[] { "CegKivonat" });
+            account.Accepted.Add(5);
+            Remember(account.Username, "Titok123");
+            var app = Start();
+            Shown<TutorialPage>().SendBackButtonPressed();
+            var search = Shown<MainSearchPage>();
+
+            // The server ends the session and the password was changed elsewhere, so the token
+            // can't be renewed: the next call is refused.
+            var dc = typeof(App).GetField("_dependencyContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
+            var client = ((DependencyContainer)dc).Client;
+            Server.DropToken((string)client.GetType().GetField("_token", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client));
+            account.Password = "Masik456";
+            Tap(Tapper(search, "SavedCompaniesClicked"));
+            var login = Shown<LoginPage>();
+            Assert.Equal(" | " + AppResources.NoPermission, AlertShown());
+            Host.AnswerAlert(false);
+
+            // The failed renewal made no sign-in page of its own that would answer the app's messages.
+            Host.Pump(() => false, 1000);
+            Assert.Same(login, LoginPage.myLoginPage);
+            SignIn(login, account.Username, "Masik456");
+            WaitFor(() => App.CurrentUser.IsLoggedIn && Host.CurrentPage is MainSearchPage);
         }
 
         [Fact]
@@ -253,6 +287,16 @@ namespace Melleno.Tests
             Assert.Single(search.Navigation.NavigationStack);
             Assert.False(App.CurrentUser.IsLoggedIn);
             Assert.Equal(AppResources.HomepageHeaderLightText, Named<Label>(search, "HomepageHeaderText").Text);
+
+            // The server's messages are listed as they are before any sign-in.
+            Tap(Tapper(search, "MenuButtonClicked"));
+            Tap(Tapper(Named<SfNavigationDrawer>(search, "SlideInMenu").DrawerSettings.DrawerContentView, "NotificationsClicked"));
+            var list = Shown<NotificationListPage>();
+            var listView = Named<Syncfusion.ListView.XForms.SfListView>(list, "listView");
+            WaitFor(() => listView.ItemsSource != null);
+            Assert.Equal(4, listView.ItemsSource.Cast<object>().Count());
+            Host.Pump(() => false, 1000);
+            Assert.Same(list, Host.CurrentPage);
         }
 
         // The sign-in page of a new install: the tutorial closed by the back button.

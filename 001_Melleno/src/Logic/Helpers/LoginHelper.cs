@@ -45,10 +45,10 @@ namespace Melleno.Logic.Helpers
                         MessagingCenter.Send(LoginPage.myLoginPage, "StopBusyIndicator", "");
                         return;
                     }
-                    // This return skips the busy-indicator stop, so it relies on
-                    // ValidResponseChecker to handle the UI.
+                    // A refusal (e.g. an expired subscription) shows its text and frees the page.
                     if (!ValidResponseChecker.Check(loginResponse.Response.valid, loginResponse.Response.text))
                     {
+                        MessagingCenter.Send(LoginPage.myLoginPage, "StopBusyIndicator", "");
                         return;
                     }
                     dependencyContainer.LoggerClass.LogInfo("User login successfull", "Login");

@@ -26,8 +26,8 @@ namespace Melleno.Pages.Company
     public partial class CompanyPage : ContentPage
     {
         /// <summary>
-        /// Shared across all CompanyPage instances; a value set for one company stays visible to
-        /// the next page until it is overwritten.
+        /// Shared across all CompanyPage instances; each page's GetData clears it, so Share and Map
+        /// use only the contact data of the company shown.
         /// </summary>
         public static ApiResponse<ContactFormLightResponse> contactFormResponse = new ApiResponse<ContactFormLightResponse>();
         public static Kapcsolati_halo_SettingsViewModel KapcsHaloSettingsViewModelTemp = new Kapcsolati_halo_SettingsViewModel();

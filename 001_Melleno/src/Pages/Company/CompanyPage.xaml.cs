@@ -316,6 +316,8 @@ namespace Melleno.Pages.Company
 
         private void GetData()
         {
+            // The contact data of the company shown before does not carry over to this one.
+            contactFormResponse = new ApiResponse<ContactFormLightResponse>();
             Task.Factory.StartNew(async () =>
             {
                 //Run inapp consume in case it was not set correctly on a Premium subscriber account
@@ -358,9 +360,7 @@ namespace Melleno.Pages.Company
                     //Beérkezett adatok lekérése
                     ApiResponse<ContactFormLightResponse> response = await _dependencyContainer.Client.GetContactFormLight(Id);
 
-                    // A failed or empty response leaves contactFormResponse as it was. This call
-                    // does not clear it, so the null checks below depend on whatever earlier value
-                    // it holds.
+                    // A failed or empty response leaves contactFormResponse empty, as GetData set it.
                     if (response.WasSuccessful && response.Response != null)
                     {
                         contactFormResponse = response;

@@ -1,5 +1,4 @@
 using Melleno.Logic.Helpers.Interfaces;
-using Melleno.Pages;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -8,17 +7,16 @@ namespace Melleno.Logic.Helpers.Implementations
     public class RenewToken : IRenewToken
     {
         private readonly DependencyContainer _dependencyContainer;
-        private readonly INavigation _navigation;
 
         public RenewToken(DependencyContainer dependencyContainer, INavigation navigation)
         {
             _dependencyContainer = dependencyContainer;
-            _navigation = navigation;
         }
 
         /// <summary>
         /// Signs in again with the last used user name and password, which gives the client a new
-        /// token; without them, or when that fails, the login page is shown.
+        /// token. It shows no page: on a refusal HttpStatusChecker asks the page shown for the
+        /// sign-in.
         /// </summary>
         public async Task<bool> RunProccess()
         {
@@ -33,11 +31,6 @@ namespace Melleno.Logic.Helpers.Implementations
                     return true;
                 }
             }
-
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                _navigation.PushAsync(new LoginPage(_dependencyContainer));
-            });
             return false;
         }
     }
