@@ -193,9 +193,9 @@ namespace Melleno
                                     continue;
                                 }
                                 
-                                // A message is also skipped if its start date is today or later.
-                                // Only messages dated before today qualify.
-                                if(message.date.HasValue && message.date.Value.Date >= DateTime.Now.Date)
+                                // A message is also skipped if its start date is after today.
+                                // Only messages dated today or earlier qualify.
+                                if(message.date.HasValue && message.date.Value.Date > DateTime.Now.Date)
                                 {
                                     continue;
                                 }
