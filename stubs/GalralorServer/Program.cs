@@ -710,7 +710,7 @@ namespace GalralorServer
             }
             try
             {
-                var text = Encoding.ASCII.GetString(Convert.FromBase64String(header.Substring(6).Trim()));
+                var text = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring(6).Trim()));
                 var colon = text.IndexOf(':');
                 if (colon < 0)
                 {

@@ -49,6 +49,10 @@ namespace Melleno.Tests
 
             // An account without a subscription signs in with no rights.
             Assert.Empty(Answer(_client.LoginAndRights("teszt.elek", "Teszt1234")).Response.rights);
+
+            // Accented letters of a password reach the server as they were typed.
+            Server.AddSubscriber("ekezetes.belepes", "Jelszó1", new[] { "CegRiport" });
+            Assert.True(Answer(_client.LoginAndRights("ekezetes.belepes", "Jelszó1")).WasSuccessful);
         }
 
         [Fact]

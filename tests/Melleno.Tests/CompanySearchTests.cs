@@ -205,6 +205,13 @@ namespace Melleno.Tests
             QuickSearch(search, "Kovács");
             Shown<CompanyPage>();
             WaitFor(() => Describe().Contains("Kovács és Társa Kft."));
+            Back();
+
+            // An ampersand is part of the name searched for.
+            AddFirm(new Firm { Cid = "0109" + (++_firmNumber).ToString(), Name = "Malom & Pék Kereskedelmi Kft.", ShortName = "Malom & Pék Kft.", Seat = "2600 Vác, Malom utca 2.", Status = 1, StatusText = "Működik" });
+            QuickSearch(search, "Malom & Pék");
+            Shown<CompanyPage>();
+            WaitFor(() => Describe().Contains("Malom & Pék Kft."));
         }
 
         [Fact]

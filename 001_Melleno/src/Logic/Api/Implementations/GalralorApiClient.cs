@@ -320,22 +320,22 @@ namespace Melleno.Logic.Api.Implementations
 
             if (!string.IsNullOrWhiteSpace(request.regnum))
             {
-                paramList.Add($"regnum={request.regnum}");
+                paramList.Add($"regnum={Uri.EscapeDataString(request.regnum)}");
             }
 
             if (!string.IsNullOrWhiteSpace(request.taxnum))
             {
-                paramList.Add($"taxnum={request.taxnum}");
+                paramList.Add($"taxnum={Uri.EscapeDataString(request.taxnum)}");
             }
 
             if (!string.IsNullOrWhiteSpace(request.name))
             {
-                paramList.Add($"name={request.name}");
+                paramList.Add($"name={Uri.EscapeDataString(request.name)}");
             }
 
             if (!string.IsNullOrWhiteSpace(request.headquarters))
             {
-                paramList.Add($"headquarters={request.headquarters}");
+                paramList.Add($"headquarters={Uri.EscapeDataString(request.headquarters)}");
             }
 
             // These three flags are always sent, formatted by ToString; for a bool that gives
@@ -810,7 +810,7 @@ namespace Melleno.Logic.Api.Implementations
 			// Purchase sign-in uses its own Basic credentials and overwrites the shared
 			// Authorization header, replacing any Bearer token set before.
 			var authString = request.email + ":" + request.password;
-			var authByte = System.Text.Encoding.ASCII.GetBytes(authString);
+			var authByte = System.Text.Encoding.UTF8.GetBytes(authString);
             var authHeader = new AuthenticationHeaderValue("Basic", System.Convert.ToBase64String(authByte));
             _api.SetAuthenticationHeaderValue(authHeader);
 
@@ -1073,13 +1073,13 @@ namespace Melleno.Logic.Api.Implementations
         }
 
         /// <summary>
-        /// The credentials are encoded as ASCII, so non-ASCII characters in the user name or
-        /// password do not keep their original bytes.
+        /// The credentials are encoded as UTF-8, so non-ASCII characters in the user name or
+        /// password keep their original characters.
         /// </summary>
         private AuthenticationHeaderValue GetBasicAuthHeader(string userName, string password)
         {
             var usernameAndPassword = userName + ":" + password;
-            var usernameAndPasswordBytes = Encoding.ASCII.GetBytes(usernameAndPassword);
+            var usernameAndPasswordBytes = Encoding.UTF8.GetBytes(usernameAndPassword);
             var authHeader = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(usernameAndPasswordBytes));
             return authHeader;
         }
