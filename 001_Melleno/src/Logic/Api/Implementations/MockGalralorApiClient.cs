@@ -38,10 +38,9 @@ namespace Melleno.Logic.Api.Implementations
 
         public Task<ApiResponse<UserProfileResponse>> UserProfile()
         {
-            // This is the only method that leaves HttpStatusCode unset, so callers see the default
-            // value of the enum field rather than OK; code that branches on the status code will
-            // treat this profile differently from every other response here.
-            return Task.FromResult(new ApiResponse<UserProfileResponse>() { Response = new UserProfileResponse() { userid = "valaki", email = "valaki@valahol.example", name = "Valaki Valahol" } });
+            // HttpStatusCode is set to OK, as in every other response here, so code that branches
+            // on the status code treats this profile like the rest.
+            return Task.FromResult(new ApiResponse<UserProfileResponse>() { HttpStatusCode = HttpStatusCode.OK, Response = new UserProfileResponse() { userid = "valaki", email = "valaki@valahol.example", name = "Valaki Valahol" } });
         }
 
         /// <summary>
