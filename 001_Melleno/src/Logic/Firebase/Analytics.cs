@@ -30,7 +30,7 @@ namespace Melleno.Logic.Firebase
             // A null dictionary gives an empty parameter array rather than null, so the call below
             // always gets an array.
             var eventParameters = parameters?.Select(p => new Parameter(p.Key, p.Value)).ToArray() ?? new Parameter[0];
-            CrossFirebaseAnalytics.Current.LogEvent(EventName.SelectContent, eventParameters);
+            CrossFirebaseAnalytics.Current.LogEvent(eventId, eventParameters);
         }
 
         public static void SetCurrentScreen(string screenName)
