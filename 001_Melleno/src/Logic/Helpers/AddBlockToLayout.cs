@@ -460,9 +460,8 @@ namespace Melleno.Logic.Helpers
                                 };
                             }
 
-                            // SetAttributes only reads label.Text, which is null for the bullet
-                            // label because it uses FormattedText, so hiding by index throws and
-                            // is ignored there.
+                            // The bullet label uses FormattedText, so SetAttributes hides by
+                            // index in its last span, which holds the cell text.
                             SetAlign(blockItem, label);
                             SetAttributes(blockItem, label, false, rovatSetting);
 
@@ -556,21 +555,19 @@ namespace Melleno.Logic.Helpers
                         blockContent.FontAttributes = FontAttributes.Bold | FontAttributes.Italic;
                     }
 
-                    // An index or length outside the current text makes Remove throw; the
-                    // exception is swallowed and that attribute simply leaves the text unchanged.
+                    // An index or length outside the current text is limited to the text's
+                    // bounds before removal.
                     try
                     {
                         // Ownership shares are cut from the text only when the user's setting to
                         // show collected owner information is off.
                         if (attributum.data_type == DataType.ownershipPercentages && !rovatSetting.CollectedOwnerInformation)
                         {
-                            var selectedText = blockContent.Text.Remove((int)attributum.index, (int)attributum.length);
-                            blockContent.Text = selectedText;
+                            RemoveRange(blockContent, (int)attributum.index, (int)attributum.length);
                         }
                         else if (attributum.data_type == DataType.publicationDate && !rovatSetting.DateOfPublicationBulletin)
                         {
-                            var selectedText = blockContent.Text.Remove((int)attributum.index, (int)attributum.length);
-                            blockContent.Text = selectedText;
+                            RemoveRange(blockContent, (int)attributum.index, (int)attributum.length);
                         }
                     }
                     catch (Exception)
@@ -581,6 +578,27 @@ namespace Melleno.Logic.Helpers
             if (first)
             {
                 blockContent.FontAttributes = FontAttributes.Bold;
+            }
+        }
+
+        private static void RemoveRange(Label blockContent, int index, int length)
+        {
+            var span = blockContent.Text == null ? blockContent.FormattedText?.Spans.LastOrDefault() : null;
+            var text = span != null ? span.Text : blockContent.Text;
+            if (text == null)
+            {
+                return;
+            }
+            int start = Math.Max(0, Math.Min(index, text.Length));
+            int count = Math.Max(0, Math.Min(length, text.Length - start));
+            text = text.Remove(start, count);
+            if (span != null)
+            {
+                span.Text = text;
+            }
+            else
+            {
+                blockContent.Text = text;
             }
         }
 
