@@ -31,7 +31,7 @@ namespace Melleno.Logic.Helpers
                     history = history.GetRange(0, 25);
                 }
                 var json = JsonConvert.SerializeObject(history);
-                StorageHelper.WriteTextAllAsync("CompanyHistory.json", json);
+                await StorageHelper.WriteTextAllAsync("CompanyHistory.json", json);
 
                 Device.BeginInvokeOnMainThread(() =>
                 {
