@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using HeadlessPlatform;
+using Melleno.Logic.Helpers;
+using Melleno.Models.ApiModels;
 using Melleno.Models.SharedPreferences;
 using Melleno.Models.ViewModels;
 using Melleno.Pages;
@@ -9,6 +11,7 @@ using Melleno.Pages.Company;
 using Melleno.Pages.Person;
 using Melleno.Resx;
 using Melleno.Views;
+using Newtonsoft.Json;
 using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.Pickers;
 using Syncfusion.XForms.TabView;
@@ -137,6 +140,24 @@ namespace Melleno.Tests
             Tap(CompanyRow(rows[0]));
             Shown<CompanyPage>();
             Assert.Contains("Kovács és Társa", Describe());
+        }
+
+        [Fact]
+        public void LastOpenedPersonLeadsAFullRecentList()
+        {
+            // Five people were opened on earlier starts.
+            var earlier = Enumerable.Range(1, 5).Select(i => new PersonListModel(new PersonElement { ID = 990 + i, Name = "Korábbi Személy " + i }, null));
+            StorageHelper.WriteTextAllAsync("PersonHistory.json", JsonConvert.SerializeObject(earlier)).Wait();
+            var tab = PersonTab(Subscriber(), "Titok1234");
+            var recent = Named<StackLayout>(tab, "listViewPersonHistory");
+            WaitFor(() => recent.Children.Count == 5);
+
+            Named<Entry>(tab, "PersonNameEntry").Text = "Horváth Gábor";
+            Click(PremiumSearchButton(tab));
+            Found<PersonPage>();
+            Back();
+            WaitFor(() => Find<Label>(recent.Children[0]).Any(l => l.Text != null && l.Text.StartsWith("Horváth Gábor")));
+            Assert.Equal(5, recent.Children.Count);
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace Melleno.Logic.Helpers
 
                 string json = JsonConvert.SerializeObject(history);
 
-                StorageHelper.WriteTextAllAsync("PersonHistory.json", json);
+                await StorageHelper.WriteTextAllAsync("PersonHistory.json", json);
 
                 Device.BeginInvokeOnMainThread(() =>
                 {
@@ -51,9 +51,9 @@ namespace Melleno.Logic.Helpers
                         PersonHistoryViewModel.List.Add(item);
                     }
 
-                    // The short list is only rebuilt when it has fewer than the first five items,
-                    // so reordering within a full short list is not shown.
-                    if (PersonHistoryViewModel.ShortList.Count < history.Take(5).Count())
+                    // The short list is rebuilt whenever it differs from the first five items,
+                    // so reordering within a full short list is shown.
+                    if (!PersonHistoryViewModel.ShortList.SequenceEqual(history.Take(5)))
                     {
                         PersonHistoryViewModel.ShortList.Clear();
                         foreach (var item in history.Take(5))
@@ -122,8 +122,13 @@ namespace Melleno.Logic.Helpers
 
         public static async void ClearHistory(DependencyContainer dependencyContainer)
         {
-            // An empty file is read back as empty history by GetList. Because List is only
-            // refilled when empty and is not cleared here, the view model keeps its old items.
+            // An empty file is read back as empty history by GetList. The view model lists are
+            // cleared here, because GetList only refills List when it is empty.
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                PersonHistoryViewModel.List.Clear();
+                PersonHistoryViewModel.ShortList.Clear();
+            });
             await StorageHelper.WriteTextAllAsync("PersonHistory.json", "");
             await GetList(dependencyContainer);
         }
