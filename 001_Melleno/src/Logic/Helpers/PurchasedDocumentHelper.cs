@@ -76,9 +76,8 @@ namespace Melleno.Logic.Helpers
                             }
                             File.WriteAllBytes(file, result.Response.FileContent);
                         }
-                        // file is always a non-empty path, so this runs even when the download
-                        // failed, opening a path that may not exist.
-                        if (file != null && file.Length > 0)
+                        // The file opens only when the download succeeded and was written above.
+                        if (result != null && result.WasSuccessful && result.Response != null && result.Response.FileContent != null)
                         {
                             Device.BeginInvokeOnMainThread(async () =>
                             {
@@ -110,8 +109,7 @@ namespace Melleno.Logic.Helpers
                                 }
                                 else
                                 {
-                                    // Other types are shown as text decoded with Encoding.Default;
-                                    // result.Response would be null if the download failed.
+                                    // Other types are shown as text decoded with Encoding.Default.
                                     page.Navigation.PushAsync(new WebContentViewerPage(_dependencyContainer, Encoding.Default.GetString(result.Response.FileContent)));
                                 }
                             });
@@ -186,8 +184,8 @@ namespace Melleno.Logic.Helpers
                             }
                             File.WriteAllBytes(file, result.Response.FileContent);
                         }
-                        // As in Open, sharing is attempted whether or not the file was written.
-                        if (file != null && file.Length > 0)
+                        // As in Open, the file is shared only when it was downloaded and written.
+                        if (result != null && result.WasSuccessful && result.Response != null && result.Response.FileContent != null)
                         {
                             Device.BeginInvokeOnMainThread(() =>
                             {
