@@ -18,10 +18,9 @@ namespace Melleno.Pages.Company
         #region Fields
 
         /// <summary>
-        /// Starts with no free slot, so the page holds the lock until OnAppearing first releases
-        /// it.
+        /// Starts with one free slot, so the first OnAppearing can take the lock at once.
         /// </summary>
-        private SemaphoreSlim ActionButtonSemaphoreSlim = new SemaphoreSlim(0, 1);
+        private SemaphoreSlim ActionButtonSemaphoreSlim = new SemaphoreSlim(1, 1);
 
         #endregion
 
@@ -31,24 +30,20 @@ namespace Melleno.Pages.Company
         {
             try
             {
-                // A count of zero means the lock is held; the loop releases it after a short
-                // pause, so a reload that is still running no longer blocks this one.
-                while (ActionButtonSemaphoreSlim.CurrentCount == 0)
-                {
-                    await Task.Delay(50);
-                    ActionButtonSemaphoreSlim.Release();
-                }
-
-                // Takes the lock the loop just freed, so InitView and LoadData below run while the
-                // count is zero.
+                // Waits until a reload that is still running has finished, so InitView and
+                // LoadData below run while the count is zero.
                 await ActionButtonSemaphoreSlim.WaitAsync();
 
-                await this.InitView();
-                await this.LoadData();
-
-                // Not reached if loading throws; the loop above then frees the lock on the next
-                // appearance.
-                this.ActionButtonSemaphoreSlim.Release();
+                try
+                {
+                    await this.InitView();
+                    await this.LoadData();
+                }
+                finally
+                {
+                    // Frees the lock also when loading throws.
+                    this.ActionButtonSemaphoreSlim.Release();
+                }
             }
             catch (Exception ex)
             {
