@@ -298,6 +298,20 @@ namespace Melleno.Tests
             FollowLink(ShownWebView(next), "jumprd:1000004");
             Assert.Contains("Németh Péter", Host.Describe(Shown<PersonPage>()));
             Assert.Equal(new[] { typeof(MainSearchPage), typeof(PersonPage) }, Host.CurrentPage.Navigation.NavigationStack.Select(p => p.GetType()));
+
+            // A network page naming a company with "valid" in its name is shown like any other.
+            var novalid = new Firm { Cid = "0109777777", Name = "Novalid Informatikai Kft.", ShortName = "Novalid Kft.", Seat = "1011 Budapest, Fő utca 9.", Status = 1, StatusText = "Működik" };
+            Server.Data.Companies.Add(novalid);
+            try
+            {
+                page = OpenCompany(novalid.Cid, "KapcsHalo");
+                ShowTab(page, FunctionButtonIdEnum.Kapcsolati_halo);
+                Assert.Contains("Novalid Kft.", Html(ShownWebView(page)));
+            }
+            finally
+            {
+                Server.Data.Companies.Remove(novalid);
+            }
         }
 
         [Fact]

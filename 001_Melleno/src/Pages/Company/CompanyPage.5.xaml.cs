@@ -191,8 +191,8 @@ namespace Melleno.Pages.Company
                 #endregion
 
                 // This is a cheap text probe before deserializing. Only content containing both
-                // "valid" and "text" is treated as an access answer. If parsing fails, the
-                // exception is swallowed and nothing is shown for this branch.
+                // "valid" and "text" is treated as an access answer. If parsing fails or access is
+                // granted, the content goes on to the checks below and can be shown as a page.
                 if (KapcsHaloContent.Contains("valid") && KapcsHaloContent.Contains("text"))
                 {
                     try
@@ -244,7 +244,7 @@ namespace Melleno.Pages.Company
 
                     }
                 }
-                else if (KapcsHaloContent.Contains("TooManyConnections") && KapcsHaloContent.Contains("ShowPopup") && KapcsHaloContent.Contains("PopupText"))
+                if (KapcsHaloContent.Contains("TooManyConnections") && KapcsHaloContent.Contains("ShowPopup") && KapcsHaloContent.Contains("PopupText"))
                 {
                     // Too many connections: the server asks whether to load anyway. All three
                     // popup strings must be non-empty, or no question is shown.
