@@ -115,14 +115,16 @@ namespace Melleno.Pages.Company
 
                     // Content holding both "valid" and "text" is taken as a JSON verdict rather
                     // than page markup. If it parses with valid false, an alert replaces the page;
-                    // if parsing fails or valid is true, nothing is shown and the activity
-                    // indicator stays up.
+                    // if parsing fails it is shown as markup; if valid is true, nothing is shown
+                    // and the activity indicator stays up.
+                    var isMarkup = true;
                     if (IdovonalContent.Contains("valid")
                         && IdovonalContent.Contains("text"))
                     {
                         try
                         {
                             OnlyValidJson jsonresult = JsonConvert.DeserializeObject<OnlyValidJson>(IdovonalContent);
+                            isMarkup = false;
                             if (jsonresult.valid == false)
                             {
                                 // Views may only be touched on the main thread; errors there are
@@ -163,7 +165,7 @@ namespace Melleno.Pages.Company
                         {
                         }
                     }
-                    else
+                    if (isMarkup)
                     {
                         var source = new HtmlWebViewSource();
                         // The base address from the URL response lets relative links and resources
