@@ -60,16 +60,25 @@ namespace Melleno.Pages.Company
 
         protected override bool OnBackButtonPressed()
         {
-            // The static field now points to the clone from page open. Edits made before this stay
-            // on the earlier object.
-            viewModel = backupModel;
+            // Copies the values from page open back onto the shared object.
+            RestoreBackup();
             return base.OnBackButtonPressed();
         }
         bool init = true;
 
+        private void RestoreBackup()
+        {
+            viewModel.FinancialData = backupModel.FinancialData;
+            viewModel.PositiveInformation = backupModel.PositiveInformation;
+            viewModel.NegativeInformation = backupModel.NegativeInformation;
+            viewModel.OwnerConnections = backupModel.OwnerConnections;
+            viewModel.StartDate = backupModel.StartDate;
+            viewModel.EndDate = backupModel.EndDate;
+        }
+
         private void CancelButtonClicked(object sender, System.EventArgs e)
         {
-            viewModel = backupModel;
+            RestoreBackup();
             Navigation.PopAsync();
         }
 
