@@ -141,7 +141,7 @@ namespace Melleno.Pages.Company
                         megszuntcegekis = true
                     });
 
-                    var resultList = quickSearchResult.Response.exact;
+                    var resultList = quickSearchResult.Response?.exact;
                     // When the call succeeded but the service marks the answer invalid, the
                     // checker gets the indicator and the handler stops without navigating.
                     if (quickSearchResult.WasSuccessful && !ValidResponseChecker.Check(quickSearchResult.Response.valid,
@@ -185,7 +185,7 @@ namespace Melleno.Pages.Company
                             megszuntcegekis = true
                         });
 
-                        var resultList = quickSearchResult.Response.exact;
+                        var resultList = quickSearchResult.Response?.exact;
                         if (quickSearchResult.WasSuccessful && !ValidResponseChecker.Check(quickSearchResult.Response.valid,
                             quickSearchResult.Response.text, ActivityIndicator))
                             return;
@@ -214,8 +214,7 @@ namespace Melleno.Pages.Company
                             name = companyId
                         });
                         var response = personListResult;
-                        // The person result is null-checked before its validity flag is read,
-                        // unlike the company paths, which read Response.exact first.
+                        // The person result is null-checked before its validity flag is read.
                         if(response.WasSuccessful && response.Response != null && response.Response.list != null)
                         {
                             if (!ValidResponseChecker.Check(response.Response.valid,
