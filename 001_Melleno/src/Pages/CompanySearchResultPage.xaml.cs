@@ -162,7 +162,7 @@ namespace Melleno.Pages
                     // The start index moves forward by the size of the previous page. With a first
                     // page of 20 the next request starts at 20, and with a later page of 20 it
                     // starts at 40.
-                    currentIndex += currentIndexPlus;
+                    int startIndex = currentIndex + currentIndexPlus;
 
                     bool wasSuccessful = false;
 
@@ -176,9 +176,9 @@ namespace Melleno.Pages
                     {
                         var quickSearchResult = await _dependencyContainer.Client.QuickSearch(new QuickSearchRequest
                         {
-                            cegnev = SearchEntry.Text,
+                            cegnev = _searchPhrase,
                             maxcount = Constants.CompanySearchMaxCount,
-                            startindex = currentIndex
+                            startindex = startIndex
                         });
 
                         System.Net.HttpStatusCode apiResponseStatusCode = quickSearchResult.HttpStatusCode;
@@ -195,9 +195,9 @@ namespace Melleno.Pages
                         {
                             version = Constants.AppVersion,
                             deviceid = new DeviceId().GetId(),
-                            name = SearchEntry.Text,
+                            name = _searchPhrase,
                             maxcount = Constants.MaxLightClientNumber,
-                            startindex = currentIndex
+                            startindex = startIndex
                         });
 
                         System.Net.HttpStatusCode apiResponseStatusCode = lightResult.HttpStatusCode;
@@ -219,6 +219,7 @@ namespace Melleno.Pages
                     {
                         // The next step size is the number of rows this page returned, so a short
                         // last page shortens the next step to match.
+                        currentIndex = startIndex;
                         this.currentIndexPlus = resultList.list.Count;
 
                         Device.BeginInvokeOnMainThread(() =>
