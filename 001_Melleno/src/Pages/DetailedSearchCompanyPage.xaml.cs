@@ -159,6 +159,9 @@ namespace Melleno.Pages {
                     // Only successful responses are checked. When ValidResponseChecker rejects
                     // one, the method stops here without showing the no-result alert.
                     if (wasSuccessful && !ValidResponseChecker.Check(valid, text)) {
+                        Device.BeginInvokeOnMainThread(() => {
+                            SearchBusyIndicator.IsRunning = false;
+                        });
                         return;
                     }
 
