@@ -24,9 +24,11 @@ namespace Melleno.Pages
         protected override void OnAppearing()
         {
             // StartNew with an async lambda returns a Task<Task> that nobody awaits, so exceptions
-            // from the request or download are never observed and the page simply stays blank.
+            // from the request or download are caught inside the lambda and shown to the user.
             var task = Task.Factory.StartNew(async () =>
             {
+              try
+              {
                 var urlResponse = _dependencyContainer.Client.GetGraphsUrl(new GraphsRequest { cid = "0000000000", type = GraphType.tokegraph });
 
                 // Without an address and token there is nothing to fetch, so the web view keeps
@@ -51,6 +53,11 @@ namespace Melleno.Pages
                         Device.BeginInvokeOnMainThread(() => { webView.Source = source; });
                     }
                 }
+              }
+              catch (Exception ex)
+              {
+                  Device.BeginInvokeOnMainThread(async () => { await DisplayAlert("Error", ex.Message, "OK"); });
+              }
             });
         }
 
