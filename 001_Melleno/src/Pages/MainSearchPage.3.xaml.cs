@@ -31,9 +31,9 @@ namespace Melleno.Pages
                 favouriteList.ItemsSource = favourite;
                 // The page binds to itself, so XAML bindings resolve against its own members.
                 this.BindingContext = this;
-                // The page is hidden when Alltransaction is null or empty, so it shows only once
+                // The history list is hidden when Alltransaction is null or empty, so it shows only once
                 // past searches exist.
-                this.IsVisible = null != Alltransaction && Alltransaction.Count > 0 ? true : false;
+                historyList.IsVisible = null != Alltransaction && Alltransaction.Count > 0 ? true : false;
 
                 // The ">= 5" bound means exactly five entries runs RemoveRange(5, 0), which
                 // removes nothing; fewer than five skips the trim, so RemoveRange never gets a
