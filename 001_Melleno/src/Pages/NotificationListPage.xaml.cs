@@ -56,7 +56,7 @@ namespace Melleno.Pages
 
                     if (apiResult.Response.Count() > 0)
                     {
-                        listView.ItemsSource = items;
+                        Device.BeginInvokeOnMainThread(() => listView.ItemsSource = items);
                     }
                     else
                     {
