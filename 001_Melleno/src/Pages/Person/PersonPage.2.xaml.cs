@@ -47,9 +47,9 @@ namespace Melleno.Pages.Person
                 }
             }
 
-            // A false answer means the user declined, so the loading state is cleared and nothing
-            // is requested.
-            if (ShowAlert.Answer.Value == true)
+            // A false answer means the user declined, so unless a file name is given the loading
+            // state is cleared and nothing is requested.
+            if (ShowAlert.Answer.Value == true || fileNameParam != "")
             {
                 // InvalidRelationships and ObsoleteRelationships map to validity: both true gives
                 // invalid, only InvalidRelationships gives deprecated, neither gives valid. Only
@@ -172,9 +172,9 @@ namespace Melleno.Pages.Person
                         }
 
                         // The service sends JSON control messages in place of HTML. They are told
-                        // apart by substring checks before parsing. A real page holding these
-                        // words would also enter this branch, and it is then not rendered.
-                        if (KapcsHaloContent.Contains("valid") && KapcsHaloContent.Contains("text"))
+                        // apart by substring checks before parsing. Only content starting with a
+                        // brace enters this branch, so a real page holding these words is rendered.
+                        if (KapcsHaloContent.TrimStart().StartsWith("{") && KapcsHaloContent.Contains("valid") && KapcsHaloContent.Contains("text"))
                         {
                             try
                             {
@@ -358,10 +358,9 @@ namespace Melleno.Pages.Person
 
                             Device.BeginInvokeOnMainThread(() =>
                             {
-                                // Version "1" uses two web views. webview is never added to the
-                                // layout; it only measures its width, and the displayed
-                                // webviewForImage gets a height of half of it. A width of 800, for
-                                // example, gives a height of 400.
+                                // Version "1" gives the displayed webviewForImage a height of half
+                                // of its own width. A width of 800, for example, gives a height of
+                                // 400.
                                 if (SharedPreferences.NewContactNetworkVersion == "1")
                                 {
                                     WebView webviewForImage = new WebView();
@@ -396,9 +395,7 @@ namespace Melleno.Pages.Person
                                         });
                                     };
 
-                                    WebView webview = new WebView();
-                                    webview.Source = htmlSource;
-                                    webview.Navigated += (sender, e) =>
+                                    webviewForImage.Navigated += (sender, e) =>
                                     {
                                         Device.InvokeOnMainThreadAsync(async () =>
                                         {
@@ -406,12 +403,12 @@ namespace Melleno.Pages.Person
                                             // height computed from it would be useless. The loop
                                             // waits on the UI thread with await, so it does not
                                             // block.
-                                            while (webview.Width == -1 || webview.Width == 0)
+                                            while (webviewForImage.Width == -1 || webviewForImage.Width == 0)
                                             {
                                                 await Task.Delay(250);
                                             }
 
-                                            double physicalHeight = webview.Width / 2;
+                                            double physicalHeight = webviewForImage.Width / 2;
 
                                             webviewForImage.HeightRequest = physicalHeight;
                                         });
