@@ -121,7 +121,7 @@ namespace Melleno.Pages.Person
         {
             Task.Factory.StartNew(async () =>
             {
-                LoadKapcsHalo();
+                Device.BeginInvokeOnMainThread(() => LoadKapcsHalo());
             });
         }
 
@@ -247,7 +247,7 @@ namespace Melleno.Pages.Person
 
                     var statusCode = quickSearchResponse.HttpStatusCode;
 
-                    var resultList = quickSearchResponse.Response.exact;
+                    var resultList = quickSearchResponse.Response?.exact;
 
                     // The company page opens only for a successful search with at least one exact
                     // match; the short name is used, with the long name as a fallback when it is
@@ -290,7 +290,7 @@ namespace Melleno.Pages.Person
 
                         var statusCode = quickSearchResponse.HttpStatusCode;
 
-                        var resultList = quickSearchResponse.Response.exact;
+                        var resultList = quickSearchResponse.Response?.exact;
 
                         if (quickSearchResponse.WasSuccessful &&
                             resultList != null && resultList.list != null &&
