@@ -122,7 +122,7 @@ namespace Melleno.Pages
             {
                 // The offset moves forward by the previous page's size. For example, pages of 20
                 // then 10 give start indexes 20 and then 30.
-                currentIndex = currentIndex + currentIndexPlus;
+                int startIndex = currentIndex + currentIndexPlus;
 
                 int count = Constants.PersonSearchMaxCount;
 
@@ -134,7 +134,7 @@ namespace Melleno.Pages
 
                 var response = await _dependencyContainer.Client.PersonList(new PersonListRequest()
                 {
-                    startindex = currentIndex,
+                    startindex = startIndex,
                     maxcount = count,
                     name = _name,
                     mothersname = _mothersName,
@@ -147,9 +147,11 @@ namespace Melleno.Pages
                     if (!ValidResponseChecker.Check(response.Response.valid, response.Response.text, ActivityIndicator))
                     {
                         // Returns without adding items or moving the page size forward.
+                        Device.BeginInvokeOnMainThread(() => ActivityIndicator.IsVisible = false);
                         return;
                     }
 
+                    currentIndex = startIndex;
                     currentIndexPlus = response.Response.list.Count;
                     // The collection is bound to the UI but this runs on a background task, so
                     // items are added on the main thread.
@@ -159,7 +161,12 @@ namespace Melleno.Pages
                         {
                             personListItemSource.Add(new PersonListModel(element, response.Response.turnover_year));
                         }
+                        ActivityIndicator.IsVisible = false;
                     });
+                }
+                else
+                {
+                    Device.BeginInvokeOnMainThread(() => ActivityIndicator.IsVisible = false);
                 }
             });
         }
