@@ -30,6 +30,8 @@ namespace Melleno.Views.Company
                 // the surrounding try.
                 Device.BeginInvokeOnMainThread(() =>
                 {
+                  try
+                  {
                     listViewLeiras3.ItemsSource = AnalysisGroupTab(response);
 
                     // A missing section still calls the refresh method with null, so each section
@@ -56,6 +58,12 @@ namespace Melleno.Views.Company
 
                     Grid1.IsVisible = true;
                     Views.Application.CurrentPage.StopLoading();
+                  }
+                  catch (Exception uiEx)
+                  {
+                    Views.Application.CurrentPage.StopLoading();
+                    Crashes.TrackError(uiEx);
+                  }
                 });
             }
             catch (Exception ex)
