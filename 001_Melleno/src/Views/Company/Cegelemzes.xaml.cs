@@ -569,16 +569,16 @@ namespace Melleno.Views.Company
 
                                             // Reaching this branch means only that one of the two
                                             // sub-objects is non-null. The member accesses here
-                                            // assume both are present.
+                                            // allow for either of them being null.
                                             if (string.IsNullOrEmpty(
-                                                res.adozasadatok.sroptennyilvanosletszamAdat.sroptennyilvanosAlanyLetszam))
+                                                res.adozasadatok.sroptennyilvanosletszamAdat?.sroptennyilvanosAlanyLetszam))
                                             {
                                                 DSLetSrGalralorLetszamValueLabel.IsVisible =
                                                     DskepLetSrGalralorLetszamLabel.IsVisible = false;
                                             }
 
                                             if (string.IsNullOrEmpty(res.adozasadatok.sroptennyilvanosletszamAdat
-                                                                         .sroptennyilvanosAlanyLetszam) ||
+                                                                         ?.sroptennyilvanosAlanyLetszam) ||
                                                 string.IsNullOrEmpty(res.adozasadatok.sroptennyilvanosletszamAdat
                                                     .sroptennyilvanosAlanyLetszamDatum))
                                             {
@@ -594,14 +594,14 @@ namespace Melleno.Views.Company
                                             }
 
                                             if (string.IsNullOrEmpty(res.adozasadatok.sroptennyilvanosAdat
-                                                .sroptennyilvanos))
+                                                ?.sroptennyilvanos))
                                             {
                                                 DSLetSrGalralorValueLabel.IsVisible =
                                                     DskepLetSrSzamRogzitoLabel.IsVisible = false;
                                             }
 
                                             if (string.IsNullOrEmpty(res.adozasadatok.sroptennyilvanosAdat
-                                                                         .sroptennyilvanos) ||
+                                                                         ?.sroptennyilvanos) ||
                                                 string.IsNullOrEmpty(res.adozasadatok.sroptennyilvanosAdat
                                                     .sroptennyilvanosEv))
                                             {
@@ -699,22 +699,22 @@ namespace Melleno.Views.Company
                                             HitelesAdatbazisFEORDatum.Text = hitelesadatok.counties.years[0] + megkezdakv;
                                         }
 
-                                        // Hiding this border does not stop the reads of letszam
-                                        // that follow.
+                                        // A missing letszam hides its border; the reads that
+                                        // follow allow for it.
                                         if (hitelesadatok.letszam == null)
                                         {
                                             HitelesAdatbazisVallalkozasLetszamBorder.IsVisible = false;
                                         }
 
                                         if (string.IsNullOrEmpty(
-                                                hitelesadatok.letszam.szazalek))
+                                                hitelesadatok.letszam?.szazalek))
                                         {
                                             HitelesAdatbazisVallalkozasLetszamValueLabel.IsVisible =
                                                 HitelesAdatbazisVallalkozasLetszamLabel.IsVisible = false;
                                         }
 
                                         if (string.IsNullOrEmpty(
-                                                hitelesadatok.letszam.szazalek) ||
+                                                hitelesadatok.letszam?.szazalek) ||
                                             string.IsNullOrEmpty(
                                                 hitelesadatok.letszam.kategoria))
                                         {
@@ -728,13 +728,13 @@ namespace Melleno.Views.Company
                                         }
 
                                         if (string.IsNullOrEmpty(
-                                                hitelesadatok.letszam.datum))
+                                                hitelesadatok.letszam?.datum))
                                         {
                                             HitelesAdatbazisVallalkozasLetszamDatum.IsVisible = false;
                                         }
 
                                         if (string.IsNullOrEmpty(
-                                                hitelesadatok.letszam.datum))
+                                                hitelesadatok.letszam?.datum))
                                         {
                                         }
                                         else
@@ -749,7 +749,7 @@ namespace Melleno.Views.Company
                                         }
 
                                         if (string.IsNullOrEmpty(
-                                                hitelesadatok.tulajdon.tulajdonosok.jegyzettTokeArany))
+                                                hitelesadatok.tulajdon?.tulajdonosok.jegyzettTokeArany))
                                         {
                                             HitelesAdatbazisJegyzettTokeAranylabel.IsVisible =
                                                 HitelesAdatbazisJegyzettTokeArany.IsVisible = false;
@@ -761,7 +761,7 @@ namespace Melleno.Views.Company
                                         }
 
                                         if (string.IsNullOrEmpty(
-                                                hitelesadatok.tulajdon.tulajdonosok.fennallasIdoszaka))
+                                                hitelesadatok.tulajdon?.tulajdonosok.fennallasIdoszaka))
                                         {
                                             HitelesAdatbazisFennallasIdoszakaLabel.IsVisible =
                                                 HitelesAdatbazisFennallasIdoszaka.IsVisible = false;
@@ -773,7 +773,7 @@ namespace Melleno.Views.Company
                                         }
 
                                         if (string.IsNullOrEmpty(
-                                                hitelesadatok.tulajdon.tulajdonosok.viselkedesiKodex))
+                                                hitelesadatok.tulajdon?.tulajdonosok.viselkedesiKodex))
                                         {
                                             HitelesAdatbazisViselkedesiKodexLabel.IsVisible =
                                                 HitelesAdatbazisViselkedesiKodex.IsVisible = false;
@@ -785,7 +785,7 @@ namespace Melleno.Views.Company
                                         }
 
                                         if (string.IsNullOrEmpty(
-                                                hitelesadatok.tulajdon.tulajdonosok.kapcsolatiRendszer))
+                                                hitelesadatok.tulajdon?.tulajdonosok.kapcsolatiRendszer))
                                         {
                                             HitelesAdatbazisKapcsolatiRendszerLabel.IsVisible =
                                                 HitelesAdatbazisKapcsolatiRendszer.IsVisible = false;
@@ -801,7 +801,7 @@ namespace Melleno.Views.Company
                                             HitelesAdatbazisVallalkozasTulajdonosaiBorder.IsVisible = false;
                                         }
 
-                                        if (hitelesadatok.tulajdon.tulajdonosok.tulajdonosok == null ||
+                                        if (hitelesadatok.tulajdon?.tulajdonosok.tulajdonosok == null ||
                                             hitelesadatok.tulajdon.tulajdonosok.tulajdonosok.Count == 0)
                                         {
                                             HitelesAdatbazisVallalkozasTulajdonosaiBeszerzesForrasaLabel.IsVisible =
@@ -1143,6 +1143,7 @@ namespace Melleno.Views.Company
 
                                 //cegjegyzesrejogosultak
 
+                                if (res.alapinfo.hitelesadatok.cegjegyzesreJogosultak != null)
                                 foreach (var m in res.alapinfo.hitelesadatok.cegjegyzesreJogosultak
                                              .cegjegyzesreJogosultak.GetRange(0,
                                                  Math.Min(10, res.alapinfo.hitelesadatok.cegjegyzesreJogosultak
@@ -1153,7 +1154,8 @@ namespace Melleno.Views.Company
                                         nev = m.nev,
                                         poszt = m.poszt
                                     });
-                                if (res.alapinfo.hitelesadatok.cegjegyzesreJogosultak.cegjegyzesreJogosultak
+                                if (res.alapinfo.hitelesadatok.cegjegyzesreJogosultak == null ||
+                                    res.alapinfo.hitelesadatok.cegjegyzesreJogosultak.cegjegyzesreJogosultak
                                         .Count <=
                                     10)
                                 {
@@ -1164,6 +1166,7 @@ namespace Melleno.Views.Company
                                     res.alapinfo.hitelesadatok.CegjegyzesreJogosultIndex = 10;
                                 }
 
+                                if (res.alapinfo.hitelesadatok.tulajdon?.tulajdonosok.tulajdonosok != null)
                                 foreach (var m in res.alapinfo.hitelesadatok.tulajdon.tulajdonosok.tulajdonosok
                                              .GetRange(0, Math.Min(10,
                                                  res.alapinfo.hitelesadatok.tulajdon.tulajdonosok.tulajdonosok
@@ -1171,7 +1174,8 @@ namespace Melleno.Views.Company
                                     ZrtTulajdonosokItemSource.Add(new ZrtTulajdonosokViewModel(m,
                                         m == res.alapinfo.hitelesadatok.tulajdon.tulajdonosok.tulajdonosok
                                             .Last<Tulajdonosok>()));
-                                if (res.alapinfo.hitelesadatok.tulajdon.tulajdonosok.tulajdonosok.Count <= 10)
+                                if (res.alapinfo.hitelesadatok.tulajdon?.tulajdonosok.tulajdonosok == null ||
+                                    res.alapinfo.hitelesadatok.tulajdon.tulajdonosok.tulajdonosok.Count <= 10)
                                 {
                                     Buttoncare7.IsVisible = false;
                                 }
@@ -1182,6 +1186,7 @@ namespace Melleno.Views.Company
 
                                 //vtulaj
 
+                                if (res.alapinfo.hitelesadatok.tulajdon != null)
                                 foreach (var m in res.alapinfo.hitelesadatok.tulajdon.vtulaj.GetRange(0,
                                              Math.Min(10, res.alapinfo.hitelesadatok.tulajdon.vtulaj.Count)))
                                     VtulajItemSource.Add(new VtulajViewModel
@@ -1190,7 +1195,8 @@ namespace Melleno.Views.Company
                                         szekhely = m.szekhely,
                                         statusz = m.statusz
                                     });
-                                if (res.alapinfo.hitelesadatok.tulajdon.vtulaj.Count <= 10)
+                                if (res.alapinfo.hitelesadatok.tulajdon == null ||
+                                    res.alapinfo.hitelesadatok.tulajdon.vtulaj.Count <= 10)
                                 {
                                     Buttoncare8.IsVisible = false;
                                 }
@@ -1199,6 +1205,7 @@ namespace Melleno.Views.Company
                                     res.alapinfo.hitelesadatok.tulajdon.VtulajIndex = 10;
                                 }
 
+                                if (res.alapinfo.hitelesadatok.tulajdon != null)
                                 foreach (var m in res.alapinfo.hitelesadatok.tulajdon.vtulaj2.GetRange(0,
                                              Math.Min(10, res.alapinfo.hitelesadatok.tulajdon.vtulaj2.Count)))
                                     VtulajItemSource2.Add(new VtulajViewModel
@@ -1207,7 +1214,8 @@ namespace Melleno.Views.Company
                                         szekhely = m.szekhely,
                                         statusz = m.statusz
                                     });
-                                if (res.alapinfo.hitelesadatok.tulajdon.vtulaj2.Count <= 10)
+                                if (res.alapinfo.hitelesadatok.tulajdon == null ||
+                                    res.alapinfo.hitelesadatok.tulajdon.vtulaj2.Count <= 10)
                                 {
                                     Buttoncare9.IsVisible = false;
                                 }
