@@ -64,7 +64,9 @@ namespace Melleno.Views.Company
                                 {
                                     return;
                                 }
-                                if (response.Response.alapadatok != null && response.Response.alapadatok.cegallapot == null || response.Response.alapadatok.cegallapot.megnevezes == null)
+                                if (response.Response.alapadatok != null)
+                                {
+                                if (response.Response.alapadatok.cegallapot == null || response.Response.alapadatok.cegallapot.megnevezes == null)
                                 {
                                     // A missing status is replaced by a localized placeholder in
                                     // grey, so the lines below always have a name and a colour to
@@ -83,6 +85,7 @@ namespace Melleno.Views.Company
                                 // The header icon glyph is chosen from the status colour, not from
                                 // the status text.
                                 CegAllapotIcon.Text = IconHelper.GetCegMukodikIconByColor(response.Response.alapadatok.cegallapot!.szinezes);
+                                }
 
                                 if (response.Response.kategoriak != null)
                                 {
