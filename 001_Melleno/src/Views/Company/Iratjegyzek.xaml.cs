@@ -274,7 +274,7 @@ namespace Melleno.Views.Company
                                     }
                                 }
                             }
-                            if (file != null && file.Length > 0)
+                            if (fileContent != null && fileContent.WasSuccessful && fileContent.Response != null && fileContent.Response.FileContent != null)
                             {
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
