@@ -289,21 +289,20 @@ namespace Melleno.Views.Company
 
 								System.IO.File.WriteAllBytes(file, r.Response.FileContent);
 							}
-							// file is always a non-empty path from GetCacheFilePath, so this runs
-							// even when the download failed; the viewer then gets a path that may
-							// not exist or is stale, and the else branch throws on a null r.
-							if (file != null && file.Length > 0)
+							// The viewer opens only when the download succeeded and the file was
+							// written above.
+							if (r != null && r.WasSuccessful && r.Response != null && r.Response.FileContent != null)
 							{
 								Device.BeginInvokeOnMainThread(() =>
 								{
 									// pdf and doc both go to PdfViewerPage; every other extension
 									// is decoded as text and shown as web content instead of from
 									// the saved file.
-									if (balancelistElem.extension.ToLower().Equals("pdf"))
+									if (string.Equals(balancelistElem.extension, "pdf", StringComparison.OrdinalIgnoreCase))
 									{
 										page.Navigation.PushAsync(new PdfViewerPage(_dependencyContainer, file, balancelistElem.title, balancelistElem.extension));
 									}
-									else if (balancelistElem.extension.ToLower().Equals("doc"))
+									else if (string.Equals(balancelistElem.extension, "doc", StringComparison.OrdinalIgnoreCase))
 									{
 										page.Navigation.PushAsync(new PdfViewerPage(_dependencyContainer, file, balancelistElem.title, balancelistElem.extension));
 									}
