@@ -54,6 +54,7 @@ namespace Melleno.Views.Company
 
                 if (responseRiport == null)
                 {
+                    _msp.Stop();
                     await ViewPopUp.errorAsync(App.Translate("servererror"));
                     return;
                 }
@@ -61,6 +62,7 @@ namespace Melleno.Views.Company
                 // A success value of 0 means the server refused, and its own message is shown.
                 if (responseRiport.success == 0)
                 {
+                    _msp.Stop();
                     await ViewPopUp.errorAsync(responseRiport.message);
                     return;
                 }
