@@ -334,6 +334,10 @@ namespace Melleno.Views
                         // is shown here.
                         if (!ValidResponseChecker.Check(response.Response.valid, response.Response.text))
                         {
+                            Device.BeginInvokeOnMainThread(() =>
+                            {
+                                SearchBusyIndicator.IsRunning = false;
+                            });
                             return;
                         }
 
