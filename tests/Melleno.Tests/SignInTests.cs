@@ -37,6 +37,8 @@ namespace Melleno.Tests
                 carousel.CurrentItem = slides[i];
                 Host.Pump();
                 slide = Slide(carousel);
+                // The first slide welcomes the user and has no icon.
+                Assert.True(i > 0 || !Tree(slide).OfType<StackLayout>().Any(l => l.IsVisible && l.Children.OfType<Label>().Any(c => c.Text == "noimage")));
                 // Only the last slide shows the image that closes the tutorial.
                 Assert.Equal(i == slides.Count - 1, Tapper(slide, "CloseWindow").IsVisible);
             }
