@@ -29,8 +29,7 @@ namespace Melleno.Logic.Helpers
             {
                 try
                 {
-                    var resultSearch = await dependencyContainer.Client.LoginAndRights(name, password);
-                    var loginResponse = resultSearch;
+                    var loginResponse = await dependencyContainer.Client.LoginAndRights(name, password);
                     // A failed call with a null Response gets no alert, only the busy indicator is
                     // stopped.
                     if (!loginResponse.WasSuccessful)
@@ -84,13 +83,12 @@ namespace Melleno.Logic.Helpers
 
                     // Asks for at most one marketing message of type gct for this app version; if
                     // one exists it replaces the normal post-login navigation.
-                    var messages = await dependencyContainer.Client.GetMessages(new MessagesRequest()
+                    var messagesResponse = await dependencyContainer.Client.GetMessages(new MessagesRequest()
                     {
                         maxcount = 1,
                         type = new List<MessageType>() { MessageType.gct },
                         version = Constants.AppVersionInt
                     });
-                    var messagesResponse = messages;
                     if (messagesResponse != null && messagesResponse.WasSuccessful && messagesResponse.Response != null && messagesResponse.Response.Count() > 0)
                     {
                         dependencyContainer.LoggerClass.LogInfo("GetMessages result:", "Login");
@@ -129,8 +127,7 @@ namespace Melleno.Logic.Helpers
         {
             await Task.Factory.StartNew(async () =>
             {
-                var resultSearch = await dependencyContainer.Client.UserProfile();
-                var userResponse = resultSearch;
+                var userResponse = await dependencyContainer.Client.UserProfile();
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     if (userResponse.WasSuccessful)
