@@ -16,7 +16,7 @@ namespace Melleno.Logic.Api.Implementations
     {
         private readonly string _baseUrl;
         private readonly IHttpApi _api;
-        private readonly int _version;
+        private readonly int _appType;
         private readonly string _deviceId;
         private readonly Os _os;
         private string _os_version;
@@ -28,7 +28,7 @@ namespace Melleno.Logic.Api.Implementations
         private string screen_resolution_x = "0";
         private string screen_resolution_y = "0";
 
-        public GalralorApiClient(string baseUrl, IHttpApi api, string platform, int version, string deviceId)
+        public GalralorApiClient(string baseUrl, IHttpApi api, string platform, int appType, string deviceId)
         {
             _baseUrl = baseUrl;
             if (!_baseUrl.EndsWith("/"))
@@ -36,7 +36,7 @@ namespace Melleno.Logic.Api.Implementations
                 _baseUrl += "/";
             }
             _api = api;
-            _version = version;
+            _appType = appType;
             _deviceId = deviceId;
 
             // Any platform string other than "Android" or "iOS" leaves the value at android, so
