@@ -135,16 +135,16 @@ namespace Melleno.Logic.Helpers
 
                 // Starts at 1 so the table always has at least one column, even when every row has
                 // null or empty cells.
-                int maxColIndex = 1;
+                int columnCount = 1;
 
                 foreach (var tablasor in block.rows)
                 {
                     // Column count is the widest row; for rows of 2, 4 and 3 cells this gives 4
                     // columns named "0" to "3".
-                    maxColIndex = Math.Max(maxColIndex, tablasor.cells?.Count ?? 0);
+                    columnCount = Math.Max(columnCount, tablasor.cells?.Count ?? 0);
                 }
 
-                for (int cc = 0; cc < maxColIndex; cc++)
+                for (int cc = 0; cc < columnCount; cc++)
                 {
                     tableData.Columns.Add(cc.ToString());
                 }
@@ -197,7 +197,7 @@ namespace Melleno.Logic.Helpers
 
                         // Pads short rows with empty cells so every DataRow has a value in each
                         // column.
-                        while (tcol < maxColIndex-1)
+                        while (tcol < columnCount-1)
                         {
                             tcol++;
                             row1[tcol.ToString()] = "";
@@ -294,15 +294,15 @@ namespace Melleno.Logic.Helpers
 
                 // Same column counting as the bordered branch, with each Grid row sized to its
                 // content.
-                int maxColIndex = 1;
+                int columnCount = 1;
 
                 foreach (var tablasor in block.rows)
                 {
                     grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-                    maxColIndex = Math.Max(maxColIndex, tablasor.cells?.Count ?? 0);
+                    columnCount = Math.Max(columnCount, tablasor.cells?.Count ?? 0);
                 }
 
-                for (int cc = 0; cc < maxColIndex; cc++)
+                for (int cc = 0; cc < columnCount; cc++)
                 {
                     grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
                 }
@@ -347,11 +347,11 @@ namespace Melleno.Logic.Helpers
 
                         // Filler labels keep the header background across the missing cells of a
                         // short row.
-                        while (tcol < maxColIndex - 1)
+                        while (tcol < columnCount - 1)
                         {
                             tcol++;
 
-                            var unknwonlabel = new Label()
+                            var fillerLabel = new Label()
                             {
                                 Text = "",
                                 Style = (Style)Application.Current.Resources["LabelNormalStyle"],
@@ -364,7 +364,7 @@ namespace Melleno.Logic.Helpers
                                 MaxLines = 1,
                             };
 
-                            grid.Children.Add(unknwonlabel, tcol, trow);
+                            grid.Children.Add(fillerLabel, tcol, trow);
                         }
                     }
                 }
@@ -386,15 +386,15 @@ namespace Melleno.Logic.Helpers
                     RowSpacing = 0
                 };
 
-                int maxColIndex = 1;
+                int columnCount = 1;
 
                 foreach (var tablasor in block.rows)
                 {
                     grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-                    maxColIndex = Math.Max(maxColIndex, tablasor.cells?.Count ?? 0);
+                    columnCount = Math.Max(columnCount, tablasor.cells?.Count ?? 0);
                 }
 
-                for (int cc = 0; cc < maxColIndex; cc++)
+                for (int cc = 0; cc < columnCount; cc++)
                 {
                     // Auto-width columns let the bullet column take only its needed width, unlike
                     // the star columns of the borderless grid.
@@ -468,11 +468,11 @@ namespace Melleno.Logic.Helpers
                             grid.Children.Add(label, tcol, trow);
                         }
 
-                        while (tcol < maxColIndex - 1)
+                        while (tcol < columnCount - 1)
                         {
                             tcol++;
 
-                            var unknwonlabel = new Label()
+                            var fillerLabel = new Label()
                             {
                                 Text = "",
                                 Style = (Style)Application.Current.Resources["LabelNormalStyle"],
@@ -485,7 +485,7 @@ namespace Melleno.Logic.Helpers
                                 MaxLines = 1,
                             };
 
-                            grid.Children.Add(unknwonlabel, tcol, trow);
+                            grid.Children.Add(fillerLabel, tcol, trow);
                         }
                     }
                 }
