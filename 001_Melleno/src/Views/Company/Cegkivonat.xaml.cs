@@ -157,7 +157,7 @@ namespace Melleno.Views.Company
                         // Placeholder that is not in the tree. It is replaced by each hidden
                         // subtitle label, so the next shown section can reveal the subtitle that
                         // came before it.
-                        Label collapsableTimelineLabel = new Label();
+                        Label pendingSubtitleLabel = new Label();
                         // 1-based position of the section, used to match page subtitles by index.
                         int rovatIndex = 0;
                         foreach (Rovat rovat in response.Response.rovatok)
@@ -182,7 +182,7 @@ namespace Melleno.Views.Company
                                         label.VerticalTextAlignment = TextAlignment.Center;
                                         label.Margin = new Thickness(20, 10, 0, 10);
                                         label.IsVisible = false;
-                                        collapsableTimelineLabel = label;
+                                        pendingSubtitleLabel = label;
                                         MainContent.Children.Add(label);
                                     }
                                 }
@@ -191,7 +191,7 @@ namespace Melleno.Views.Company
                             {
                                 // A subtitle shows only when a later section is drawn. A run of
                                 // hidden sections at the end therefore leaves its subtitle hidden.
-                                collapsableTimelineLabel.IsVisible = true;
+                                pendingSubtitleLabel.IsVisible = true;
                                 // StyleId carries the rowid so OrientationChanged and
                                 // LoadMoreButtonClicked can find this panel again.
                                 Expander expander = new Expander() { StyleId = rovat.rowid.ToString(), IsExpanded = ExpandersToExpand.Contains(rovat.rowid.ToString()) };
@@ -214,7 +214,7 @@ namespace Melleno.Views.Company
                                 headerGrid.Children.Add(heading, 0, 0);
                                 Grid.SetColumnSpan(heading, 2);
 
-                                Label label1 = new Label()
+                                Label expandedIcon = new Label()
                                 {
                                     BindingContext = expander,
                                     FontFamily = Device.RuntimePlatform == Device.iOS ? "Material Design Icons" : "materialdesignicons-webfont.ttf#",
@@ -225,10 +225,10 @@ namespace Melleno.Views.Company
                                     FontSize = 25,
                                 };
                                 // Both arrows start bound to IsExpanded.
-                                label1.SetBinding(IsVisibleProperty, "IsExpanded");
-                                headerGrid.Children.Add(label1, 1, 0);
+                                expandedIcon.SetBinding(IsVisibleProperty, "IsExpanded");
+                                headerGrid.Children.Add(expandedIcon, 1, 0);
 
-                                Label label2 = new Label()
+                                Label collapsedIcon = new Label()
                                 {
                                     BindingContext = expander,
                                     FontFamily = Device.RuntimePlatform == Device.iOS ? "Material Design Icons" : "materialdesignicons-webfont.ttf#",
@@ -238,8 +238,8 @@ namespace Melleno.Views.Company
                                     VerticalTextAlignment = TextAlignment.Center,
                                     FontSize = 25,
                                 };
-                                label2.SetBinding(IsVisibleProperty, "IsExpanded");
-                                // This trigger sets label2 visible while the panel is collapsed,
+                                collapsedIcon.SetBinding(IsVisibleProperty, "IsExpanded");
+                                // This trigger sets collapsedIcon visible while the panel is collapsed,
                                 // so it covers the collapsed state.
                                 DataTrigger dataTrigger = new DataTrigger(typeof(Label))
                                 {
@@ -253,8 +253,8 @@ namespace Melleno.Views.Company
 
                                 Xamarin.Forms.Setter visiblitySetter = new Xamarin.Forms.Setter() { Property = Label.IsVisibleProperty, Value = true };
                                 dataTrigger.Setters.Add(visiblitySetter);
-                                label2.Triggers.Add(dataTrigger);
-                                headerGrid.Children.Add(label2, 1, 0);
+                                collapsedIcon.Triggers.Add(dataTrigger);
+                                headerGrid.Children.Add(collapsedIcon, 1, 0);
 
                                 expander.Header = headerGrid;
                                 // A section with no entries adds no panel, but it still counts as
@@ -331,7 +331,7 @@ namespace Melleno.Views.Company
                                         label.VerticalTextAlignment = TextAlignment.Center;
                                         label.Margin = new Thickness(20, 10, 0, 10);
                                         label.IsVisible = false;
-                                        collapsableTimelineLabel = label;
+                                        pendingSubtitleLabel = label;
                                         MainContent.Children.Add(label);
                                     }
                                 }
