@@ -152,7 +152,7 @@ namespace Melleno.Views.Company
                         return;
                     if (response.Response.rovatok != null && response.Response.rovatok.Count > 0)
                     {
-                        Label myLabel = new Label();
+                        Label pendingSubtitleLabel = new Label();
                         // rovatIndex is incremented before the lookup, so it is 1-based: the first
                         // section matches a subtitle with index 1.
                         int rovatIndex = 0;
@@ -181,7 +181,7 @@ namespace Melleno.Views.Company
                                             Margin = new Thickness(20, 10, 0, 10),
                                             IsVisible = false,
                                         };
-                                        myLabel = subtitleLabel;
+                                        pendingSubtitleLabel = subtitleLabel;
                                         MainContent.Children.Add(subtitleLabel);
                                     }
                                 }
@@ -190,15 +190,14 @@ namespace Melleno.Views.Company
                             {
                                 // Subtitle labels are created invisible and shown only here, so a
                                 // subtitle appears only when a later section is actually shown.
-                                // myLabel starts as a detached Label, so this is harmless before
+                                // pendingSubtitleLabel starts as a detached Label, so this is harmless before
                                 // any subtitle exists.
-                                myLabel.IsVisible = true;
+                                pendingSubtitleLabel.IsVisible = true;
                  
                                 // StyleId holds the section's rowid. OrientationChanged collects
                                 // these from open expanders, and LoadMoreButtonClicked finds the
                                 // panel by them, so both rely on this value.
                                 Expander expander = new Expander() { StyleId = rovat.rowid.ToString(), IsExpanded = ExpandersToExpand.Contains(rovat.rowid.ToString()) };
-                                var rovatHeader = expander;
 
 
                                 Grid myGrid = new Grid();
@@ -255,7 +254,7 @@ namespace Melleno.Views.Company
 
                                 // The trigger makes the collapsed icon visible when IsExpanded is
                                 // false, so only one icon shows at a time.
-                                DataTrigger onExpandedtrigger = new DataTrigger(typeof(Label))
+                                DataTrigger onCollapsedTrigger = new DataTrigger(typeof(Label))
                                 {
                                     Binding = new Binding
                                     {
@@ -265,16 +264,16 @@ namespace Melleno.Views.Company
                                     Value = false
                                 };
 
-                                onExpandedtrigger.Setters.Add(new Setter()
+                                onCollapsedTrigger.Setters.Add(new Setter()
                                 {
                                     Property = IsVisibleProperty,
                                     Value = true
                                 });
 
-                                collapsedIcon.Triggers.Add(onExpandedtrigger);
+                                collapsedIcon.Triggers.Add(onCollapsedTrigger);
                                 myGrid.Children.Add(collapsedIcon, 1, 0);
 
-                                rovatHeader.Header = myGrid;
+                                expander.Header = myGrid;
 
                                 // A section with no entries gets no expander at all, even when
                                 // selected.
@@ -341,8 +340,8 @@ namespace Melleno.Views.Company
 
                                     }
 
-                                    rovatHeader.Content = rovatLayout;
-                                    MainContent.Children.Add(rovatHeader);
+                                    expander.Content = rovatLayout;
+                                    MainContent.Children.Add(expander);
                                 }
                                 if (response.Response.subtitles != null)
                                 {
@@ -358,7 +357,7 @@ namespace Melleno.Views.Company
                                             Margin = new Thickness(20, 10, 0, 10),
                                             IsVisible = false,
                                         };
-                                        myLabel = subtitleLabel;
+                                        pendingSubtitleLabel = subtitleLabel;
                                         MainContent.Children.Add(subtitleLabel);
                                     }
                                 }
@@ -385,13 +384,13 @@ namespace Melleno.Views.Company
             {
                 var btn = sender as SfButton;
                 Rovat rovat = btn.BindingContext as Rovat;
-                if (rovat.alrovatok.Count > (int)rovat.index)
+                if (rovat.alrovatok.Count > rovat.index)
                 {
-                    int i = (int)rovat.index;
+                    int i = rovat.index;
                     // Each click adds at most ten entries. With 23 entries: the first click shows
                     // entries 10 to 19 and sets index to 20, the second adds 3 and sets index to
                     // 23, and then the button hides.
-                    foreach (Alrovat alrovat in rovat.alrovatok.GetRange((int)rovat.index, Math.Min(10, rovat.alrovatok.Count - (int)rovat.index)))
+                    foreach (Alrovat alrovat in rovat.alrovatok.GetRange(rovat.index, Math.Min(10, rovat.alrovatok.Count - rovat.index)))
                     {
                         AddSubtitleToAlrovat(rovat, rovat.ViewLayout, i);
                         i++;
@@ -399,7 +398,7 @@ namespace Melleno.Views.Company
                     }
                     // This must match the count passed to GetRange above, or the next page will
                     // skip or repeat entries.
-                    rovat.index += Math.Min(10, rovat.alrovatok.Count - (int)rovat.index);
+                    rovat.index += Math.Min(10, rovat.alrovatok.Count - rovat.index);
                     if (rovat.index >= rovat.alrovatok.Count)
                         btn.IsVisible = false;
 
