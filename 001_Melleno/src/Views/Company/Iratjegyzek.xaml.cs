@@ -172,7 +172,7 @@ namespace Melleno.Views.Company
                 Spacing = 0
             };
 
-            Label megjelenes = new Label
+            Label datumLabel = new Label
             {
                 Text = listElem.datum,
                 Style = (Style)Application.Current.Resources["LabelNormalStyle"],
@@ -183,7 +183,7 @@ namespace Melleno.Views.Company
                 LineHeight = 1,
                 FontSize = 15
             };
-            listElemStack.Children.Add(megjelenes);
+            listElemStack.Children.Add(datumLabel);
 
             Label title = new Label
             {
@@ -313,7 +313,7 @@ namespace Melleno.Views.Company
             title.GestureRecognizers.Add(tapGestureRecognizer);
             listElemStack.Children.Add(title);
 
-            Label megjelenes2 = new Label
+            Label megjelenesLabel = new Label
             {
                 Text = listElem.megjelenes,
                 Style = (Style)Application.Current.Resources["LabelNormalStyle"],
@@ -323,7 +323,7 @@ namespace Melleno.Views.Company
                 LineHeight = 1,
                 FontSize = 15
             };
-            listElemStack.Children.Add(megjelenes2);
+            listElemStack.Children.Add(megjelenesLabel);
 
             // The filing details are prefixed with the localized Injuction label and a colon.
             Label info = new Label
