@@ -35,13 +35,13 @@ namespace Melleno.Logic.Helpers
                     var lang = Logic.Api.Interfaces.DisplayLanguage.hu;
                     switch (SharedPreferences.ProgramLanguage)
                     {
-                        case 1:
+                        case ProgramLanguages.HungarianLanguage:
                             lang = Logic.Api.Interfaces.DisplayLanguage.hu;
                             break;
-                        case 2:
+                        case ProgramLanguages.EnglishLanguage:
                             lang = Logic.Api.Interfaces.DisplayLanguage.en;
                             break;
-                        case 3:
+                        case ProgramLanguages.GermanLanguage:
                             lang = Logic.Api.Interfaces.DisplayLanguage.de;
                             break;
                         default:
