@@ -48,13 +48,13 @@ namespace Melleno.Views.Company
                         {
                             anyjaneve = "(" + Resx.AppResources.MotherNameShort + ": " + item.anyjaneve + ")";
                         }
-                        string allapot = "";
+                        string tisztseg = "";
                         if (item.szemely_tisztseg_tipus != null)
                         {
-                            allapot = item.szemely_tisztseg_tipus;
+                            tisztseg = item.szemely_tisztseg_tipus;
                         }
 
-                        CegjegyzesreJogosultItemSource.Add(new CegjegyzesreJogosultViewModel(item.nev, anyjaneve, allapot, item.szem_kapcs_halo, item.kapcs_halo, false));
+                        CegjegyzesreJogosultItemSource.Add(new CegjegyzesreJogosultViewModel(item.nev, anyjaneve, tisztseg, item.szem_kapcs_halo, item.kapcs_halo, false));
                     }
                     // The index advances by the same amount GetRange took, so the next click
                     // continues right after the last row shown.
@@ -92,7 +92,7 @@ namespace Melleno.Views.Company
                             anyjaneve = "(" + Resx.AppResources.MotherNameShort + ": " + item.anyjaneve + ")";
                         }
                         string befolyas = "";
-                        string befolyasIgaz = "";
+                        string szavazatiJog = "";
 
                         // A null value is replaced with an empty string on the item itself, so
                         // later reads of the item see "" rather than null.
@@ -110,27 +110,27 @@ namespace Melleno.Views.Company
                         if (item.szavazati_jog_merteke == null) item.szavazati_jog_merteke = "";
                         if (item.szavazati_jog_merteke.Contains("%") || item.szavazati_jog_merteke.Equals(""))
                         {
-                            befolyasIgaz = item.szavazati_jog_merteke;
+                            szavazatiJog = item.szavazati_jog_merteke;
                         }
                         else
                         {
-                            befolyasIgaz = item.szavazati_jog_merteke + " %";
+                            szavazatiJog = item.szavazati_jog_merteke + " %";
                         }
                         string merteke = "";
                         // When both values are present they are joined, as in "25 % / 30 %". When
                         // only one is present it is shown alone. When neither is present the text
                         // stays empty.
-                        if (befolyas == "" && befolyasIgaz == "")
+                        if (befolyas == "" && szavazatiJog == "")
                         {
                             merteke = "";
                         }
-                        else if (befolyas != "" && befolyasIgaz != "")
+                        else if (befolyas != "" && szavazatiJog != "")
                         {
-                            merteke = befolyas + " / " + befolyasIgaz;
+                            merteke = befolyas + " / " + szavazatiJog;
                         }
                         else
                         {
-                            merteke = befolyas + befolyasIgaz;
+                            merteke = befolyas + szavazatiJog;
                         }
                         // The heading and the source date are added only when there is a measure
                         // to show, so owners without one get no empty heading.
@@ -164,8 +164,8 @@ namespace Melleno.Views.Company
             {
                 // The label's BindingContext has to be a TulajdonosokViewModel. Any failure,
                 // including a null context, is silently ignored.
-                TulajdonosokViewModel asd = (((Label)sender).BindingContext as TulajdonosokViewModel);
-                CompanyPage.myCompanyPage.LoadKapcsHalo(asd.Szem_kapcs_halo);
+                TulajdonosokViewModel row = (((Label)sender).BindingContext as TulajdonosokViewModel);
+                CompanyPage.myCompanyPage.LoadKapcsHalo(row.Szem_kapcs_halo);
             }
             catch (Exception) { }
         }
@@ -174,8 +174,8 @@ namespace Melleno.Views.Company
         {
             try
             {
-                TulajdonosokViewModel asd = (((Label)sender).BindingContext as TulajdonosokViewModel);
-                CompanyPage.myCompanyPage.LoadKapcsHalo(asd.Kapcs_halo);
+                TulajdonosokViewModel row = (((Label)sender).BindingContext as TulajdonosokViewModel);
+                CompanyPage.myCompanyPage.LoadKapcsHalo(row.Kapcs_halo);
             }
             catch (Exception) { }
         }
@@ -186,8 +186,8 @@ namespace Melleno.Views.Company
             {
                 // The same rule applies with CegjegyzesreJogosultViewModel: any failure is
                 // silently ignored.
-                CegjegyzesreJogosultViewModel asd = (((Label)sender).BindingContext as CegjegyzesreJogosultViewModel);
-                CompanyPage.myCompanyPage.LoadKapcsHalo(asd.Szem_kapcs_halo);
+                CegjegyzesreJogosultViewModel row = (((Label)sender).BindingContext as CegjegyzesreJogosultViewModel);
+                CompanyPage.myCompanyPage.LoadKapcsHalo(row.Szem_kapcs_halo);
             }
             catch (Exception) { }
         }
@@ -196,8 +196,8 @@ namespace Melleno.Views.Company
         {
             try
             {
-                CegjegyzesreJogosultViewModel asd = (((Label)sender).BindingContext as CegjegyzesreJogosultViewModel);
-                CompanyPage.myCompanyPage.LoadKapcsHalo(asd.Kapcs_halo);
+                CegjegyzesreJogosultViewModel row = (((Label)sender).BindingContext as CegjegyzesreJogosultViewModel);
+                CompanyPage.myCompanyPage.LoadKapcsHalo(row.Kapcs_halo);
             }
             catch (Exception) { }
         }
@@ -266,17 +266,17 @@ namespace Melleno.Views.Company
                 Syncfusion.XForms.Buttons.SfButton tappedButton = sender as Syncfusion.XForms.Buttons.SfButton;
                 // The list is filtered again on every click. res.vtulajIndex counts positions
                 // within the rows where tablazat is 1, not within the whole vtulaj list.
-                List<Vtulaj> temp = res.vtulaj.Where(i => i.tablazat == 1).ToList();
-                if (temp.Count > res.vtulajIndex)
+                List<Vtulaj> table1Owners = res.vtulaj.Where(i => i.tablazat == 1).ToList();
+                if (table1Owners.Count > res.vtulajIndex)
                 {
-                    foreach (Vtulaj item in temp.GetRange(res.vtulajIndex, Math.Min(10, temp.Count - res.vtulajIndex)))
+                    foreach (Vtulaj item in table1Owners.GetRange(res.vtulajIndex, Math.Min(10, table1Owners.Count - res.vtulajIndex)))
                     {
                         AddVtulajElem(item);
                     }
 
-                    res.vtulajIndex = res.vtulajIndex + Math.Min(10, temp.Count - res.vtulajIndex);
+                    res.vtulajIndex = res.vtulajIndex + Math.Min(10, table1Owners.Count - res.vtulajIndex);
 
-                    if (res.vtulajIndex >= temp.Count)
+                    if (res.vtulajIndex >= table1Owners.Count)
                     {
                         tappedButton.IsVisible = false;
                     }
@@ -296,17 +296,17 @@ namespace Melleno.Views.Company
                 Syncfusion.XForms.Buttons.SfButton tappedButton = sender as Syncfusion.XForms.Buttons.SfButton;
                 // Rows where tablazat is 2 have their own index, res.vtulajIndex2, and their own
                 // collection, so the two tables page independently.
-                List<Vtulaj> temp = res.vtulaj.Where(i => i.tablazat == 2).ToList();
-                if (temp.Count > res.vtulajIndex2)
+                List<Vtulaj> table2Owners = res.vtulaj.Where(i => i.tablazat == 2).ToList();
+                if (table2Owners.Count > res.vtulajIndex2)
                 {
-                    foreach (Vtulaj item in temp.GetRange(res.vtulajIndex2, Math.Min(10, temp.Count - res.vtulajIndex2)))
+                    foreach (Vtulaj item in table2Owners.GetRange(res.vtulajIndex2, Math.Min(10, table2Owners.Count - res.vtulajIndex2)))
                     {
                         AddVtulajElem2(item);
                     }
 
-                    res.vtulajIndex2 = res.vtulajIndex2 + Math.Min(10, temp.Count - res.vtulajIndex2);
+                    res.vtulajIndex2 = res.vtulajIndex2 + Math.Min(10, table2Owners.Count - res.vtulajIndex2);
 
-                    if (res.vtulajIndex2 >= temp.Count)
+                    if (res.vtulajIndex2 >= table2Owners.Count)
                     {
                         tappedButton.IsVisible = false;
                     }
@@ -325,8 +325,8 @@ namespace Melleno.Views.Company
             {
                 // Only Szem_kapcs_halo is loaded for these rows, and failures are silently
                 // ignored.
-                VtulajViewModel asd = (((Label)sender).BindingContext as VtulajViewModel);
-                CompanyPage.myCompanyPage.LoadKapcsHalo(asd.Szem_kapcs_halo);
+                VtulajViewModel row = (((Label)sender).BindingContext as VtulajViewModel);
+                CompanyPage.myCompanyPage.LoadKapcsHalo(row.Szem_kapcs_halo);
             }
             catch (Exception) { }
         }
@@ -434,8 +434,7 @@ namespace Melleno.Views.Company
                                 { cegnev = companyId, maxcount = 1, megszuntcegekis = true });
 
                                 int httpStatusCode = (int)foundCompanyResult.HttpStatusCode;
-                                var response = foundCompanyResult.Response;
-                                CegLista resultList = response.exact;
+                                CegLista resultList = foundCompanyResult.Response.exact;
 
                                 bool success = foundCompanyResult.WasSuccessful;
 
@@ -499,8 +498,7 @@ namespace Melleno.Views.Company
                                 { cegnev = companyId, maxcount = 1, megszuntcegekis = true });
 
                                 int httpStatusCode = (int)foundCompanyResult.HttpStatusCode;
-                                var response = foundCompanyResult.Response;
-                                CegLista resultList = response.exact;
+                                CegLista resultList = foundCompanyResult.Response.exact;
 
                                 bool success = foundCompanyResult.WasSuccessful;
 

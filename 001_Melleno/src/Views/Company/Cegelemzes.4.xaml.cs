@@ -56,14 +56,14 @@ namespace Melleno.Views.Company
 
                 // Defaults to empty so that a short Id leaves the "97" comparisons below false.
                 // Those sections then take their normal path instead of throwing.
-                string companyRegisteredInCountry = "";
+                string formCode = "";
 
                 try
                 {
                     // Takes the two characters at positions 2 and 3 of Id. For an Id shorter than
                     // 4 characters Substring throws; the empty catch swallows that and the value
                     // stays empty.
-                    companyRegisteredInCountry = Id.Substring(2, 2);
+                    formCode = Id.Substring(2, 2);
                 }
                 catch (Exception)
                 {
@@ -192,7 +192,7 @@ namespace Melleno.Views.Company
                     // Ids carrying "97" at this position get a different risk block. The letter
                     // grade, index gauge and stress index are hidden, and only the ev_rating image
                     // with its description is shown.
-                    if (companyRegisteredInCountry == "97")
+                    if (formCode == "97")
                     {
                         KockazatiBesorolasDetailsLayout.IsVisible = false;
                         KockazatiBesorolasHeader.Text = AppResources.RiskClassificationCapital;
@@ -895,7 +895,7 @@ namespace Melleno.Views.Company
                         StabilityContent.Children.Clear();
                         StabilityContent.Children.Add(new RiportPremium(_dependencyContainer));
                     }
-                    else if (companyRegisteredInCountry == "97")
+                    else if (formCode == "97")
                     {
                         StabilityImage.IsVisible = false;
                         StabilityDescription.IsVisible = true;
@@ -1159,7 +1159,7 @@ namespace Melleno.Views.Company
                                     motherName = "(" + AppResources.MotherNameShort + ": " + owner.anyjaneve + ")";
                                 }
 
-                                string ees1 = "";
+                                string befolyas = "";
 
                                 // The null value is replaced with an empty string on the owner
                                 // object itself so that Contains and Equals below do not throw.
@@ -1173,14 +1173,14 @@ namespace Melleno.Views.Company
                                 // "50%" stays "50%".
                                 if (owner.befolyas_merteke.Contains("%") || owner.befolyas_merteke.Equals(""))
                                 {
-                                    ees1 = owner.befolyas_merteke;
+                                    befolyas = owner.befolyas_merteke;
                                 }
                                 else
                                 {
-                                    ees1 = owner.befolyas_merteke + " %";
+                                    befolyas = owner.befolyas_merteke + " %";
                                 }
 
-                                string ees2 = "";
+                                string szavazat = "";
 
                                 if (owner.szavazati_jog_merteke == null)
                                 {
@@ -1189,45 +1189,45 @@ namespace Melleno.Views.Company
 
                                 if (owner.szavazati_jog_merteke.Contains("%") || owner.szavazati_jog_merteke.Equals(""))
                                 {
-                                    ees2 = owner.szavazati_jog_merteke;
+                                    szavazat = owner.szavazati_jog_merteke;
                                 }
                                 else
                                 {
-                                    ees2 = owner.szavazati_jog_merteke + " %";
+                                    szavazat = owner.szavazati_jog_merteke + " %";
                                 }
 
-                                string ees = "";
+                                string merteke = "";
                                 // Influence and voting share are combined. When both exist they
                                 // are joined with " / ", for example "50 % / 40 %". When only one
                                 // exists it is used alone, and when neither exists the result is
                                 // empty.
-                                if (ees1 == "" && ees2 == "")
+                                if (befolyas == "" && szavazat == "")
                                 {
-                                    ees = "";
+                                    merteke = "";
                                 }
-                                else if (ees1 != "" && ees2 != "")
+                                else if (befolyas != "" && szavazat != "")
                                 {
-                                    ees = ees1 + " / " + ees2;
+                                    merteke = befolyas + " / " + szavazat;
                                 }
                                 else
                                 {
-                                    ees = ees1 + ees2;
+                                    merteke = befolyas + szavazat;
                                 }
 
                                 // The header and the optional source date are added only when
                                 // there is some share text, so an owner without shares gets an
                                 // empty line and not a bare header.
-                                if (ees != "")
+                                if (merteke != "")
                                 {
-                                    ees = AppResources.InfluenceNumberOfShares + Environment.NewLine + ees;
+                                    merteke = AppResources.InfluenceNumberOfShares + Environment.NewLine + merteke;
                                     if (owner.befolyas_merteke_datum != null)
                                     {
-                                        ees = ees + " (" + AppResources.SourceDate + ": " +
+                                        merteke = merteke + " (" + AppResources.SourceDate + ": " +
                                               owner.befolyas_merteke_datum + ")";
                                     }
                                 }
 
-                                TulajdonosokItemSource.Add(new TulajdonosokViewModel(owner.nev, motherName, ees,
+                                TulajdonosokItemSource.Add(new TulajdonosokViewModel(owner.nev, motherName, merteke,
                                     owner.szem_kapcs_halo, owner.kapcs_halo));
                             }
 
@@ -1261,27 +1261,27 @@ namespace Melleno.Views.Company
                             foreach (ZrtTulajdonos owner in res.tulajvez.zrttulajdonosok.GetRange(0,
                                 Math.Min(10, res.tulajvez.zrttulajdonosok.Count)))
                             {
-                                string pysm1 = "";
+                                string cim = "";
                                 if (owner.cim != null && owner.cim != "")
                                 {
-                                    pysm1 = owner.cim;
+                                    cim = owner.cim;
                                 }
                                 else
                                 {
-                                    pysm1 = "";
+                                    cim = "";
                                 }
 
-                                string pysm2 = "";
+                                string befolyas = "";
                                 if (owner.befolyas != null || owner.befolyas != "")
                                 {
-                                    pysm2 = owner.befolyas;
+                                    befolyas = owner.befolyas;
                                 }
                                 else
                                 {
-                                    pysm2 = "";
+                                    befolyas = "";
                                 }
 
-                                ZrtTulajdonosokItemSource.Add(new ZrtTulajdonosokViewModel(owner.nev, pysm1, pysm2));
+                                ZrtTulajdonosokItemSource.Add(new ZrtTulajdonosokViewModel(owner.nev, cim, befolyas));
                             }
 
                             BindableLayout.SetItemTemplate(ZrtOwnersList, new DataTemplate(() => new bf { parentValues = new object[] { this } }.LoadDataTemplate()));
@@ -1307,18 +1307,18 @@ namespace Melleno.Views.Company
                                 foreach (Cegjog cegJog in res.tulajvez.cegjog.GetRange(0,
                                     Math.Min(10, res.tulajvez.cegjog.Count)))
                                 {
-                                    string pyr = "";
+                                    string anyja = "";
                                     if (cegJog.anyjaneve != null && cegJog.anyjaneve != "")
-                                        pyr = "(" + AppResources.MotherNameShort + ": " + cegJog.anyjaneve + ")";
+                                        anyja = "(" + AppResources.MotherNameShort + ": " + cegJog.anyjaneve + ")";
 
-                                    string pc = "";
+                                    string beosztas = "";
                                     if (cegJog.szemely_tisztseg_tipus != null)
                                     {
-                                        pc = cegJog.szemely_tisztseg_tipus;
+                                        beosztas = cegJog.szemely_tisztseg_tipus;
                                     }
 
                                     CegjegyzesreJogosultItemSource.Add(
-                                        new CegjegyzesreJogosultViewModel(cegJog.nev, pyr, pc, cegJog.szem_kapcs_halo,
+                                        new CegjegyzesreJogosultViewModel(cegJog.nev, anyja, beosztas, cegJog.szem_kapcs_halo,
                                             cegJog.kapcs_halo, false));
                                 }
                             }
@@ -1502,34 +1502,34 @@ namespace Melleno.Views.Company
                         for (int i = 0; i < numberOfColumns; i++)
                             dt.Columns.Add(i.ToString());
 
-                        // modif counts rows from 0, and mod counts cells within the current row
+                        // rowIndex counts rows from 0, and colIndex counts cells within the current row
                         // from 0.
-                        int modif = -1;
-                        int mod = -1;
-                        bool ki = false;
+                        int rowIndex = -1;
+                        int colIndex = -1;
+                        bool hasTypeChange = false;
 
                         foreach (CellaContainer row in res.penzugy.tablazat.cells)
                         {
                             DataRow dr = dt.NewRow();
-                            mod = -1;
-                            modif = modif + 1;
+                            colIndex = -1;
+                            rowIndex = rowIndex + 1;
 
                             foreach (Cella cell in row.cells)
                             {
-                                mod = mod + 1;
+                                colIndex = colIndex + 1;
 
                                 // Only in the first row, which is the header, cells containing the
-                                // typechange text get an asterisk. ki records that this happened,
+                                // typechange text get an asterisk. hasTypeChange records that this happened,
                                 // so the explanatory footnote is shown below.
-                                if (modif == 0 && res.penzugy.typechange != null && res.penzugy.typechange != "" &&
+                                if (rowIndex == 0 && res.penzugy.typechange != null && res.penzugy.typechange != "" &&
                                     cell.text.Contains(res.penzugy.typechange))
                                 {
-                                    dr[mod.ToString()] = cell.text + "*";
-                                    ki = true;
+                                    dr[colIndex.ToString()] = cell.text + "*";
+                                    hasTypeChange = true;
                                 }
                                 else
                                 {
-                                    dr[mod.ToString()] = cell.text;
+                                    dr[colIndex.ToString()] = cell.text;
                                 }
                             }
 
@@ -1569,7 +1569,7 @@ namespace Melleno.Views.Company
                             PenzugyiAdatokTablazatFooter.Text = res.techinfo.koltsegvetes_eloiranyzat;
                         }
 
-                        if (ki)
+                        if (hasTypeChange)
                         {
                             PenzugyiAdatokTablazatFooterTypeChange.IsVisible = true;
                             // The footnote is prefixed with the same asterisk that marks the
@@ -1730,8 +1730,8 @@ namespace Melleno.Views.Company
                     // The HTML field is itself a JSON-encoded string, so it is deserialized once
                     // to unescape it. If the result is not a string, "as" gives null and the
                     // WebView gets empty HTML.
-                    var tvdlj = JsonConvert.DeserializeObject(res.kapcsvall.html);
-                    htmlSource.Html = tvdlj as string;
+                    var html = JsonConvert.DeserializeObject(res.kapcsvall.html);
+                    htmlSource.Html = html as string;
                     KapcsoltVallalkozasInformaciokWebView.Source = htmlSource;
                 }
                 catch (Exception exception)
@@ -1995,7 +1995,7 @@ namespace Melleno.Views.Company
                         StabilityReszletekContent.Children.Clear();
                         StabilityReszletekContent.Children.Add(new RiportPremium(_dependencyContainer));
                     }
-                    else if (companyRegisteredInCountry == "97")
+                    else if (formCode == "97")
                     {
                         StabilityReszletekImage.IsVisible = false;
                         StabilityReszletekDescription.IsVisible = true;
@@ -2587,7 +2587,7 @@ namespace Melleno.Views.Company
                 #region PiaciReszesedes
                 try
                     {
-                        List<TableRowModel> tables = new List<TableRowModel>();
+                        List<TableRowModel> rows = new List<TableRowModel>();
                         TableRowModel headerRow = new TableRowModel();
                         headerRow.cells.Add(AppResources.Sector);
 
@@ -2599,7 +2599,7 @@ namespace Melleno.Views.Company
                             headerRow.cells.Add($"{ev.Key}");
                         }
 
-                        tables.Add(headerRow);
+                        rows.Add(headerRow);
 
                         foreach (var agazat in res.piackalk.agazatok)
                         {
@@ -2619,14 +2619,14 @@ namespace Melleno.Views.Company
                                     datRow.cells.Add("");
                                 }
                             }
-                            tables.Add(datRow);
+                            rows.Add(datRow);
                         }
 
                         DataTable dt = new DataTable();
 
                         int numberOfColumns = 1;
 
-                        foreach (TableRowModel row in tables)
+                        foreach (TableRowModel row in rows)
                         {
                             numberOfColumns = Math.Max(numberOfColumns, row.cells.Count);
                         }
@@ -2634,20 +2634,20 @@ namespace Melleno.Views.Company
                         for (int i = 0; i < numberOfColumns; i++)
                             dt.Columns.Add(i.ToString());
 
-                        int modif = -1;
-                        int mod = -1;
+                        int rowIndex = -1;
+                        int colIndex = -1;
 
-                        foreach (TableRowModel row in tables)
+                        foreach (TableRowModel row in rows)
                         {
                             DataRow dr = dt.NewRow();
-                            mod = -1;
-                            modif = modif + 1;
+                            colIndex = -1;
+                            rowIndex = rowIndex + 1;
 
                             foreach (string cell in row.cells)
                             {
-                                mod = mod + 1;
+                                colIndex = colIndex + 1;
 
-                                dr[mod.ToString()] = cell;
+                                dr[colIndex.ToString()] = cell;
                             }
                             dt.Rows.Add(dr);
                         }
@@ -2659,12 +2659,12 @@ namespace Melleno.Views.Company
 
                         // The height is fixed at 60 per row including the header. For example, 4
                         // sectors plus the header give 300.
-                        PenzugyiReszesedesTablazatNationWide.HeightRequest = (60 * tables.Count);
-                        PenzugyiReszesedesTablazatNationWideBorder.HeightRequest = (60 * tables.Count);
+                        PenzugyiReszesedesTablazatNationWide.HeightRequest = (60 * rows.Count);
+                        PenzugyiReszesedesTablazatNationWideBorder.HeightRequest = (60 * rows.Count);
                         {
                             // The county table is built the same way from megyei in place of
                             // orszagos, over the same years and sectors.
-                            List<TableRowModel> tables2 = new List<TableRowModel>();
+                            List<TableRowModel> rows2 = new List<TableRowModel>();
                             TableRowModel headerRow2 = new TableRowModel();
                             headerRow2.cells.Add(AppResources.Sector);
 
@@ -2673,7 +2673,7 @@ namespace Melleno.Views.Company
                                 headerRow2.cells.Add($"{ev.Key}");
                             }
 
-                            tables2.Add(headerRow2);
+                            rows2.Add(headerRow2);
 
                             foreach (var agazat in res.piackalk.agazatok)
                             {
@@ -2691,14 +2691,14 @@ namespace Melleno.Views.Company
                                         datRow2.cells.Add("");
                                     }             
                                 }
-                                tables2.Add(datRow2);
+                                rows2.Add(datRow2);
                             }
 
                             DataTable dt2 = new DataTable();
 
                             int numberOfColumns2 = 1;
 
-                            foreach (TableRowModel row in tables2)
+                            foreach (TableRowModel row in rows2)
                             {
                                 numberOfColumns2 = Math.Max(numberOfColumns2, row.cells.Count);
                             }
@@ -2706,20 +2706,20 @@ namespace Melleno.Views.Company
                             for (int i = 0; i < numberOfColumns2; i++)
                                 dt2.Columns.Add(i.ToString());
 
-                            int modif2 = -1;
-                            int mod2 = -1;
+                            int rowIndex2 = -1;
+                            int colIndex2 = -1;
 
-                            foreach (TableRowModel row in tables2)
+                            foreach (TableRowModel row in rows2)
                             {
                                 DataRow dr = dt2.NewRow();
-                                mod2 = -1;
-                                modif2 = modif2 + 1;
+                                colIndex2 = -1;
+                                rowIndex2 = rowIndex2 + 1;
 
                                 foreach (string cell in row.cells)
                                 {
-                                    mod2 = mod2 + 1;
+                                    colIndex2 = colIndex2 + 1;
 
-                                    dr[mod2.ToString()] = cell;
+                                    dr[colIndex2.ToString()] = cell;
                                 }
                                 dt2.Rows.Add(dr);
                             }
@@ -2729,8 +2729,8 @@ namespace Melleno.Views.Company
                             PenzugyiReszesedesTablazatCounty.GridStyle = new GalralorGridStyle();
                             PenzugyiReszesedesTablazatCounty.ItemsSource = dt2;
 
-                            PenzugyiReszesedesTablazatCounty.HeightRequest = (60 * tables2.Count);
-                            PenzugyiReszesedesTablazatCountyBorder.HeightRequest = (60 * tables2.Count);
+                            PenzugyiReszesedesTablazatCounty.HeightRequest = (60 * rows2.Count);
+                            PenzugyiReszesedesTablazatCountyBorder.HeightRequest = (60 * rows2.Count);
 
                             double gridWidth = ((DataTable)PenzugyiReszesedesTablazatNationWide.ItemsSource).Columns.Count * PenzugyiReszesedesTablazatNationWide.DefaultColumnWidth;
                             double displayWidth = DeviceDisplay.MainDisplayInfo.Width / DeviceDisplay.MainDisplayInfo.Density;

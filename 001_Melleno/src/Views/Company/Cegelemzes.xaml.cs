@@ -87,7 +87,7 @@ namespace Melleno.Views.Company
             // The display width in device-independent units is the base for the graph heights
             // below. For example, 1080 px at density 2.75 gives about 392.7, and 392.7 / 1.3 gives
             // about 302.
-            var height = Essential.DeviceDisplay.MainDisplayInfo.Width /
+            var displayWidth = Essential.DeviceDisplay.MainDisplayInfo.Width /
                          Essential.DeviceDisplay.MainDisplayInfo.Density;
 
             try
@@ -177,19 +177,19 @@ namespace Melleno.Views.Company
                 if (Essential.DeviceDisplay.MainDisplayInfo.Orientation == Essential.DisplayOrientation.Landscape)
                     if (Device.RuntimePlatform == Device.iOS)
                     {
-                        ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest = height / 1.3;
+                        ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                     else
                     {
-                        ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest = height / 1.3;
+                        ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                 else if (Device.RuntimePlatform == Device.iOS)
                 {
-                    ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest = height / 1.3;
+                    ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                 }
                 else
                 {
-                    ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest = height / 1.3;
+                    ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                 }
                 GraphLoaderHybrid.LoadGraph(_dependencyContainer,
                     ArbevetelEsAdozasElottiEredmenyReszletekWebView, Id, GraphType.arbevgraph);
@@ -208,19 +208,19 @@ namespace Melleno.Views.Company
                 if (Essential.DeviceDisplay.MainDisplayInfo.Orientation == Essential.DisplayOrientation.Landscape)
                     if (Device.RuntimePlatform == Device.iOS)
                     {
-                        SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = height / 1.3;
+                        SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                     else
                     {
-                        SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = height / 1.3;
+                        SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                 else if (Device.RuntimePlatform == Device.iOS)
                 {
-                    SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = height / 1.3;
+                    SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                 }
                 else
                 {
-                    SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = height / 1.3;
+                    SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                 }
                 GraphLoaderHybrid.LoadGraph(_dependencyContainer, SajatEsJegyzettTokeReszletekWebView,
                     Id, GraphType.tokegraph);
@@ -239,19 +239,19 @@ namespace Melleno.Views.Company
                 if (Essential.DeviceDisplay.MainDisplayInfo.Orientation == Essential.DisplayOrientation.Landscape)
                     if (Device.RuntimePlatform == Device.iOS)
                     {
-                        AlkalmazottiLetszamReszletekStackLayout.HeightRequest = height / 1.3;
+                        AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                     else
                     {
-                        AlkalmazottiLetszamReszletekStackLayout.HeightRequest = height / 1.3;
+                        AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                 else if (Device.RuntimePlatform == Device.iOS)
                 {
-                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = height / 1.3;
+                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                 }
                 else
                 {
-                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = height / 1.3;
+                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                 }
                 GraphLoaderHybrid.LoadGraph(_dependencyContainer,
                     AlkalmazottiLetszamReszletekWebView, Id, GraphType.letszamgraph);
@@ -270,19 +270,19 @@ namespace Melleno.Views.Company
                 if (Essential.DeviceDisplay.MainDisplayInfo.Orientation == Essential.DisplayOrientation.Landscape)
                     if (Device.RuntimePlatform == Device.iOS)
                     {
-                        CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = height / 1.3;
+                        CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                     else
                     {
-                        CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = height / 1.3;
+                        CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                 else if (Device.RuntimePlatform == Device.iOS)
                 {
-                    CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = height / 1.3;
+                    CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                 }
                 else
                 {
-                    CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = height / 1.3;
+                    CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                 }
                 GraphLoaderHybrid.LoadGraph(_dependencyContainer,
                     CegkornyezetVizsgalatReszletekWebView, Id, GraphType.cegkornygraph);
@@ -356,9 +356,9 @@ namespace Melleno.Views.Company
 
                 // The html field holds a JSON-encoded string. Deserializing it yields the plain
                 // HTML text, and "as string" gives null for any other JSON token.
-                dynamic myDeserializedObjectList = JsonConvert.DeserializeObject(res.kapcsvall.html);
+                dynamic html = JsonConvert.DeserializeObject(res.kapcsvall.html);
 
-                source.Html = myDeserializedObjectList as string;
+                source.Html = html as string;
 
                 KapcsoltVallalkozasInformaciokWebView.Source = source;
             }
@@ -931,113 +931,113 @@ namespace Melleno.Views.Company
 
                                 SajatEsJegyzettTokeWebView.HeightRequest = SajatEsJegyzettTokeLayout.Height;
                                 {
-                                    var height = Essential.DeviceDisplay.MainDisplayInfo.Width /
+                                    var displayWidth = Essential.DeviceDisplay.MainDisplayInfo.Width /
                                               Essential.DeviceDisplay.MainDisplayInfo.Density;
                                     if (Essential.DeviceDisplay.MainDisplayInfo.Orientation ==
                                         Essential.DisplayOrientation.Landscape)
                                         if (Device.RuntimePlatform == Device.iOS)
                                         {
                                             ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest =
-                                                height / 1.3;
+                                                displayWidth / 1.3;
                                         }
                                         else
                                         {
                                             ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest =
-                                                height / 1.3;
+                                                displayWidth / 1.3;
                                         }
                                     else if (Device.RuntimePlatform == Device.iOS)
                                     {
                                         ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest =
-                                            height / 1.3;
+                                            displayWidth / 1.3;
                                     }
                                     else
                                     {
                                         ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.HeightRequest =
-                                            height / 1.3;
+                                            displayWidth / 1.3;
                                     }
                                 }
                                 ArbevetelEsAdozasElottiEredmenyReszletekWebView.HeightRequest =
                                     ArbevetelEsAdozasElottiEredmenyReszletekStackLayout.Height;
 
                                 {
-                                    var height = Essential.DeviceDisplay.MainDisplayInfo.Width /
+                                    var displayWidth = Essential.DeviceDisplay.MainDisplayInfo.Width /
                                               Essential.DeviceDisplay.MainDisplayInfo.Density;
                                     if (Essential.DeviceDisplay.MainDisplayInfo.Orientation ==
                                         Essential.DisplayOrientation.Landscape)
                                         if (Device.RuntimePlatform == Device.iOS)
                                         {
-                                            SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = height / 1.3;
+                                            SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                         }
                                         else
                                         {
-                                            SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = height / 1.3;
+                                            SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                         }
                                     else if (Device.RuntimePlatform == Device.iOS)
                                     {
-                                        SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = height / 1.3;
+                                        SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                     }
                                     else
                                     {
-                                        SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = height / 1.3;
+                                        SajatEsJegyzettTokeReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                     }
                                 }
                                 SajatEsJegyzettTokeReszletekWebView.HeightRequest =
                                     SajatEsJegyzettTokeReszletekStackLayout.Height;
 
                                 {
-                                    var height = Essential.DeviceDisplay.MainDisplayInfo.Width /
+                                    var displayWidth = Essential.DeviceDisplay.MainDisplayInfo.Width /
                                               Essential.DeviceDisplay.MainDisplayInfo.Density;
                                     if (Essential.DeviceDisplay.MainDisplayInfo.Orientation ==
                                         Essential.DisplayOrientation.Landscape)
                                         if (Device.RuntimePlatform == Device.iOS)
                                         {
-                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = height / 1.3;
+                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                         }
                                         else
                                         {
-                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = height / 1.3;
+                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                         }
                                     else if (Device.RuntimePlatform == Device.iOS)
                                     {
-                                        AlkalmazottiLetszamReszletekStackLayout.HeightRequest = height / 1.3;
+                                        AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                     }
                                     else
                                     {
-                                        AlkalmazottiLetszamReszletekStackLayout.HeightRequest = height / 1.3;
+                                        AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                     }
                                 }
                                 AlkalmazottiLetszamReszletekWebView.HeightRequest =
                                     AlkalmazottiLetszamReszletekStackLayout.Height;
 
                                 {
-                                    var height = Essential.DeviceDisplay.MainDisplayInfo.Width /
+                                    var displayWidth = Essential.DeviceDisplay.MainDisplayInfo.Width /
                                               Essential.DeviceDisplay.MainDisplayInfo.Density;
                                     if (Essential.DeviceDisplay.MainDisplayInfo.Orientation ==
                                         Essential.DisplayOrientation.Landscape)
                                         if (Device.RuntimePlatform == Device.iOS)
                                         {
                                             CegkornyezetVizsgalatReszletekStackLayout.HeightRequest =
-                                                height / 1.3;
+                                                displayWidth / 1.3;
                                         }
                                         else
                                         {
                                             CegkornyezetVizsgalatReszletekStackLayout.HeightRequest =
-                                                height / 1.3;
+                                                displayWidth / 1.3;
                                         }
                                     else if (Device.RuntimePlatform == Device.iOS)
                                     {
-                                        CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = height / 1.3;
+                                        CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                     }
                                     else
                                     {
-                                        CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = height / 1.3;
+                                        CegkornyezetVizsgalatReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                     }
                                 }
                                 CegkornyezetVizsgalatReszletekWebView.HeightRequest =
                                     CegkornyezetVizsgalatReszletekStackLayout.Height;
 
                                 {
-                                    var height = Essential.DeviceDisplay.MainDisplayInfo.Width /
+                                    var displayWidth = Essential.DeviceDisplay.MainDisplayInfo.Width /
                                               Essential.DeviceDisplay.MainDisplayInfo.Density;
                                     if (Essential.DeviceDisplay.MainDisplayInfo.Orientation ==
                                         Essential.DisplayOrientation.Landscape)
@@ -1285,9 +1285,9 @@ namespace Melleno.Views.Company
                                 {
                                     var source = new HtmlWebViewSource();
 
-                                    dynamic myDeserializedObjectList = JsonConvert.DeserializeObject(res.kapcsvall.html);
+                                    dynamic html = JsonConvert.DeserializeObject(res.kapcsvall.html);
 
-                                    source.Html = myDeserializedObjectList as string;
+                                    source.Html = html as string;
 
                                     KapcsoltVallalkozasInformaciokWebView.Source = source;
                                 }
