@@ -88,7 +88,7 @@ namespace Melleno.Views.Company
                     string companyId = res.alapadatok.jogelod;
                     // Starts the lookup only when the stored id parses as a number above 80000000.
                     // Any other value leaves the arrow hidden and the indicator running.
-                    if (long.TryParse(companyId, out long taxnumber) && taxnumber > 80000000L)
+                    if (long.TryParse(companyId, out long idValue) && idValue > 80000000L)
                     {
                         Task.Factory.StartNew(async () =>
                         {
@@ -144,7 +144,7 @@ namespace Melleno.Views.Company
                 {
                     string companyId = res.alapadatok.jogutod;
                     // Starts the lookup only when the stored id parses as a number above 80000000.
-                    if (long.TryParse(companyId, out long taxnumber) && taxnumber > 80000000L)
+                    if (long.TryParse(companyId, out long idValue) && idValue > 80000000L)
                     {
                         Task.Factory.StartNew(async () =>
                         {

@@ -1271,35 +1271,35 @@ namespace Melleno.Views.Company
                                         szavazat = item.szavazati_jog_merteke + " %";
                                     }
 
-                                    string tulajdonos = "";
+                                    string merteke = "";
                                     // The combined text is "influence / votes" when both exist,
                                     // the single one when only one exists, and empty otherwise.
                                     // Example: "25 %" and "30 %" give "25 % / 30 %".
                                     if (befolyas == "" && szavazat == "")
                                     {
-                                        tulajdonos = "";
+                                        merteke = "";
                                     }
                                     else if (befolyas != "" && szavazat != "")
                                     {
-                                        tulajdonos = befolyas + " / " + szavazat;
+                                        merteke = befolyas + " / " + szavazat;
                                     }
                                     else
                                     {
-                                        tulajdonos = befolyas + szavazat;
+                                        merteke = befolyas + szavazat;
                                     }
                                     // The heading and the optional source date are added only when
                                     // there is a share value, so rows without shares stay empty.
-                                    if (tulajdonos != "")
+                                    if (merteke != "")
                                     {
-                                        tulajdonos = AppResources.InfluenceNumberOfShares + Environment.NewLine + tulajdonos;
+                                        merteke = AppResources.InfluenceNumberOfShares + Environment.NewLine + merteke;
 
                                         if (item.befolyas_merteke_datum != null)
                                         {
-                                            tulajdonos = tulajdonos + " (" + AppResources.SourceDate + ": " + item.befolyas_merteke_datum + ")";
+                                            merteke = merteke + " (" + AppResources.SourceDate + ": " + item.befolyas_merteke_datum + ")";
                                         }
                                     }
 
-                                    TulajdonosokItemSource.Add(new TulajdonosokViewModel(item.nev, anyaneve, tulajdonos, item.szem_kapcs_halo, item.kapcs_halo));
+                                    TulajdonosokItemSource.Add(new TulajdonosokViewModel(item.nev, anyaneve, merteke, item.szem_kapcs_halo, item.kapcs_halo));
 
                                 }
                                 // The items source is set after the loop so the list renders once
@@ -1582,33 +1582,33 @@ namespace Melleno.Views.Company
                                 }
 
                                 // Both counters start at -1 and are incremented before use, so the
-                                // first row and the first cell of each row are index 0. colcount
+                                // first row and the first cell of each row are index 0. colIndex
                                 // is reset per row so each row fills columns from "0" upward.
-                                int rowcount = -1;
-                                int colcount = -1;
-                                bool exp = false;
+                                int rowIndex = -1;
+                                int colIndex = -1;
+                                bool hasTypeChange = false;
                                 foreach (var item in res.penzugy.tablazat.cells)
                                 {
                                     var row = table.NewRow();
-                                    colcount = -1;
-                                    rowcount++;
+                                    colIndex = -1;
+                                    rowIndex++;
                                     foreach (var item2 in item.cells)
                                     {
-                                        colcount++;
-                                        // Only the first row (rowcount 0) is checked for the
+                                        colIndex++;
+                                        // Only the first row (rowIndex 0) is checked for the
                                         // typechange marker. A matching cell gets a trailing "*"
-                                        // and sets exp, so the footer at the end of the table can
+                                        // and sets hasTypeChange, so the footer at the end of the table can
                                         // explain the asterisk. If the matching is extended to
                                         // later rows, the footer logic must still fire exactly
                                         // when an asterisk was added.
-                                        if (rowcount == 0 && res.penzugy.typechange != null && res.penzugy.typechange != "" && item2.text.Contains(res.penzugy.typechange))
+                                        if (rowIndex == 0 && res.penzugy.typechange != null && res.penzugy.typechange != "" && item2.text.Contains(res.penzugy.typechange))
                                         {
-                                            row[colcount.ToString()] = item2.text + "*";
-                                            exp = true;
+                                            row[colIndex.ToString()] = item2.text + "*";
+                                            hasTypeChange = true;
                                         }
                                         else
                                         {
-                                            row[colcount.ToString()] = item2.text;
+                                            row[colIndex.ToString()] = item2.text;
                                         }
                                     }
                                     table.Rows.Add(row);
@@ -1647,7 +1647,7 @@ namespace Melleno.Views.Company
                                     PenzugyiAdatokTablazatFooter.IsVisible = true;
                                     PenzugyiAdatokTablazatFooter.Text = res.techinfo.koltsegvetes_eloiranyzat;
                                 }
-                                if (exp)
+                                if (hasTypeChange)
                                 {
                                     PenzugyiAdatokTablazatFooterTypeChange.IsVisible = true;
                                     PenzugyiAdatokTablazatFooterTypeChange.Text = "*" + res.penzugy.typechange_text;
@@ -1665,14 +1665,14 @@ namespace Melleno.Views.Company
 
                     #region AlkalmazottiLetszam
 
-                    double windowHeight;
+                    double displayWidth;
                     try
                     {
-                        // Despite its name, windowHeight holds the display width in
+                        // displayWidth holds the display width in
                         // device-independent units. The chart height is set to that width divided
                         // by 1.3 on every platform and in every orientation. Example: width 360
                         // gives a height of about 277.
-                        windowHeight = DeviceDisplay.MainDisplayInfo.Width / DeviceDisplay.MainDisplayInfo.Density;
+                        displayWidth = DeviceDisplay.MainDisplayInfo.Width / DeviceDisplay.MainDisplayInfo.Density;
                         if (res.nincsjog != null && res.nincsjog.Contains("letszam"))
                         {
                             AlkalmazottiLetszamReszletekContent.Children.Clear();
@@ -1685,11 +1685,11 @@ namespace Melleno.Views.Company
 
                                 if (Device.RuntimePlatform == Device.iOS)
                                 {
-                                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = windowHeight / 1.3;
+                                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                 }
                                 else
                                 {
-                                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = windowHeight / 1.3;
+                                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                 }
                             }
 
@@ -1697,11 +1697,11 @@ namespace Melleno.Views.Company
                             {
                                 if (Device.RuntimePlatform == Device.iOS)
                                 {
-                                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = windowHeight / 1.3;
+                                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                 }
                                 else
                                 {
-                                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = windowHeight / 1.3;
+                                    AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                 }
 
                             }

@@ -102,16 +102,16 @@ namespace Melleno.Views.Company
                 motherNameLabel.FontSize = 16;
                 layout.Children.Add(motherNameLabel);
 
-                var representationLabel = new Label();
-                representationLabel.SetBinding(Label.TextProperty, "BefAndSzavjog");
-                representationLabel.SetBinding(VisualElement.IsVisibleProperty, "ShowBefAndSzavjog");
-                representationLabel.Style = (Style)FindResource("LabelNormalStyle");
-                representationLabel.TextColor = (Color)FindResource("ListViewDetailTextColor");
-                representationLabel.LineHeight = 1d;
-                representationLabel.VerticalTextAlignment = TextAlignment.Center;
-                representationLabel.Margin = new Thickness(20, 0, 0, 0);
-                representationLabel.FontSize = 16;
-                layout.Children.Add(representationLabel);
+                var befAndSzavjogLabel = new Label();
+                befAndSzavjogLabel.SetBinding(Label.TextProperty, "BefAndSzavjog");
+                befAndSzavjogLabel.SetBinding(VisualElement.IsVisibleProperty, "ShowBefAndSzavjog");
+                befAndSzavjogLabel.Style = (Style)FindResource("LabelNormalStyle");
+                befAndSzavjogLabel.TextColor = (Color)FindResource("ListViewDetailTextColor");
+                befAndSzavjogLabel.LineHeight = 1d;
+                befAndSzavjogLabel.VerticalTextAlignment = TextAlignment.Center;
+                befAndSzavjogLabel.Margin = new Thickness(20, 0, 0, 0);
+                befAndSzavjogLabel.FontSize = 16;
+                layout.Children.Add(befAndSzavjogLabel);
 
                 var separator = new BoxView
                 {

@@ -187,7 +187,7 @@ namespace Melleno.Views.Company
             }
 
             // Width in device-independent units. Example: 392.7 / 1.3 ≈ 302 units of chart height.
-            double minWidth = DeviceDisplay.MainDisplayInfo.Width / DeviceDisplay.MainDisplayInfo.Density;
+            double displayWidth = DeviceDisplay.MainDisplayInfo.Width / DeviceDisplay.MainDisplayInfo.Density;
 
             try
             {
@@ -203,16 +203,16 @@ namespace Melleno.Views.Company
                     if (DeviceDisplay.MainDisplayInfo.Orientation == DisplayOrientation.Landscape)
                     {
                         if (Device.RuntimePlatform == "iOS")
-                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = minWidth / 1.3;
+                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                         else
-                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = minWidth / 1.3;
+                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
                     else
                     {
                         if (Device.RuntimePlatform == "iOS")
-                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = minWidth / 1.3;
+                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                         else
-                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = minWidth / 1.3;
+                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                     }
 
                     GraphLoaderHybrid.LoadGraph(_dependencyContainer, AlkalmazottiLetszamReszletekWebView, Id, GraphType.letszamgraph);
@@ -340,7 +340,7 @@ namespace Melleno.Views.Company
                                     GraphLoaderHybrid.LoadGraph(_dependencyContainer, SajatEsJegyzettTokeWebView, Id, GraphType.tokek);
                                 }
 
-                                double minWidth = DeviceDisplay.MainDisplayInfo.Width / DeviceDisplay.MainDisplayInfo.Density;
+                                double displayWidth = DeviceDisplay.MainDisplayInfo.Width / DeviceDisplay.MainDisplayInfo.Density;
 
 
                                 if (res.nincsjog != null && res.nincsjog.Contains("letszam"))
@@ -353,16 +353,16 @@ namespace Melleno.Views.Company
                                     if (DeviceDisplay.MainDisplayInfo.Orientation == DisplayOrientation.Landscape)
                                     {
                                         if (Device.RuntimePlatform == "iOS")
-                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = minWidth / 1.3;
+                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                         else
-                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = minWidth / 1.3;
+                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                     }
                                     else
                                     {
                                         if (Device.RuntimePlatform == "iOS")
-                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = minWidth / 1.3;
+                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                         else
-                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = minWidth / 1.3;
+                                            AlkalmazottiLetszamReszletekStackLayout.HeightRequest = displayWidth / 1.3;
                                     }
 
                                     GraphLoaderHybrid.LoadGraph(_dependencyContainer, AlkalmazottiLetszamReszletekWebView, Id, GraphType.letszamgraph);
@@ -622,8 +622,7 @@ namespace Melleno.Views.Company
             else if (e.RowIndex != 0)
             {
                 // Other rows get the grid's computed height plus 5 units of padding.
-                var defaultRowHeight = PenzugyiAdatokTablazat.GetRowHeight(e.RowIndex) + 5;
-                e.Height = defaultRowHeight;
+                e.Height = PenzugyiAdatokTablazat.GetRowHeight(e.RowIndex) + 5;
                 e.Handled = true;
             }
         }
