@@ -5,7 +5,7 @@ namespace Melleno.Views.Company
 {
     public partial class Cegelemzes : ContentView
     {
-        private sealed partial class bf
+        private sealed partial class ZrtOwnerItemTemplate
         {
             internal object[] parentValues;
 

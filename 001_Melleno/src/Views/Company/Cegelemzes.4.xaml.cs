@@ -1284,7 +1284,7 @@ namespace Melleno.Views.Company
                                 ZrtTulajdonosokItemSource.Add(new ZrtTulajdonosokViewModel(owner.nev, cim, befolyas));
                             }
 
-                            BindableLayout.SetItemTemplate(ZrtOwnersList, new DataTemplate(() => new bf { parentValues = new object[] { this } }.LoadDataTemplate()));
+                            BindableLayout.SetItemTemplate(ZrtOwnersList, new DataTemplate(() => new ZrtOwnerItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate()));
                             BindableLayout.SetItemsSource(ZrtOwnersList, ZrtTulajdonosokItemSource);
 
                             if (res.tulajvez.zrttulajdonosok.Count > 10)

@@ -9,7 +9,7 @@ namespace Melleno.Views.Company
 {
     public partial class Riport : ContentView
     {
-        private sealed partial class dw
+        private sealed partial class SecondUltimateOwnerItemTemplate
         {
             internal Riport root;
 

@@ -1304,7 +1304,7 @@ namespace Melleno.Views.Company
                                 }
                                 // The items source is set after the loop so the list renders once
                                 // with all initial items.
-                                BindableLayout.SetItemTemplate(OwnersList, new DataTemplate(() => new ds { root = this, parentValues = new object[] { this } }.LoadDataTemplate()));
+                                BindableLayout.SetItemTemplate(OwnersList, new DataTemplate(() => new OwnerItemTemplate { root = this, parentValues = new object[] { this } }.LoadDataTemplate()));
                                 BindableLayout.SetItemsSource(OwnersList, TulajdonosokItemSource);
 
                                 if (res.tulajvez.tulajdonosok.Count > 10)
@@ -1402,7 +1402,7 @@ namespace Melleno.Views.Company
                                         CegjegyzesreJogosultItemSource.Add(new CegjegyzesreJogosultViewModel(item.nev, anyja, beosztas, item.szem_kapcs_halo, item.kapcs_halo, false));
                                     }
                                 }
-                                BindableLayout.SetItemTemplate(EligibleForRegistrationList, new DataTemplate(() => new du { root = this }.LoadDataTemplate()));
+                                BindableLayout.SetItemTemplate(EligibleForRegistrationList, new DataTemplate(() => new SignatoryItemTemplate { root = this }.LoadDataTemplate()));
                                 BindableLayout.SetItemsSource(EligibleForRegistrationList, CegjegyzesreJogosultItemSource);
 
                                 if (res.tulajvez.cegjog.Count > 10)
@@ -2625,7 +2625,7 @@ namespace Melleno.Views.Company
                                     }
 
                                 }
-                                BindableLayout.SetItemTemplate(VegsoTulajdonosokList, new DataTemplate(() => new dv { root = this, parentValues = new object[] { this } }.LoadDataTemplate()));
+                                BindableLayout.SetItemTemplate(VegsoTulajdonosokList, new DataTemplate(() => new UltimateOwnerItemTemplate { root = this, parentValues = new object[] { this } }.LoadDataTemplate()));
                                 BindableLayout.SetItemsSource(VegsoTulajdonosokList, VtulajItemSource);
 
                                 if (vtulajList.Count > 10)
@@ -2689,7 +2689,7 @@ namespace Melleno.Views.Company
                                     }
 
                                 }
-                                BindableLayout.SetItemTemplate(VegsoTulajdonosokList2, new DataTemplate(() => new dw { root = this }.LoadDataTemplate()));
+                                BindableLayout.SetItemTemplate(VegsoTulajdonosokList2, new DataTemplate(() => new SecondUltimateOwnerItemTemplate { root = this }.LoadDataTemplate()));
                                 BindableLayout.SetItemsSource(VegsoTulajdonosokList2, VtulajItemSource2);
 
                                 if (vtulajList2.Count > 10)

@@ -5,7 +5,7 @@ namespace Melleno.Views.Company
 {
     public partial class Riport : ContentView
     {
-        private sealed partial class ds
+        private sealed partial class OwnerItemTemplate
         {
             internal Riport root;
             internal object[] parentValues;

@@ -7,7 +7,7 @@ namespace Melleno.Views.Company
 {    
     public partial class Riport : ContentView
     {
-        private sealed partial class du
+        private sealed partial class SignatoryItemTemplate
         {
             internal Riport root;
             internal object[] parentValues;

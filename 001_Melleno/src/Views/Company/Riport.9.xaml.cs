@@ -8,7 +8,7 @@ namespace Melleno.Views.Company
 {
     public partial class Riport : ContentView
     {
-        private sealed partial class dv
+        private sealed partial class UltimateOwnerItemTemplate
         {
             internal Riport root;
             internal object[] parentValues;
