@@ -808,7 +808,7 @@ namespace Melleno.Views.Company
                                 {
                                     // ProgramLanguage 1 selects a different image set. Both the
                                     // normal and the N.A. pictures follow this same choice.
-                                    if (SharedPreferences.ProgramLanguage == 1)
+                                    if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                     {
                                         ExportIndexImage.Source = ImageSource.FromResource("Melleno.Images.export_mutato.png", typeof(App).GetTypeInfo().Assembly);
                                     }
@@ -822,7 +822,7 @@ namespace Melleno.Views.Company
                                 }
                                 else
                                 {
-                                    if (SharedPreferences.ProgramLanguage == 1)
+                                    if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                     {
                                         ExportIndexImage.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                                     }
@@ -840,7 +840,7 @@ namespace Melleno.Views.Company
                             }
                             else
                             {
-                                if (SharedPreferences.ProgramLanguage == 1)
+                                if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                 {
                                     ExportIndexImage.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                                 }
@@ -863,7 +863,7 @@ namespace Melleno.Views.Company
                         }
                         else
                         {
-                            if (SharedPreferences.ProgramLanguage == 1)
+                            if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                             {
                                 ExportIndexImage.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                             }
@@ -2062,7 +2062,7 @@ namespace Melleno.Views.Company
                         {
                             if (result >= 0 && result <= 100)
                             {
-                                if (SharedPreferences.ProgramLanguage == 1)
+                                if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                 {
                                     ExportIndexImageDetails.Source = ImageSource.FromResource("Melleno.Images.export_mutato.png", typeof(App).GetTypeInfo().Assembly);
                                 }
@@ -2076,7 +2076,7 @@ namespace Melleno.Views.Company
                             }
                             else
                             {
-                                if (SharedPreferences.ProgramLanguage == 1)
+                                if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                 {
                                     ExportIndexImageDetails.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                                 }
@@ -2093,7 +2093,7 @@ namespace Melleno.Views.Company
                         }
                         else
                         {
-                            if (SharedPreferences.ProgramLanguage == 1)
+                            if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                             {
                                 ExportIndexImageDetails.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                             }
@@ -2113,7 +2113,7 @@ namespace Melleno.Views.Company
                     }
                     else
                     {
-                        if (SharedPreferences.ProgramLanguage == 1)
+                        if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                         {
                             ExportIndexImageDetails.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                         }

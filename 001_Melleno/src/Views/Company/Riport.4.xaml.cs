@@ -1095,7 +1095,7 @@ namespace Melleno.Views.Company
                                 {
                                     // ProgramLanguage 1 selects the alternative image pair. Every
                                     // branch of this section picks its image this way.
-                                    if (SharedPreferences.ProgramLanguage == 1)
+                                    if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                     {
                                         ExportIndexImage.Source = ImageSource.FromResource("Melleno.Images.export_mutato.png", typeof(App).GetTypeInfo().Assembly);
                                     }
@@ -1109,7 +1109,7 @@ namespace Melleno.Views.Company
                                 }
                                 else
                                 {
-                                    if (SharedPreferences.ProgramLanguage == 1)
+                                    if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                     {
                                         ExportIndexImage.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                                     }
@@ -1127,7 +1127,7 @@ namespace Melleno.Views.Company
                             }
                             else
                             {
-                                if (SharedPreferences.ProgramLanguage == 1)
+                                if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                 {
                                     ExportIndexImage.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                                 }
@@ -1148,7 +1148,7 @@ namespace Melleno.Views.Company
                         }
                         else
                         {
-                            if (SharedPreferences.ProgramLanguage == 1)
+                            if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                             {
                                 ExportIndexImage.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                             }
@@ -2254,7 +2254,7 @@ namespace Melleno.Views.Company
                                 if (export >= 0 && export <= 100)
                                 {
                                     
-                                    if (SharedPreferences.ProgramLanguage == 1)
+                                    if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                     {
                                         ExportIndexImageDetails.Source = ImageSource.FromResource("Melleno.Images.export_mutato.png", typeof(App).GetTypeInfo().Assembly);
                                     }
@@ -2267,7 +2267,7 @@ namespace Melleno.Views.Company
                                 }
                                 else
                                 {
-                                    if (SharedPreferences.ProgramLanguage == 1)
+                                    if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                     {
                                         ExportIndexImageDetails.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                                     }
@@ -2284,7 +2284,7 @@ namespace Melleno.Views.Company
                             }
                             else
                             {
-                                if (SharedPreferences.ProgramLanguage == 1)
+                                if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                                 {
                                     ExportIndexImageDetails.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                                 }
@@ -2303,7 +2303,7 @@ namespace Melleno.Views.Company
                         }
                         else
                         {
-                            if (SharedPreferences.ProgramLanguage == 1)
+                            if (SharedPreferences.ProgramLanguage == ProgramLanguages.HungarianLanguage)
                             {
                                 ExportIndexImageDetails.Source = ImageSource.FromResource("Melleno.Images.export_mutato_na.png", typeof(App).GetTypeInfo().Assembly);
                             }
