@@ -28,11 +28,11 @@ namespace Melleno.Pages
         int? _total_found;
 
         private Syncfusion.ListView.XForms.VisualContainer visualContainer;
-        bool isAlertShown;
+        bool loadMoreTriggered;
 
         int currentIndex;
 
-        int currentIndexPlus;
+        int lastPageSize;
 
         bool pageLoaded = false;
 
@@ -44,7 +44,7 @@ namespace Melleno.Pages
             _companyResultList = cegLista.list;
             _searchPhrase = searchPhrase;
             // The first page size sets how far the first LoadMore moves the start index.
-            currentIndexPlus = cegLista.list.Count;
+            lastPageSize = cegLista.list.Count;
             _total_found = cegLista.total_found;
             InitializeComponent();
 
@@ -129,18 +129,18 @@ namespace Melleno.Pages
             int totalRows = listViewCompanyResult.DataSource.DisplayItems.Count + headerCount + footerCount;
             if (rowIndex == totalRows - 1)
             {
-                // isAlertShown keeps one load per arrival at the end; it resets only after
+                // loadMoreTriggered keeps one load per arrival at the end; it resets only after
                 // scrolling away from the last row, so resting on the final row does not repeat
                 // requests.
-                if (isAlertShown == false)
+                if (loadMoreTriggered == false)
                 {
-                    isAlertShown = true;
+                    loadMoreTriggered = true;
                     LoadMore();
                 }
             }
             else
             {
-                isAlertShown = false;
+                loadMoreTriggered = false;
             }
         }
 
@@ -162,7 +162,7 @@ namespace Melleno.Pages
                     // The start index moves forward by the size of the previous page. With a first
                     // page of 20 the next request starts at 20, and with a later page of 20 it
                     // starts at 40.
-                    int startIndex = currentIndex + currentIndexPlus;
+                    int startIndex = currentIndex + lastPageSize;
 
                     bool wasSuccessful = false;
 
@@ -220,7 +220,7 @@ namespace Melleno.Pages
                         // The next step size is the number of rows this page returned, so a short
                         // last page shortens the next step to match.
                         currentIndex = startIndex;
-                        this.currentIndexPlus = resultList.list.Count;
+                        this.lastPageSize = resultList.list.Count;
 
                         Device.BeginInvokeOnMainThread(() =>
                         {

@@ -25,13 +25,13 @@ namespace Melleno.Pages
         private PersonListResponse _personListResponse;
         private string _searchPhrase;
         private VisualContainer visualContainer;
-        private bool isAlertShown;
+        private bool loadMoreTriggered;
         /// <summary>
-        /// currentIndex is the start offset of the last page requested; currentIndexPlus is the
+        /// currentIndex is the start offset of the last page requested; lastPageSize is the
         /// size of the last page received.
         /// </summary>
         int currentIndex = 0;
-        int currentIndexPlus = 0;
+        int lastPageSize = 0;
         private string _name;
         private string _address;
         private string _birthDate;
@@ -59,7 +59,7 @@ namespace Melleno.Pages
             _mothersName = mothersName;
             InitializeComponent();
             // The first page's size seeds the offset, so the first LoadMore starts right after it.
-            currentIndexPlus = personListResponse.list.Count;
+            lastPageSize = personListResponse.list.Count;
             ResultsLabel.Text = AppResources.Results + ": \"" + searchPhrase + "\"";
             ResultsCount.Text = personListResponse.total_found.ToString() + " " + AppResources.Result;
 
@@ -97,15 +97,15 @@ namespace Melleno.Pages
             {
                 // Latches so one arrival at the bottom triggers one LoadMore. It is reset only
                 // after scrolling away from the bottom.
-                if (!isAlertShown)
+                if (!loadMoreTriggered)
                 {
                     LoadMore();
-                    isAlertShown = true;
+                    loadMoreTriggered = true;
                 }
             }
             else
             {
-                isAlertShown = false;
+                loadMoreTriggered = false;
             }
         }
 
@@ -122,7 +122,7 @@ namespace Melleno.Pages
             {
                 // The offset moves forward by the previous page's size. For example, pages of 20
                 // then 10 give start indexes 20 and then 30.
-                int startIndex = currentIndex + currentIndexPlus;
+                int startIndex = currentIndex + lastPageSize;
 
                 int count = Constants.PersonSearchMaxCount;
 
@@ -152,7 +152,7 @@ namespace Melleno.Pages
                     }
 
                     currentIndex = startIndex;
-                    currentIndexPlus = response.Response.list.Count;
+                    lastPageSize = response.Response.list.Count;
                     // The collection is bound to the UI but this runs on a background task, so
                     // items are added on the main thread.
                     Device.BeginInvokeOnMainThread(() =>
