@@ -20,7 +20,7 @@ namespace Melleno.Pages
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CompanySearchResultPage : ContentPage
     {
-        ObservableCollection<CompanyListModel> companyHistoryItemSource;
+        ObservableCollection<CompanyListModel> companyResultItemSource;
         DependencyContainer _dependencyContainer;
         List<ListaElem> _companyResultList = new List<ListaElem>();
         string _searchPhrase;
@@ -92,10 +92,10 @@ namespace Melleno.Pages
             // InitializeComponent, so hooking scroll events here rather than in the constructor.
             visualContainer.ScrollRows.Changed += ScrollRows_Changed;
 
-            companyHistoryItemSource = new ObservableCollection<CompanyListModel>();
+            companyResultItemSource = new ObservableCollection<CompanyListModel>();
             foreach (ListaElem cec in _companyResultList)
             {
-                companyHistoryItemSource.Add(new CompanyListModel(cec));
+                companyResultItemSource.Add(new CompanyListModel(cec));
             }
 
             // Premium users bind to the whole collection, so rows added by paging show up. Other
@@ -103,11 +103,11 @@ namespace Melleno.Pages
             // displayed.
             if (App.CurrentUser.IsPremium)
             {
-                listViewCompanyResult.ItemsSource = companyHistoryItemSource;
+                listViewCompanyResult.ItemsSource = companyResultItemSource;
             }
             else
             {
-                listViewCompanyResult.ItemsSource = companyHistoryItemSource.Take(Constants.MaxLightClientNumber);
+                listViewCompanyResult.ItemsSource = companyResultItemSource.Take(Constants.MaxLightClientNumber);
             }
 
         }
@@ -148,7 +148,7 @@ namespace Melleno.Pages
         {
             // Stops paging once every reported match is loaded. If total_found is null the
             // comparison is false and this check never ends paging.
-            if (companyHistoryItemSource.Count >= _total_found)
+            if (companyResultItemSource.Count >= _total_found)
             {
                 return;
             }
@@ -226,7 +226,7 @@ namespace Melleno.Pages
                         {
                             foreach (var elem in resultList.list)
                             {
-                                companyHistoryItemSource.Add(new CompanyListModel(elem));
+                                companyResultItemSource.Add(new CompanyListModel(elem));
                             }
                             return;
                         });
