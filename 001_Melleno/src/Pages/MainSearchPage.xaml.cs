@@ -327,22 +327,22 @@ namespace Melleno.Pages
                     Page MarketingPage = null;
                     // At most one message of type complist is asked for before the search. A
                     // failed or empty reply is only logged, and the search still runs.
-                    var fillMaybe = await _dependencyContainer.Client.GetMessages(new MessagesRequest
+                    var getMessagesResult = await _dependencyContainer.Client.GetMessages(new MessagesRequest
                     {
                         maxcount = 1,
                         type = new List<MessageType> { MessageType.complist },
                         version = Constants.AppVersionInt,
                     });
-                    if (fillMaybe != null && fillMaybe.WasSuccessful && fillMaybe.Response != null)
+                    if (getMessagesResult != null && getMessagesResult.WasSuccessful && getMessagesResult.Response != null)
                     {
                         _dependencyContainer.LoggerClass.LogInfo("GetMessages result:");
-                        foreach (var i in fillMaybe.Response)
+                        foreach (var i in getMessagesResult.Response)
                         {
                             _dependencyContainer.LoggerClass.LogInfo(i.title);
                         }
-                        if (fillMaybe.Response.Count() > 0)
+                        if (getMessagesResult.Response.Count() > 0)
                         {
-                            MarketingPage = new MarketingMessagePage(_dependencyContainer, fillMaybe.Response.First());
+                            MarketingPage = new MarketingMessagePage(_dependencyContainer, getMessagesResult.Response.First());
                             // This sets the flag on MarketingMessagePage, not the
                             // ReturnedFromMarketingPage field of this page.
                             MarketingMessagePage.ReturnedFromMarketingPage = false;
