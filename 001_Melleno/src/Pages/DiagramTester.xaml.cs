@@ -39,14 +39,13 @@ namespace Melleno.Pages
                     var response = await httpClient.GetAsync(urlResponse.Url);
                     if (response.IsSuccessStatusCode)
                     {
-                        var chartUrl = await response.Content.ReadAsStringAsync();
+                        var chartHtml = await response.Content.ReadAsStringAsync();
 
                         HtmlWebViewSource source = new HtmlWebViewSource();
                         // BaseUrl lets relative links and scripts inside the downloaded HTML
                         // resolve against the chart server.
                         source.BaseUrl = urlResponse.BaseUrl;
-                        double height = Constants.NormalDiagramHeight;
-                        source.Html = chartUrl;
+                        source.Html = chartHtml;
 
                         // The web view may only be touched on the UI thread; this lambda runs on a
                         // thread-pool thread, so the assignment is marshalled back.
