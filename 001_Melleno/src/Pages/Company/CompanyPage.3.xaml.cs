@@ -25,17 +25,17 @@ namespace Melleno.Pages.Company
 
         private async void ZoomScreen(object sender, EventArgs e)
         {
-            var m_httpClient = new System.Net.Http.HttpClient();
+            var httpClient = new System.Net.Http.HttpClient();
 
             // NoCache asks the server and any cache on the way for a fresh network view on every
             // zoom.
-            m_httpClient.DefaultRequestHeaders.CacheControl = new System.Net.Http.Headers.CacheControlHeaderValue() { NoCache = true };
+            httpClient.DefaultRequestHeaders.CacheControl = new System.Net.Http.Headers.CacheControlHeaderValue() { NoCache = true };
 
             // GetZoomUrl supplies the URL, the bearer token and the BaseUrl passed on to
             // KapcsHaloFullScreen.
             var result = _dependencyContainer.Client.GetZoomUrl(App.CurrentUser.Username, Id);
 
-            m_httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", result.Token);
+            httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", result.Token);
 
             // Any language other than Hungarian or German falls back to English, so the header
             // always carries hu, en or de.
@@ -56,13 +56,13 @@ namespace Melleno.Pages.Company
                     break;
             }
 
-            m_httpClient.DefaultRequestHeaders.Add("Accept-Language", lang.ToString());
+            httpClient.DefaultRequestHeaders.Add("Accept-Language", lang.ToString());
 
             // The body is read and shown whatever the status code; an error response reaches the
             // full-screen page as its json.
-            var m_resultStr = await m_httpClient.GetAsync(result.Url);
+            var response = await httpClient.GetAsync(result.Url);
 
-            var json = await m_resultStr.Content.ReadAsStringAsync();
+            var json = await response.Content.ReadAsStringAsync();
 
 
             await Navigation.PushAsync(new KapcsHaloFullScreen(_dependencyContainer, json, result.BaseUrl));

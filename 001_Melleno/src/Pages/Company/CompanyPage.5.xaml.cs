@@ -60,13 +60,13 @@ namespace Melleno.Pages.Company
                 validityParam = ApiModels.Validity.valid;
             }
 
-            var url = new ApiModels.UrlResponse();
+            var urlResponse = new ApiModels.UrlResponse();
 
-            // Only a fresh load asks the API for a URL and token; on reload, url stays an empty
+            // Only a fresh load asks the API for a URL and token; on reload, urlResponse stays an empty
             // response and is never read.
             if (reload == false)
             {
-                url = _dependencyContainer.Client.GetContactNetworkUrl(new ApiModels.ContactNetworkRequest()
+                urlResponse = _dependencyContainer.Client.GetContactNetworkUrl(new ApiModels.ContactNetworkRequest()
                 {
                     cid = Id,
                     year = model.YearBack,
@@ -88,7 +88,7 @@ namespace Melleno.Pages.Company
             }
 
             // A fresh load without a URL or token ends silently, and the view is left as it was.
-            if (reload == false && (url == null || url.Url == null || url.Token == null))
+            if (reload == false && (urlResponse == null || urlResponse.Url == null || urlResponse.Token == null))
             {
                 #region UPCOMING REQUEST
                 return;
@@ -104,7 +104,7 @@ namespace Melleno.Pages.Company
                 {
                     // Kept in a field so reloads and the file-name request can reuse it, and so
                     // relative links in the HTML resolve against it.
-                    KapcsHaloBaseUrl = url.BaseUrl;
+                    KapcsHaloBaseUrl = urlResponse.BaseUrl;
 
                     var Client = new HttpClient();
 
@@ -115,7 +115,7 @@ namespace Melleno.Pages.Company
                         NoCache = true
                     };
 
-                    Client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", url.Token);
+                    Client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", urlResponse.Token);
 
                     // ProgramLanguage 1 is Hungarian, 2 English, 3 German, and any other value
                     // falls back to English. The enum name itself is sent as the Accept-Language
@@ -145,7 +145,7 @@ namespace Melleno.Pages.Company
                     switch (fileNameParam == "")
                     {
                         case true:
-                            dataFromUrl = await Client.GetAsync(url.Url);
+                            dataFromUrl = await Client.GetAsync(urlResponse.Url);
                             break;
 
                         default:
