@@ -59,13 +59,13 @@ namespace Melleno.Pages.Company
                     {
                         inappIds.Add(prod.storeid);
                     }
-                    var test = await InAppHelper.GetProducts(inappIds.ToArray());
+                    var storeProducts = await InAppHelper.GetProducts(inappIds.ToArray());
                     foreach (StoreProduct prod in AvailableInAppProducts.Response.list)
-                        foreach (Plugin.InAppBilling.InAppBillingProduct s in test)
+                        foreach (Plugin.InAppBilling.InAppBillingProduct storeProduct in storeProducts)
                         {
-                            if (prod.storeid.Equals(s.ProductId))
+                            if (prod.storeid.Equals(storeProduct.ProductId))
                             {
-                                prod.price = s.LocalizedPrice;
+                                prod.price = storeProduct.LocalizedPrice;
                                 _PurchaseTestWithoutStore = false;
                                 break;
                             }
