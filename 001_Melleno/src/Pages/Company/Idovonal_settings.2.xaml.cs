@@ -13,7 +13,7 @@ namespace Melleno.Pages.Company
         private ActivityIndicator ActivityIndicator;
         private Syncfusion.XForms.Pickers.SfDatePicker datepicker;
         private StackLayout MainContent;
-        private SfTextInputLayout BirthDateInputLayout;
+        private SfTextInputLayout StartDateInputLayout;
         private Label StartDateEntry;
         private SfTextInputLayout EndDateInputLayout;
         private Label EndDateEntry;
@@ -177,7 +177,7 @@ namespace Melleno.Pages.Company
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
 
-            BirthDateInputLayout = new SfTextInputLayout
+            StartDateInputLayout = new SfTextInputLayout
             {
                 Style = (Style)Application.Current.Resources["SfTextInputLayoutStyle"]
             };
@@ -192,7 +192,7 @@ namespace Melleno.Pages.Company
             var clearStartDateTap = new TapGestureRecognizer();
             clearStartDateTap.Tapped += ClearStartDateInputClicked;
             clearStartDateLabel.GestureRecognizers.Add(clearStartDateTap);
-            BirthDateInputLayout.TrailingView = clearStartDateLabel;
+            StartDateInputLayout.TrailingView = clearStartDateLabel;
 
             StartDateEntry = new Label
             {
@@ -205,8 +205,8 @@ namespace Melleno.Pages.Company
             var startDateTap = new TapGestureRecognizer();
             startDateTap.Tapped += StartDateInputClicked;
             StartDateEntry.GestureRecognizers.Add(startDateTap);
-            BirthDateInputLayout.InputView = StartDateEntry;
-            periodLayout.Children.Add(BirthDateInputLayout);
+            StartDateInputLayout.InputView = StartDateEntry;
+            periodLayout.Children.Add(StartDateInputLayout);
 
             periodLayout.Children.Add(new Label
             {
