@@ -455,8 +455,8 @@ namespace Melleno.Pages.Company
 			if (e.Url.Contains("jumprd"))
 			{
 				webView.IsVisible = false;
-				var companyId = e.Url.Substring(7);
-				LoadKapcsHalo(companyId);
+				var nodeId = e.Url.Substring(7);
+				LoadKapcsHalo(nodeId);
 			}
 			else if (e.Url.Contains("jumpds"))
 			{

@@ -123,8 +123,8 @@ namespace Melleno.Pages.Company
                 WebViewObject.IsVisible = false;
                 // Substring(7) drops the first seven characters of the URL and keeps the rest as
                 // the id. A URL shorter than seven characters throws ArgumentOutOfRangeException.
-                var companyId = e.Url.Substring(7);
-                LoadKapcsHalo(companyId);
+                var nodeId = e.Url.Substring(7);
+                LoadKapcsHalo(nodeId);
             }
             else if (e.Url.Contains("jumpds"))
             {
@@ -167,10 +167,10 @@ namespace Melleno.Pages.Company
             }
         }
 
-        private void LoadKapcsHalo(string companyId)
+        private void LoadKapcsHalo(string nodeId)
         {
             // An id that does not parse as a 64-bit integer is ignored, so the tap does nothing.
-            if(Int64.TryParse(companyId,out long id))
+            if(Int64.TryParse(nodeId,out long id))
             {
                 // Ids above 80000000 are looked up as companies; 80000000 and below go to the
                 // person list, with the id passed as the name.
@@ -180,7 +180,7 @@ namespace Melleno.Pages.Company
                     {
                         var quickSearchResult = await _dependencyContainer.Client.QuickSearch(new Models.ApiModels.QuickSearchRequest
                         {
-                            cegnev = companyId,
+                            cegnev = nodeId,
                             maxcount = 1,
                             megszuntcegekis = true
                         });
@@ -198,7 +198,7 @@ namespace Melleno.Pages.Company
                                 Navigation.PopAsync();
                                 Navigation.PushAsync(new CompanyPage(_dependencyContainer,
                                     resultList.list[0].RovidNev != null && resultList.list[0].RovidNev != "" ? resultList.list[0].RovidNev : resultList.list[0].HosszuNev,
-                                    resultList.list[0].Szekhely, resultList.list[0].AllapotKod, companyId, true));
+                                    resultList.list[0].Szekhely, resultList.list[0].AllapotKod, nodeId, true));
                             });
                         }
                     });
@@ -211,7 +211,7 @@ namespace Melleno.Pages.Company
                         {
                             startindex = 0,
                             maxcount = 1,
-                            name = companyId
+                            name = nodeId
                         });
                         var response = personListResult;
                         // The person result is null-checked before its validity flag is read.

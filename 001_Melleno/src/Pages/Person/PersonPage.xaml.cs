@@ -268,22 +268,22 @@ namespace Melleno.Pages.Person
             }
         }
 
-        private void LoadKapcsHalo(string companyId)
+        private void LoadKapcsHalo(string nodeId)
         {
-            long lComp;
+            long numericId;
 
             // An ID that cannot be parsed as a long is ignored silently.
-            if (long.TryParse(companyId, out lComp))
+            if (long.TryParse(nodeId, out numericId))
             {
                 // IDs above 80000000 are treated as companies and looked up by quick search; all
                 // other IDs are looked up as persons.
-                if (lComp > 80000000)
+                if (numericId > 80000000)
                 {
                     Task.Factory.StartNew(async () =>
                     {
                         var quickSearchResponse = await _dependencyContainer.Client.QuickSearch(new QuickSearchRequest()
                         {
-                            cegnev = companyId,
+                            cegnev = nodeId,
                             maxcount = 1,
                             megszuntcegekis = true
                         });
@@ -299,7 +299,7 @@ namespace Melleno.Pages.Person
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 Navigation.PopAsync();
-                                Navigation.PushAsync(new CompanyPage(_dependencyContainer, resultList.list[0].RovidNev != null && resultList.list[0].RovidNev != "" ? resultList.list[0].RovidNev : resultList.list[0].HosszuNev, resultList.list[0].Szekhely, resultList.list[0].AllapotKod, companyId, true));
+                                Navigation.PushAsync(new CompanyPage(_dependencyContainer, resultList.list[0].RovidNev != null && resultList.list[0].RovidNev != "" ? resultList.list[0].RovidNev : resultList.list[0].HosszuNev, resultList.list[0].Szekhely, resultList.list[0].AllapotKod, nodeId, true));
                             });
                         }
                     });
@@ -312,7 +312,7 @@ namespace Melleno.Pages.Person
                         {
                             startindex = 0,
                             maxcount = 1,
-                            name = companyId
+                            name = nodeId
                         });
 
                         if (response.WasSuccessful &&
