@@ -64,7 +64,7 @@ namespace Melleno.Pages
                                         });
                                     }
                                 }
-                                catch (Exception send)
+                                catch (Exception)
                                 {
                                     Device.BeginInvokeOnMainThread(() =>
                                     {
@@ -79,7 +79,7 @@ namespace Melleno.Pages
 
 
             }
-            catch (Exception start)
+            catch (Exception)
             {
                 ShowAlert.DisplayAlert("", AppResources.LoginFailed, "OK", true);
             }
