@@ -30,7 +30,7 @@ namespace Melleno.Pages.Company
         private string IdovonalContent;
         private bool HasInAppProducts = false;
         private bool pageLoaded = false;
-        private bool isLogging = false;
+        private bool isOpeningLogPage = false;
 
         public CompanyPage(DependencyContainer dependencyContainer, string name, string address, int status, string id, bool showKapcsHalo = false)
         {
@@ -182,19 +182,19 @@ namespace Melleno.Pages.Company
             MessagingCenter.Unsubscribe<CompanyPage>(this, "ShowLogPage");
             MessagingCenter.Subscribe<CompanyPage>(this, "ShowLogPage", async (sender) =>
             {
-                // isLogging drops repeated "ShowLogPage" messages until the queued push has run,
+                // isOpeningLogPage drops repeated "ShowLogPage" messages until the queued push has run,
                 // so a burst of messages opens one log page, not several.
-                if (isLogging)
+                if (isOpeningLogPage)
                     return;
 
-                isLogging = true;
+                isOpeningLogPage = true;
                 // StartNew with an async lambda yields a Task<Task>, and the await waits only for
                 // the outer task, which finishes as soon as the delay starts, so this adds no real
                 // one-second wait before the push.
                 await Task.Factory.StartNew(async () => { await Task.Delay(1000); });
                 Device.BeginInvokeOnMainThread(() => {
                     Navigation.PushAsync(new LogPage(_dependencyContainer));
-                    isLogging = false;
+                    isOpeningLogPage = false;
                 });
                 return;
             });
