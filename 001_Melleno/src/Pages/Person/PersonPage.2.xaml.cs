@@ -372,14 +372,14 @@ namespace Melleno.Pages.Person
                                             // After Navigated, the spinner placeholder is removed
                                             // once, then the view is swapped in. The buttons are
                                             // turned on only the first time.
-                                            if ((bool)ActivityIndicator.IsVisible == true)
+                                            if (ActivityIndicator.IsVisible == true)
                                             {
                                                 LayoutForWebview.Children.Clear();
 
                                                 ActivityIndicator.IsVisible = false;
                                             }
 
-                                            if ((bool)ActivityIndicator.IsVisible == false)
+                                            if (ActivityIndicator.IsVisible == false)
                                             {
                                                 if (FullscreenButton.IsVisible == false)
                                                 {
@@ -408,9 +408,7 @@ namespace Melleno.Pages.Person
                                                 await Task.Delay(250);
                                             }
 
-                                            double physicalHeight = webviewForImage.Width / 2;
-
-                                            webviewForImage.HeightRequest = physicalHeight;
+                                            webviewForImage.HeightRequest = webviewForImage.Width / 2;
                                         });
                                     };
                                 }
@@ -423,14 +421,14 @@ namespace Melleno.Pages.Person
                                     {
                                         Device.InvokeOnMainThreadAsync(() =>
                                         {
-                                            if ((bool)ActivityIndicator.IsVisible == true)
+                                            if (ActivityIndicator.IsVisible == true)
                                             {
                                                 LayoutForWebview.Children.Clear();
 
                                                 ActivityIndicator.IsVisible = false;
                                             }
 
-                                            if ((bool)ActivityIndicator.IsVisible == false)
+                                            if (ActivityIndicator.IsVisible == false)
                                             {
                                                 if (FullscreenButton.IsVisible == false)
                                                 {
