@@ -467,7 +467,6 @@ namespace Melleno.Pages.Company
 					// Only the first exact match is used, and closed companies are included so
 					// links to them still resolve.
 					var result = await _dependencyContainer.Client.QuickSearch(new QuickSearchRequest { cegnev = companyId, maxcount = 1, megszuntcegekis = true });
-					var statusCode = result.HttpStatusCode;
 					var resultList = result.Response.exact;
 					if (result.WasSuccessful && resultList != null && resultList.list != null && resultList.list.Count > 0)
 					{
@@ -497,7 +496,6 @@ namespace Melleno.Pages.Company
 					Task.Factory.StartNew(async () =>
 					{
 						var result = await _dependencyContainer.Client.QuickSearch(new QuickSearchRequest { cegnev = companyId, maxcount = 1, megszuntcegekis = true });
-						var statusCode = result.HttpStatusCode;
 						var resultList = result.Response.exact;
 						if (result.WasSuccessful && resultList != null && resultList.list != null && resultList.list.Count > 0)
 						{
@@ -514,8 +512,7 @@ namespace Melleno.Pages.Company
 				{
 					Task.Factory.StartNew(async () =>
 					{
-						var getPersonResult = await _dependencyContainer.Client.PersonList(new PersonListRequest { startindex = 0, maxcount = 1, name = companyId });
-						var response = getPersonResult;
+						var response = await _dependencyContainer.Client.PersonList(new PersonListRequest { startindex = 0, maxcount = 1, name = companyId });
 						if (response.WasSuccessful && response.Response != null && response.Response.list != null)
 						{
 							if (!ValidResponseChecker.Check(response.Response.valid, response.Response.text, ActivityIndicator)) return;

@@ -142,8 +142,7 @@ namespace Melleno.Pages.Company
                     });
                     // The history entry and GetData run on the background task and are not
                     // marshalled to the main thread.
-                    var helperModel = new CompanyHistoryModel(name, address, status, id);
-                    CompanyHistory.Add(helperModel, _dependencyContainer);
+                    CompanyHistory.Add(new CompanyHistoryModel(name, address, status, id), _dependencyContainer);
                     GetData();
                 });
             });

@@ -109,8 +109,7 @@ namespace Melleno.Pages.Company
                 {
                     if (!reload)
                     {
-                        var stringresponse = await response.Content.ReadAsStringAsync();
-                        IdovonalContent = stringresponse;
+                        IdovonalContent = await response.Content.ReadAsStringAsync();
                     }
 
                     // Content holding both "valid" and "text" is taken as a JSON verdict rather
