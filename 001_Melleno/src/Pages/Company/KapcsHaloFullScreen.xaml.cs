@@ -207,13 +207,12 @@ namespace Melleno.Pages.Company
                 {
                     Task.Factory.StartNew(async () =>
                     {
-                        var personListResult = await _dependencyContainer.Client.PersonList(new Models.ApiModels.PersonListRequest
+                        var response = await _dependencyContainer.Client.PersonList(new Models.ApiModels.PersonListRequest
                         {
                             startindex = 0,
                             maxcount = 1,
                             name = nodeId
                         });
-                        var response = personListResult;
                         // The person result is null-checked before its validity flag is read.
                         if(response.WasSuccessful && response.Response != null && response.Response.list != null)
                         {
