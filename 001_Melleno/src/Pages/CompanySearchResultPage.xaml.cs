@@ -181,8 +181,6 @@ namespace Melleno.Pages
                             startindex = startIndex
                         });
 
-                        System.Net.HttpStatusCode apiResponseStatusCode = quickSearchResult.HttpStatusCode;
-
                         resultList = quickSearchResult.Response.exact;
                         wasSuccessful = quickSearchResult.WasSuccessful;
                         text = quickSearchResult.Response.text;
@@ -199,8 +197,6 @@ namespace Melleno.Pages
                             maxcount = Constants.MaxLightClientNumber,
                             startindex = startIndex
                         });
-
-                        System.Net.HttpStatusCode apiResponseStatusCode = lightResult.HttpStatusCode;
 
                         resultList = lightResult.Response.exact;
                         wasSuccessful = lightResult.WasSuccessful;
