@@ -76,8 +76,6 @@ namespace Melleno.Pages.Person
             if (!pageLoaded)
                 return;
 
-            DisplayInfo mainDisplayInfo = e.DisplayInfo;
-
             // An open drawer is closed on rotation or resize before the menu is reloaded.
             if (navigationDrawer.IsOpen)
                 navigationDrawer.ToggleDrawer();
@@ -245,8 +243,6 @@ namespace Melleno.Pages.Person
                         maxcount = 1, megszuntcegekis = true
                     });
 
-                    var statusCode = quickSearchResponse.HttpStatusCode;
-
                     var resultList = quickSearchResponse.Response?.exact;
 
                     // The company page opens only for a successful search with at least one exact
@@ -287,8 +283,6 @@ namespace Melleno.Pages.Person
                             maxcount = 1,
                             megszuntcegekis = true
                         });
-
-                        var statusCode = quickSearchResponse.HttpStatusCode;
 
                         var resultList = quickSearchResponse.Response?.exact;
 
