@@ -45,7 +45,6 @@ namespace Melleno.Pages
         protected override void OnParentSet()
         {
             base.OnParentSet();
-            var tmp = Parent;
         }
 
         protected override void OnAppearing()

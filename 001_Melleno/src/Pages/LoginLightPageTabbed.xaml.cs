@@ -37,7 +37,6 @@ namespace Melleno.Pages
         protected override void OnParentSet()
         {
             base.OnParentSet();
-            var parent = this.Parent;
         }
 
         protected override void OnAppearing()
