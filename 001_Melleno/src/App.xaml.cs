@@ -296,30 +296,30 @@ namespace Melleno
                     // branches, this one does not assign AppResources.Culture.
                     if(AppResources.Hungarian.Equals("Magyar"))
                     {
-                        SharedPreferences.ProgramLanguage = 1;
+                        SharedPreferences.ProgramLanguage = ProgramLanguages.HungarianLanguage;
                         _dependencyContainer.Client.SetLanguage(DisplayLanguage.hu);
                     }
                     else if (AppResources.Hungarian.Equals("Ungarn"))
                     {
-                        SharedPreferences.ProgramLanguage = 3;
+                        SharedPreferences.ProgramLanguage = ProgramLanguages.GermanLanguage;
                         _dependencyContainer.Client.SetLanguage(DisplayLanguage.de);
                     }
                     else
                     {
-                        SharedPreferences.ProgramLanguage = 2;
+                        SharedPreferences.ProgramLanguage = ProgramLanguages.EnglishLanguage;
                         _dependencyContainer.Client.SetLanguage(DisplayLanguage.en);
                     }
                     
                     break;
-                case 1:
+                case ProgramLanguages.HungarianLanguage:
                     AppResources.Culture = new CultureInfo("hu");
                     _dependencyContainer.Client.SetLanguage(DisplayLanguage.hu);
                     break;
-                case 2:
+                case ProgramLanguages.EnglishLanguage:
                     AppResources.Culture = new CultureInfo("en");
                     _dependencyContainer.Client.SetLanguage(DisplayLanguage.en);
                     break;
-                case 3:
+                case ProgramLanguages.GermanLanguage:
                     AppResources.Culture = new CultureInfo("de");
                     _dependencyContainer.Client.SetLanguage(DisplayLanguage.de);
                     break;

@@ -38,9 +38,9 @@ namespace Melleno.Pages
             itemSource = new ObservableCollection<LanguageListModel>();
             // These ids are the values saved to preferences and matched by the switch in
             // SaveLanguage.
-            itemSource.Add(new LanguageListModel(1, AppResources.Hungarian, false));
-            itemSource.Add(new LanguageListModel(2, AppResources.English, false));
-            itemSource.Add(new LanguageListModel(3, AppResources.German, false));
+            itemSource.Add(new LanguageListModel(ProgramLanguages.HungarianLanguage, AppResources.Hungarian, false));
+            itemSource.Add(new LanguageListModel(ProgramLanguages.EnglishLanguage, AppResources.English, false));
+            itemSource.Add(new LanguageListModel(ProgramLanguages.GermanLanguage, AppResources.German, false));
 
             // The stored language id must be 1, 2 or 3, matching an item added above, so that
             // exactly one item starts selected.
@@ -55,15 +55,15 @@ namespace Melleno.Pages
             SharedPreferences.ProgramLanguage = itemSource.FirstOrDefault(l => l.Selected).ShortId;
             switch (SharedPreferences.ProgramLanguage)
             {
-                case 1:
+                case ProgramLanguages.HungarianLanguage:
                     AppResources.Culture = new CultureInfo("hu");
                     _dependencyContainer.Client.SetLanguage(DisplayLanguage.hu);
                     break;
-                case 2:
+                case ProgramLanguages.EnglishLanguage:
                     AppResources.Culture = new CultureInfo("en");
                     _dependencyContainer.Client.SetLanguage(DisplayLanguage.en);
                     break;
-                case 3:
+                case ProgramLanguages.GermanLanguage:
                     AppResources.Culture = new CultureInfo("de");
                     _dependencyContainer.Client.SetLanguage(DisplayLanguage.de);
                     break;

@@ -56,13 +56,13 @@ namespace Melleno.Pages.Company
                     DisplayLanguage displayLanguage = DisplayLanguage.hu;
                     switch (SharedPreferences.ProgramLanguage)
                     {
-                        case 1:
+                        case ProgramLanguages.HungarianLanguage:
                             displayLanguage = DisplayLanguage.hu;
                             break;
-                        case 2:
+                        case ProgramLanguages.EnglishLanguage:
                             displayLanguage = DisplayLanguage.en;
                             break;
-                        case 3:
+                        case ProgramLanguages.GermanLanguage:
                             displayLanguage = DisplayLanguage.de;
                             break;
                         default:

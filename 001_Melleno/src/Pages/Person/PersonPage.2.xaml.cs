@@ -131,15 +131,15 @@ namespace Melleno.Pages.Person
 
                         switch (SharedPreferences.ProgramLanguage)
                         {
-                            case 1:
+                            case ProgramLanguages.HungarianLanguage:
                                 displayLanguage = DisplayLanguage.hu;
                                 break;
 
-                            case 2:
+                            case ProgramLanguages.EnglishLanguage:
                                 displayLanguage = DisplayLanguage.en;
                                 break;
 
-                            case 3:
+                            case ProgramLanguages.GermanLanguage:
                                 displayLanguage = DisplayLanguage.de;
                                 break;
 
