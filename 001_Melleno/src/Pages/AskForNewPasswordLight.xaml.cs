@@ -248,7 +248,7 @@ namespace Melleno.Pages
 
                         // The new password is stored as the login credential before the status
                         // check runs. The check is then given this page and the target page.
-                        LoginHelper.SetInAppLoginStatus(EmailEntry.Text, PasswordEntry.Text, 0);
+                        LoginHelper.SetInAppLoginStatus(EmailEntry.Text, PasswordEntry.Text, (int)LoginType.InApp);
                         LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage, true, this);
                     }
                     else

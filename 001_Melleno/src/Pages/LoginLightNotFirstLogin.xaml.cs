@@ -57,7 +57,7 @@ namespace Melleno.Pages
             var _email = Preferences.Get("LastUsedUserName", "");
             var _pass = Preferences.Get("LastUsedPassword", "");
             var InAppLoginType = Preferences.Get("LightUserType", -1);
-            if (InAppLoginType == 0)
+            if (InAppLoginType == (int)LoginType.InApp)
                 Task.Factory.StartNew(async () =>
                 {
                     try
@@ -66,7 +66,7 @@ namespace Melleno.Pages
                         {
                             email = _email,
                             password = _pass,
-                            type = 0
+                            type = (int)LoginType.InApp
                         });
 
                         Device.BeginInvokeOnMainThread(() => { LoginAsBusyIndicator.IsRunning = false; });
@@ -75,7 +75,7 @@ namespace Melleno.Pages
                             if (!ValidResponseChecker.Check(res.Response.valid, res.Response.text,
                                 LoginAsBusyIndicator)) return;
 
-                            LoginHelper.SetInAppLoginStatus(_email, _pass, 0);
+                            LoginHelper.SetInAppLoginStatus(_email, _pass, (int)LoginType.InApp);
                             await LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage,
                                 true,
                                 this);
@@ -97,7 +97,7 @@ namespace Melleno.Pages
                         });
                     }
                 });
-            else if (InAppLoginType == 1)
+            else if (InAppLoginType == (int)LoginType.Google)
                 Task.Factory.StartNew(async () =>
                 {
                     try
@@ -106,7 +106,7 @@ namespace Melleno.Pages
                         {
                             email = _email,
                             password = _pass,
-                            type = 1
+                            type = (int)LoginType.Google
                         });
 
                         Device.BeginInvokeOnMainThread(() => { LoginAsBusyIndicator.IsRunning = false; });
@@ -115,7 +115,7 @@ namespace Melleno.Pages
                             if (!ValidResponseChecker.Check(res.Response.valid, res.Response.text,
                                 LoginAsBusyIndicator)) return;
 
-                            LoginHelper.SetInAppLoginStatus(_email, _pass, 1);
+                            LoginHelper.SetInAppLoginStatus(_email, _pass, (int)LoginType.Google);
                             await LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage,
                                 true,
                                 this);
@@ -137,7 +137,7 @@ namespace Melleno.Pages
                         });
                     }
                 });
-            else if (InAppLoginType == 2)
+            else if (InAppLoginType == (int)LoginType.Facebook)
                 Task.Factory.StartNew(async () =>
                 {
                     try
@@ -146,7 +146,7 @@ namespace Melleno.Pages
                         {
                             email = _email,
                             password = _pass,
-                            type = 2
+                            type = (int)LoginType.Facebook
                         });
 
                         Device.BeginInvokeOnMainThread(() => { LoginAsBusyIndicator.IsRunning = false; });
@@ -155,7 +155,7 @@ namespace Melleno.Pages
                             if (!ValidResponseChecker.Check(res.Response.valid, res.Response.text,
                                 LoginAsBusyIndicator)) return;
 
-                            LoginHelper.SetInAppLoginStatus(_email, _pass, 2);
+                            LoginHelper.SetInAppLoginStatus(_email, _pass, (int)LoginType.Facebook);
                             await LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage,
                                 true,
                                 this);

@@ -98,12 +98,12 @@ namespace Melleno.Pages
                     {
                         try
                         {
-                            var response = await _dependencyContainer.Client.PurchaseLogin(new PurchaseLoginRequest { email = EmailEntry.Text, password = PasswordEntry.Text, type = 0 });
+                            var response = await _dependencyContainer.Client.PurchaseLogin(new PurchaseLoginRequest { email = EmailEntry.Text, password = PasswordEntry.Text, type = (int)LoginType.InApp });
                             Device.BeginInvokeOnMainThread(()=> LoginBusyIndicator.IsRunning = false);
                             if (response.Response != null && response.Response.success)
                             {
                                 if (!ValidResponseChecker.Check(response.Response.valid, response.Response.text, LoginBusyIndicator)) return;
-                                LoginHelper.SetInAppLoginStatus(EmailEntry.Text, PasswordEntry.Text, 0);
+                                LoginHelper.SetInAppLoginStatus(EmailEntry.Text, PasswordEntry.Text, (int)LoginType.InApp);
                                 await LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage, true, this);
                             }
                             else
@@ -168,12 +168,12 @@ namespace Melleno.Pages
                     {
                         try
                         {
-                            var response = await _dependencyContainer.Client.PurchaseLogin(new PurchaseLoginRequest { email = GoogleLogin._googleService.CurrentUser.Email, password = GoogleLogin._googleService.CurrentUser.Id, type = 1 });
+                            var response = await _dependencyContainer.Client.PurchaseLogin(new PurchaseLoginRequest { email = GoogleLogin._googleService.CurrentUser.Email, password = GoogleLogin._googleService.CurrentUser.Id, type = (int)LoginType.Google });
                             Device.BeginInvokeOnMainThread(() => LoginBusyIndicator.IsRunning = false);
                             if (response.Response != null && response.Response.success)
                             {
                                 if (!ValidResponseChecker.Check(response.Response.valid, response.Response.text, LoginBusyIndicator)) return;
-                                LoginHelper.SetInAppLoginStatus(GoogleLogin._googleService.CurrentUser.Email, GoogleLogin._googleService.CurrentUser.Id, 1);
+                                LoginHelper.SetInAppLoginStatus(GoogleLogin._googleService.CurrentUser.Email, GoogleLogin._googleService.CurrentUser.Id, (int)LoginType.Google);
                                 await LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage, true, this);
                             }
                             else
@@ -228,7 +228,7 @@ namespace Melleno.Pages
                         {
                             try
                             {
-                                var response = await _dependencyContainer.Client.PurchaseNewRegistration(new PurchaseNewRegistrationRequest { email = RegistrationEmailEntry.Text, password = RegistrationPasswordEntry.Text, type = 0 });
+                                var response = await _dependencyContainer.Client.PurchaseNewRegistration(new PurchaseNewRegistrationRequest { email = RegistrationEmailEntry.Text, password = RegistrationPasswordEntry.Text, type = (int)LoginType.InApp });
                                 Device.BeginInvokeOnMainThread(() => RegisterBusyIndicator.IsRunning = false);
                                 if (response.Response != null && response.Response.success)
                                 {
@@ -302,7 +302,7 @@ namespace Melleno.Pages
                 {
                     try
                     {
-                        var response = await _dependencyContainer.Client.PurchaseNewRegistration(new PurchaseNewRegistrationRequest { email = Melleno.Logic.Helpers.GoogleLogin._googleService.CurrentUser.Email, password = Melleno.Logic.Helpers.GoogleLogin._googleService.CurrentUser.Id, type = 1 });
+                        var response = await _dependencyContainer.Client.PurchaseNewRegistration(new PurchaseNewRegistrationRequest { email = Melleno.Logic.Helpers.GoogleLogin._googleService.CurrentUser.Email, password = Melleno.Logic.Helpers.GoogleLogin._googleService.CurrentUser.Id, type = (int)LoginType.Google });
                         Device.BeginInvokeOnMainThread(() => GoogleBusyIndicator.IsRunning = false);
                         if (response.Response != null && response.Response.success)
                         {
@@ -315,7 +315,7 @@ namespace Melleno.Pages
                                     while (ShowAlert.Answer == null) await Task.Delay(250);
                                     Device.BeginInvokeOnMainThread(() =>
                                     {
-                                        LoginHelper.SetInAppLoginStatus(Melleno.Logic.Helpers.GoogleLogin._googleService.CurrentUser.Email, Melleno.Logic.Helpers.GoogleLogin._googleService.CurrentUser.Id, 1);
+                                        LoginHelper.SetInAppLoginStatus(Melleno.Logic.Helpers.GoogleLogin._googleService.CurrentUser.Email, Melleno.Logic.Helpers.GoogleLogin._googleService.CurrentUser.Id, (int)LoginType.Google);
                                         LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage, true, this);
                                     });
                                 });
@@ -373,7 +373,7 @@ namespace Melleno.Pages
                                     while (ShowAlert.Answer == null) await Task.Delay(250);
                                     Device.BeginInvokeOnMainThread(() =>
                                     {
-                                        LoginHelper.SetInAppLoginStatus(RegistrationEmailEntry.Text, RegistrationPasswordEntry.Text, 0);
+                                        LoginHelper.SetInAppLoginStatus(RegistrationEmailEntry.Text, RegistrationPasswordEntry.Text, (int)LoginType.InApp);
                                         LoginHelper.CheckForInAppLoginStatus(_dependencyContainer, Navigation, _targetPage, true, this);
                                     });
                                 });
