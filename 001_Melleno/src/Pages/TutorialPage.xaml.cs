@@ -26,9 +26,10 @@ namespace Melleno.Pages
             TopLeftImage.Source = ImageSource.FromResource("Melleno.Images.Tutorial.top_left.png", typeof(App).GetTypeInfo().Assembly);
             BottomRightImage.Source = ImageSource.FromResource("Melleno.Images.Tutorial.bottom_right.png", typeof(App).GetTypeInfo().Assembly);
 
-            // Six slides; the carousel's IndicatorView shows one dot per item. The XAML shows the
-            // image (with the close tap) only on slides where IsLastSlide is true, so closing by
-            // tap needs that flag on the final entry.
+            // Six slides; the carousel's IndicatorView shows one dot per item. The third argument
+            // marks the first, welcome slide. The XAML shows the image (with the close tap) only
+            // where IsLastSlide is true, which is the slide whose icon is an image resource: the
+            // last one.
             TutorialCarousel.ItemsSource = new List<TutorialViewModel>()
             {
                 new TutorialViewModel(AppResources.TutorialSlide1Text, "noimage", true, ""),
