@@ -1,5 +1,5 @@
 // Stand-in for the Plugin.FacebookClient package (Facebook sign-in on the phone), holding only the
-// members Melleno calls (Pages/LoginLightPageTabbed.2.xaml.cs). No Facebook account is on this
+// members Melleno calls (Pages/LoginLightPageTabbed.FacebookLogin.xaml.cs). No Facebook account is on this
 // machine: RequestUserDataAsync answers Canceled, unless a test's own call has set
 // FacebookClientManager.DeviceAccount (the profile of the user who signs in at the prompt);
 // nothing in the app sets it.

@@ -1,6 +1,6 @@
 // Left out of the build: these two members of CompanyPage belong to another program (they use
 // WebVieWHelper, ApiUrls, NetworkCallWrapper, a schema response and web-view fields that no part of
-// this app has) and nothing calls them. Moved here from CompanyPage.4.xaml.cs unchanged.
+// this app has) and nothing calls them. Moved here from CompanyPage.FunctionButtons.xaml.cs unchanged.
 using Melleno.Logic.Helpers;
 using Melleno.Models.ApiModels;
 using Melleno.Models.ViewModels;

@@ -1,6 +1,6 @@
 // Left out of the build: this member of AvailableInAppProductsForCompanyPage belongs to another
 // program (it reads IsSuccessful and id, which this app's ApiResponse and PurchaseProductResponse do
-// not have) and nothing calls it. Moved here from AvailableInAppProductsForCompanyPage.3.xaml.cs
+// not have) and nothing calls it. Moved here from AvailableInAppProductsForCompanyPage.Constructor.xaml.cs
 // unchanged.
 using System;
 using System.Threading.Tasks;

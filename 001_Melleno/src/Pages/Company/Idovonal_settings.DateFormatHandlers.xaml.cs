@@ -1,7 +1,7 @@
 // Left out of the build: these members of Idovonal_settings repeat the handlers that
 // Idovonal_settings.xaml.cs holds (ApplyClicked, Datepicker_DateSelected and the check-box handlers)
 // and belong to another program (DateformatHelper in Melleno.Helpers, which no part of this app
-// has). Moved here unchanged from Idovonal_settings.2.xaml.cs, whose code-built page is kept.
+// has). Moved here unchanged from Idovonal_settings.Layout.xaml.cs, whose code-built page is kept.
 using Melleno.Helpers;
 using System;
 using System.Globalization;

@@ -1,9 +1,0 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
-namespace Melleno.Pages.Company
-{
-    public partial class AvailableInAppProductsForCompanyPage : ContentPage
-    {
-    }
-}
