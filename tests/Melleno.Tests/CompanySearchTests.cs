@@ -208,10 +208,10 @@ namespace Melleno.Tests
             Back();
 
             // An ampersand is part of the name searched for.
-            AddFirm(new Firm { Cid = "0109" + (++_firmNumber).ToString(), Name = "Malom & Pék Kereskedelmi Kft.", ShortName = "Malom & Pék Kft.", Seat = "2600 Vác, Malom utca 2.", Status = 1, StatusText = "Működik" });
+            AddFirms("Malom & Pék", 1);
             QuickSearch(search, "Malom & Pék");
             Shown<CompanyPage>();
-            WaitFor(() => Describe().Contains("Malom & Pék Kft."));
+            WaitFor(() => Describe().Contains("Malom & Pék Kft. 001"));
         }
 
         [Fact]
