@@ -55,7 +55,7 @@ namespace Melleno.Pages
 
             LoginAsBusyIndicator.IsRunning = true;
             var _email = Preferences.Get("LastUsedUserName", "");
-            var _pass = Preferences.Get("LastUsedPassword", "");
+            var _pass = SharedPreferences.LastUsedPassword;
             var InAppLoginType = Preferences.Get("LightUserType", -1);
             if (InAppLoginType == (int)LoginType.InApp)
                 Task.Factory.StartNew(async () =>

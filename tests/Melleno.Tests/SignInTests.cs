@@ -126,6 +126,8 @@ namespace Melleno.Tests
             Assert.True(SharedPreferences.RememberMe);
             Assert.Equal(account.Username, SharedPreferences.LastUsedUserName);
             Assert.Equal("Titok123", SharedPreferences.LastUsedPassword);
+            // The password is kept in the secure storage, not in the plain preferences.
+            Assert.Equal("", Preferences.Get("LastUsedPassword", ""));
 
             // The next start signs in by itself; the newsletter not read yet comes first.
             Start();

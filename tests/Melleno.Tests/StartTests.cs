@@ -26,7 +26,8 @@ namespace Melleno.Tests
 
             SharedPreferences.RememberMe = true;
             SharedPreferences.LastUsedUserName = "teszt.elek";
-            SharedPreferences.LastUsedPassword = "Teszt1234";
+            // As an earlier version stored it: in the plain preferences.
+            Xamarin.Essentials.Preferences.Set("LastUsedPassword", "Teszt1234");
             Start();
             Shown<MainSearchPage>();
             Assert.True(App.CurrentUser.IsLoggedIn);

@@ -223,9 +223,9 @@ namespace Melleno.Logic.Helpers
         public static async Task<bool> CheckForInAppLoginStatus(DependencyContainer dependencyContainer, INavigation navigtion, Page page = null, bool pop = false, Page beforePage = null)
         {
             bool result = false;
-            // These three values are read but the checks below read Preferences again.
+            // These three values are read but the checks below read the stored values again.
             string username = Preferences.Get("LastUsedUserName", "");
-            string password = Preferences.Get("LastUsedPassword", "");
+            string password = SharedPreferences.LastUsedPassword;
             int type = Preferences.Get("LightUserType", -1);
 
             if (App.CurrentUser.IsLoggedIn == true || App.CurrentUser.IsLightLoggedIn == true)
@@ -262,7 +262,7 @@ namespace Melleno.Logic.Helpers
                 // A stored light type plus non-empty name and password means a light login
                 // happened before, so the shorter repeat-login page is shown.
                 if (Preferences.Get("LightUserType", -1) > -1 && Preferences.Get("LastUsedUserName", "") != "" &&
-                    Preferences.Get("LastUsedPassword", "") != "")
+                    SharedPreferences.LastUsedPassword != "")
                 {
                     Device.BeginInvokeOnMainThread(() =>
                     {

@@ -4,7 +4,7 @@ namespace Melleno.Models.SharedPreferences
 {
     /// <summary>
     /// Settings kept between runs; each property is stored under its own name in the device
-    /// preferences.
+    /// preferences (the password in its secure storage).
     /// </summary>
     public static class SharedPreferences
     {
@@ -14,10 +14,14 @@ namespace Melleno.Models.SharedPreferences
             set { Preferences.Set(nameof(LastUsedUserName), value); }
         }
 
+        /// <summary>
+        /// Kept in the device's secure storage. A password that an earlier version left in the
+        /// plain preferences is still read, and is moved when a password is next stored.
+        /// </summary>
         public static string LastUsedPassword
         {
-            get { return Preferences.Get(nameof(LastUsedPassword), ""); }
-            set { Preferences.Set(nameof(LastUsedPassword), value); }
+            get { return SecureStorage.GetAsync(nameof(LastUsedPassword)).Result ?? Preferences.Get(nameof(LastUsedPassword), ""); }
+            set { SecureStorage.SetAsync(nameof(LastUsedPassword), value).Wait(); Preferences.Remove(nameof(LastUsedPassword)); }
         }
 
         public static bool RememberMe
