@@ -1506,7 +1506,7 @@ namespace Melleno.Views.Company
                                     priceQualityMsg = AppLocalization.TranslationStrings.PriceQualityMessage(double.Parse(string.IsNullOrEmpty(res.alapinfo.egyeb_info.hatekonysagi_mutatok_relativ_JM1) != true ? res.alapinfo.egyeb_info.hatekonysagi_mutatok_relativ_JM1 : "-110"),
                                     double.Parse(string.IsNullOrEmpty(res.alapinfo.egyeb_info.hatekonysagi_mutatok_relativ_JM2) != true ? res.alapinfo.egyeb_info.hatekonysagi_mutatok_relativ_JM2 : "-110"),
                                     double.Parse(string.IsNullOrEmpty(res.alapinfo.egyeb_info.hatekonysagi_mutatok_relativ_JM3) != true ? res.alapinfo.egyeb_info.hatekonysagi_mutatok_relativ_JM3 : "-110"));
-                                    
+                                    textBasicPriceQalityBorder.Text = string.Join(Environment.NewLine, priceQualityMsg);
                                     BasicPriceQalityBorder.IsVisible = true;
                                 }
                                 #endregion
